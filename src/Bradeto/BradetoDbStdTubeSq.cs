@@ -1,0 +1,72 @@
+using System;
+using System.Windows.Forms;
+using Microsoft.VisualC;
+using Microsoft.VisualC.StlClr;
+using Microsoft.VisualC.StlClr.Generic;
+
+namespace Bradeto
+{
+		// CLASS BradetoDbStdTubeSq
+	internal class BradetoDbStdTubeSq : BradetoDbStdBaseNoRope
+	{
+		public BradetoDbStdTubeSq()
+		{
+			try
+			{
+				Notes.eProfType = BradetoProfEnum.TubeSq;
+			}
+			catch
+			{
+				Dispose(true);
+				throw;
+			}
+		}
+
+		protected override BradetoProfileStdBase CreateNewProf() 
+		{
+			return new BradetoProfileTubeSq();
+		}
+
+		protected override void CreateNewProfContainer()
+		{
+			m_Profs = new SortableBindingList<BradetoProfileTubeSq>(bAllowEdit);
+		}
+
+		protected override Type GetProfType()
+		{
+			return typeof(BradetoProfileTubeSq);
+		}
+
+		protected override int GetPicIdb()
+		{
+			return 343;
+		}
+
+		/// <summary>
+		/// Uses the same slot layout as the rectangular tube: slot 6 gives the wall thickness and
+		/// the X slots 18, 22 and 26 supply the single bending values.
+		/// </summary>
+		protected override unsafe void ConvertToProf(BradetoProfData2 *From, BradetoProfileStdBase To)
+		{
+			BradetoProfileTubeSq obj = (BradetoProfileTubeSq)To;
+			obj.Height = Module1.dbi(((float *)From)[2]) * cm;
+			obj.WallThickness = Module1.dbi(((float *)From)[6]) * cm;
+			obj.Radius = Module1.dbi(((float *)From)[11]) * cm;
+			obj.WeightPerLength = Module1.dbi(((float *)From)[0]) * kNcm;
+			obj.Area = Module1.dbi(((float *)From)[17]) * cm2;
+			obj.MomentOfInertia = Module1.dbi(((float *)From)[18]) * cm4;
+			obj.TorsionalConstant = Module1.dbi(((float *)From)[32]) * cm4;
+			obj.SectionModulus = Module1.dbi(((float *)From)[22]) * cm3;
+			obj.ShapeFactor = Module1.dbi(((float *)From)[24]) * cm3;
+			obj.PlasticModulus = Module1.dbi(((float *)From)[26]) * cm3;
+			obj.Perimeter = Module1.dbi(((float *)From)[1]) * cm;
+			// Read at the same byte offset 148 as the rectangular tube.
+			obj.AstmGrp = *(short *)((byte *)From + 148);
+		}
+
+		protected override int GetImgListIcon()
+		{
+			return 9;
+		}
+	}
+}

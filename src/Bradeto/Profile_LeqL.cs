@@ -1,0 +1,287 @@
+using System;
+using Dotnet2Mfc;
+using System.Windows.Forms;
+
+namespace Bradeto
+{
+/// <summary>
+/// Equal-leg angle record; every value is already scaled to display units by
+/// BradetoDbStdLeq.ConvertToProf, so setters take converted numbers, not raw table floats.
+/// </summary>
+[SerializableAttribute]
+internal class
+    BradetoProfileLeq :
+BradetoProfileStdBase
+{
+    /// <summary>
+    /// Equal legs share one width, so Bf stands for both legs and there is no separate H.
+    /// </summary>
+    [ViewAttribute((Int32)(1), (Int32)(203))]
+    [Units("Cross Section", "Dimensions")]
+    public
+        Double
+        Bf
+    {
+        get { return m_Bf; }
+        set { m_Bf = value; }
+    }
+    [ViewAttribute((Int32)(2), (Int32)(207))]
+    [Units("Cross Section", "Dimensions")]
+    public
+        Double
+        Tf
+    {
+        get { return m_Tf; }
+        set { m_Tf = value; }
+    }
+    [ViewAttribute((Int32)(3), (Int32)(211))]
+    [Units("Cross Section", "Dimensions")]
+    public
+        Double
+        R
+    {
+        get { return m_R; }
+        set { m_R = value; }
+    }
+    /// <summary>
+    /// The third attribute argument is passed as text to the view attribute; here it is "r", while
+    /// R keeps its default.
+    /// </summary>
+    [ViewAttribute((Int32)(4), (Int32)(212), "r")]
+    [Units("Cross Section", "Dimensions")]
+    public
+        Double
+        Rbf
+    {
+        get { return m_Rbf; }
+        set { m_Rbf = value; }
+    }
+    [ViewAttribute((Int32)(5), (Int32)(217))]
+    [Units("Cross Section", "Properties2")]
+    public
+        Double
+        A
+    {
+        get { return m_A; }
+        set { m_A = value; }
+    }
+    [ViewAttribute((Int32)(6), (Int32)(200))]
+    [Units("Cross Section", "LinearWt")]
+    public
+        Double
+        Wt
+    {
+        get { return m_Wt; }
+        set { m_Wt = value; }
+    }
+    /// <summary>
+    /// Zo is read from the same table slot as Xo in the unequal angle and Z-section, scaled as a
+    /// length.
+    /// </summary>
+    [ViewAttribute((Int32)(7), (Int32)(264))]
+    [Units("Cross Section", "Properties1")]
+    public
+        Double
+        Zo
+    {
+        get { return m_Zo; }
+        set { m_Zo = value; }
+    }
+    [ViewAttribute((Int32)(8), (Int32)(265))]
+    [Units("Cross Section", "Properties4")]
+    public
+        Double
+        I
+    {
+        get { return m_I; }
+        set { m_I = value; }
+    }
+    [ViewAttribute((Int32)(9), (Int32)(266))]
+    [Units("Cross Section", "Properties4")]
+    public
+        Double
+        Iv
+    {
+        get { return m_Iv; }
+        set { m_Iv = value; }
+    }
+    [ViewAttribute((Int32)(10), (Int32)(256))]
+    [Units("Cross Section", "Properties4")]
+    public
+        Double
+        J
+    {
+        get { return m_J; }
+        set { m_J = value; }
+    }
+    [ViewAttribute((Int32)(11), (Int32)(274))]
+    [Units("Cross Section", "Properties3")]
+    public
+        Double
+        S
+    {
+        get { return m_S; }
+        set { m_S = value; }
+    }
+    [ViewAttribute((Int32)(12), (Int32)(225), "Sf")]
+    [Units("Cross Section", "Properties3")]
+    public
+        Double
+        Snp
+    {
+        get { return m_Snp; }
+        set { m_Snp = value; }
+    }
+    [ViewAttribute((Int32)(13), (Int32)(267))]
+    [Units("Cross Section", "Properties3")]
+    public
+        Double
+        Z
+    {
+        get { return m_Z; }
+        set { m_Z = value; }
+    }
+    /// <summary>
+    /// Per and AstmGrp pass three numbers to the view attribute, with a zero in the second place
+    /// unlike the other properties.
+    /// </summary>
+    [ViewAttribute((Int32)14, (Int32)(0), (Int32)258)]
+    [Units("Cross Section","Properties1")]
+    public
+        Double
+        Per
+    {
+        get { return m_Per; }
+        set { m_Per = value; }
+    }
+    /// <summary>
+    /// AstmGrp carries no Units attribute, so it stays a plain integer and is never rescaled for
+    /// display.
+    /// </summary>
+    [ViewAttribute((Int32)15, (Int32)(259), (Int32)(260))]
+    public
+        Int16
+        AstmGrp
+    {
+        get { return m_AstmGrp; }
+        set { m_AstmGrp = value; }
+    }
+
+    /// <summary>
+    /// The base class reads and writes the group through these overrides; they must stay tied to
+    /// m_AstmGrp so the property and the overrides agree.
+    /// </summary>
+    public override Int16 GetAstmGroup()
+    {
+        return m_AstmGrp;
+    }
+    public override void SetAstmGroup(short g)
+    {
+        m_AstmGrp = g;
+    }
+    Double
+        m_Bf,
+        m_Tf,
+        m_R,
+        m_Rbf,
+        m_A,
+        m_Wt,
+        m_Zo,
+        m_I,
+        m_Iv,
+        m_J,
+        m_S,
+        m_Snp,
+        m_Z,
+        m_Per;
+    Int16
+        m_AstmGrp;
+}
+
+internal class
+    BradetoDbStdLeq :
+BradetoDbStdBaseNoRope
+{
+    /// <summary>
+    /// Sets the shared profile type before anything else; the flag makes the finally block dispose
+    /// the base only when that assignment throws, so a failed construction releases what the base
+    /// already holds.
+    /// </summary>
+    public BradetoDbStdLeq()
+    {
+        bool constructed = false;
+        try
+        {
+            Bradeto.Notes.eProfType = Bradeto.BradetoProfEnum.sptLeq;
+            constructed = true;
+        }
+        finally
+        {
+            if (!constructed)
+            {
+                base.Dispose(true);
+            }
+        }
+    }
+    protected override
+        BradetoProfileStdBase
+    CreateNewProf()
+    {
+        return new BradetoProfileLeq();
+    }
+    protected override
+        void
+    CreateNewProfContainer()
+    {
+        // The list element type must match GetProfType and CreateNewProf, or entries made by the
+        // base will not fit the container.
+        m_Profs
+            = new SortableBindingList<BradetoProfileLeq>
+                (bAllowEdit.Ref);
+    }
+    protected override Type GetProfType()
+    {
+        return typeof(BradetoProfileLeq);
+    }
+    protected override
+        Int32
+    GetPicIdb()
+    {
+        // Resource id of the section picture shown for this catalogue.
+        return 338;
+    }
+    /// <summary>
+    /// Reads one raw table entry through fixed byte offsets into BradetoProfData2; each offset
+    /// must match the native layout, and every field is a Single except the Int16 group at 148.
+    /// </summary>
+    protected override
+        unsafe
+        void ConvertToProf(BradetoProfData2* From, BradetoProfileStdBase To)
+    {
+        BradetoProfileLeq prof = (BradetoProfileLeq)(To);
+        // Lengths are stored in centimetres and multiplied by cm; areas, moduli and inertias use
+        // cm2, cm3 and cm4 in the same way, so a table value of 5 becomes 5 * cm.
+        prof.Bf = dbi(*(Single*)((Byte*)From + 16)) * (BradetoDbStdBase.cm);
+        prof.Tf = dbi(*(Single*)((Byte*)From + 20)) * (BradetoDbStdBase.cm);
+        prof.R = dbi(*(Single*)((Byte*)From + 44)) * (BradetoDbStdBase.cm);
+        prof.Rbf = dbi(*(Single*)((Byte*)From + 48)) * (BradetoDbStdBase.cm);
+        // Offset 0 holds the linear weight, so the base pointer is read without any shift.
+        prof.Wt = dbi(*(Single*)From) * (BradetoDbStdBase.kNcm);
+        prof.A = dbi(*(Single*)((Byte*)From + 68)) * (BradetoDbStdBase.cm2);
+        prof.I = dbi(*(Single*)((Byte*)From + 72)) * (BradetoDbStdBase.cm4);
+        prof.Iv = dbi(*(Single*)((Byte*)From + 124)) * (BradetoDbStdBase.cm4);
+        prof.J = dbi(*(Single*)((Byte*)From + 128)) * (BradetoDbStdBase.cm4);
+        prof.S = dbi(*(Single*)((Byte*)From + 88)) * (BradetoDbStdBase.cm3);
+        prof.Snp = dbi(*(Single*)((Byte*)From + 100)) * (BradetoDbStdBase.cm3);
+        prof.Z = dbi(*(Single*)((Byte*)From + 104)) * (BradetoDbStdBase.cm3);
+        prof.Per = dbi(*(Single*)((Byte*)From + 4)) * (BradetoDbStdBase.cm);
+        prof.Zo = dbi(*(Single*)((Byte*)From + 80)) * (BradetoDbStdBase.cm);
+        // The group is copied as raw Int16 with no dbi call and no unit factor.
+        prof.AstmGrp = *(Int16*)((Byte*)From + 148);
+    }
+    protected override int GetImgListIcon()
+    {
+        return 5;
+    }
+}
+}//namespace Bradeto

@@ -1,0 +1,52 @@
+using System;
+using System.Windows.Forms;
+
+namespace Grid;
+
+/// <summary>
+/// Rope reader. It derives from BradetoDbStdBaseRope instead of BradetoDbStdBaseNoRope, and uses picture
+/// 348 and icon 16.
+/// </summary>
+internal class BradetoDbStdRope : BradetoDbStdBaseRope
+{
+	public BradetoDbStdRope()
+	{
+		Notes.eProfType = BradetoProfEnum.Rope;
+	}
+
+	protected override BradetoProfileStdBase CreateNewProf()
+	{
+		return new BradetoProfileRope();
+	}
+
+	protected override void CreateNewProfContainer()
+	{
+		m_Profs = new SortableBindingList<BradetoProfileRope>(bAllowEdit.Ref);
+	}
+
+	protected override Type GetProfType()
+	{
+		return typeof(BradetoProfileRope);
+	}
+
+	protected override int GetPicIdb()
+	{
+		return 348;
+	}
+
+	protected unsafe override void ConvertToProf(BradetoProfData2* From, BradetoProfileStdBase To)
+	{
+		BradetoProfileRope bradetoProfileRope = (BradetoProfileRope)To;
+		bradetoProfileRope.Height = Module1.dbi(*(float*)((nint)From + 8)) * BradetoDbStdBase.cm;
+		bradetoProfileRope.Wt = Module1.dbi(*(float*)From) * BradetoDbStdBase.kNcm;
+		bradetoProfileRope.Area = Module1.dbi(*(float*)((nint)From + 68)) * BradetoDbStdBase.cm2;
+		// The modulus is read from offset 144 and scaled by kN_cm2, a stress factor, rather than
+		// by a section-geometry factor.
+		bradetoProfileRope.ElasticModulus = Module1.dbi(*(float*)((nint)From + 144)) * BradetoDbStdBase.kN_cm2;
+	}
+
+	protected override int GetImgListIcon()
+	{
+		return 16;
+	}
+}

@@ -1,0 +1,68 @@
+using System;
+using System.Windows.Forms;
+
+namespace Grid;
+
+/// <summary>
+/// Reader for tee profiles. It uses picture 341 and icon 11.
+/// </summary>
+internal class SteelDbStdTee : BradetoDbStdBaseNoRope
+{
+	public SteelDbStdTee()
+	{
+		Notes.eProfType = BradetoProfEnum.Tee;
+	}
+
+	protected override BradetoProfileStdBase CreateNewProf()
+	{
+		return new BradetoProfileT();
+	}
+
+	protected override void CreateNewProfContainer()
+	{
+		m_Profs = new SortableBindingList<BradetoProfileT>(bAllowEdit.Ref);
+	}
+
+	protected override Type GetProfType()
+	{
+		return typeof(BradetoProfileT);
+	}
+
+	protected override int GetPicIdb()
+	{
+		return 341;
+	}
+
+	/// <summary>
+	/// The assignment order here does not matter, because each property is set independently.
+	/// </summary>
+	protected unsafe override void ConvertToProf(BradetoProfData2* From, BradetoProfileStdBase To)
+	{
+		BradetoProfileT bradetoProfileT = (BradetoProfileT)To;
+		bradetoProfileT.Height = Module1.dbi(*(float*)((nint)From + 8)) * BradetoDbStdBase.cm;
+		bradetoProfileT.Tw = Module1.dbi(*(float*)((nint)From + 24)) * BradetoDbStdBase.cm;
+		bradetoProfileT.Bf = Module1.dbi(*(float*)((nint)From + 12)) * BradetoDbStdBase.cm;
+		bradetoProfileT.Tf = Module1.dbi(*(float*)((nint)From + 28)) * BradetoDbStdBase.cm;
+		bradetoProfileT.Radius = Module1.dbi(*(float*)((nint)From + 44)) * BradetoDbStdBase.cm;
+		bradetoProfileT.Rbf = Module1.dbi(*(float*)((nint)From + 48)) * BradetoDbStdBase.cm;
+		bradetoProfileT.Wt = Module1.dbi(*(float*)From) * BradetoDbStdBase.kNcm;
+		bradetoProfileT.Area = Module1.dbi(*(float*)((nint)From + 68)) * BradetoDbStdBase.cm2;
+		// Yo is read from offset 56, an offset no other reader here uses.
+		bradetoProfileT.Yo = Module1.dbi(*(float*)((nint)From + 56)) * BradetoDbStdBase.cm;
+		bradetoProfileT.Ix = Module1.dbi(*(float*)((nint)From + 72)) * BradetoDbStdBase.cm4;
+		bradetoProfileT.Iy = Module1.dbi(*(float*)((nint)From + 76)) * BradetoDbStdBase.cm4;
+		bradetoProfileT.TorsionalConstant = Module1.dbi(*(float*)((nint)From + 128)) * BradetoDbStdBase.cm4;
+		bradetoProfileT.SectionModulus = Module1.dbi(*(float*)((nint)From + 88)) * BradetoDbStdBase.cm3;
+		bradetoProfileT.Sy = Module1.dbi(*(float*)((nint)From + 92)) * BradetoDbStdBase.cm3;
+		bradetoProfileT.Svp = Module1.dbi(*(float*)((nint)From + 96)) * BradetoDbStdBase.cm3;
+		bradetoProfileT.Zx = Module1.dbi(*(float*)((nint)From + 104)) * BradetoDbStdBase.cm3;
+		bradetoProfileT.Zy = Module1.dbi(*(float*)((nint)From + 108)) * BradetoDbStdBase.cm3;
+		bradetoProfileT.Per = Module1.dbi(*(float*)((nint)From + 4)) * BradetoDbStdBase.cm;
+		bradetoProfileT.AstmGrp = *(short*)((nint)From + 148);
+	}
+
+	protected override int GetImgListIcon()
+	{
+		return 11;
+	}
+}

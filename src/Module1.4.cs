@@ -1,0 +1,1165 @@
+unsafe partial class Module1
+{
+    /// <summary>
+    /// The first word of the buffer always points either at the inline storage that starts four
+    /// bytes in or at a heap block. Pointers are stored as 32-bit ints throughout, so this layout
+    /// holds only in a 32-bit process.
+    /// </summary>
+    internal static ATL.nh* InitFromAnsi(ATL.nh* buffer, sbyte* psz, uint nCodePage)
+    {
+        *(int*)buffer = unchecked((int)((nint)buffer + 4));
+        AssignFromAnsi(buffer, psz, nCodePage);
+        return buffer;
+    }
+    internal static void FreeAnsiBuffer(ATL.nh* buffer)
+    {
+        char* text = (char*)(*(int*)buffer);
+        // Only a heap block is freed. The inline storage belongs to the buffer itself and must
+        // never reach free.
+        if ((nint)text != (nint)buffer + 4)
+        {
+            free((void*)text);
+        }
+    }
+    internal static void ConvertWideToAnsi(ATL.AnsiString* target, char* psz, uint nConvertCodePage)
+    {
+        int length;
+        int size;
+        int converted;
+        if (psz == null)
+        {
+            *(int*)target = 0;
+        }
+        else
+        {
+            // The count includes the terminator, so the converted output is also null-terminated.
+            length = lstrlenW(psz) + 1;
+            // Reserves four output bytes per UTF-16 unit so the first pass seldom fails. For
+            // example, 10 chars plus the terminator gives 11 units and 44 bytes.
+            size = length * 4;
+            EnsureAnsiBuffer((sbyte**)target, size, (sbyte*)((nint)target + 4), 128);
+            converted = WideCharToMultiByte(nConvertCodePage, 0, psz, length, (sbyte*)(*(int*)target), size, null, null);
+            if (converted == 0)
+            {
+                // 122 is ERROR_INSUFFICIENT_BUFFER. Only that error triggers a size query and one
+                // retry; any other failure goes straight to ThrowLastWin32Error.
+                if (GetLastError() == 122)
+                {
+                    size = WideCharToMultiByte(nConvertCodePage, 0, psz, length, null, 0, null, null);
+                    EnsureAnsiBuffer((sbyte**)target, size, (sbyte*)((nint)target + 4), 128);
+                    converted = WideCharToMultiByte(nConvertCodePage, 0, psz, length, (sbyte*)(*(int*)target), size, null, null);
+                }
+                if (converted == 0)
+                {
+                    ThrowLastWin32Error();
+                }
+            }
+        }
+    }
+    internal static void AssignFromAnsi(ATL.nh* buffer, sbyte* psz, uint nCodePage)
+    {
+        int length;
+        int converted;
+        int size;
+        if (psz == null)
+        {
+            *(int*)buffer = 0;
+        }
+        else
+        {
+            length = lstrlenA(psz) + 1;
+            // The first attempt assumes one wide char per input byte. If that is too small, the
+            // retry below sizes the buffer exactly.
+            EnsureWideBuffer((char**)buffer, length, (char*)((nint)buffer + 4), 128);
+            converted = MultiByteToWideChar(nCodePage, 0, psz, length, (char*)(*(int*)buffer), length);
+            if (converted == 0)
+            {
+                if (GetLastError() == 122)
+                {
+                    size = MultiByteToWideChar(nCodePage, 0, psz, length, null, 0);
+                    EnsureWideBuffer((char**)buffer, size, (char*)((nint)buffer + 4), 128);
+                    converted = MultiByteToWideChar(nCodePage, 0, psz, length, (char*)(*(int*)buffer), size);
+                }
+                if (converted == 0)
+                {
+                    ThrowLastWin32Error();
+                }
+            }
+        }
+    }
+    /// <summary>
+    /// nLength and nFixedBufferLength count bytes here. The wide version counts chars of 2 bytes
+    /// each. A null ppBuff or pszFixedBuffer, or a negative nLength, is rejected with E_INVALIDARG.
+    /// </summary>
+    internal static void EnsureAnsiBuffer(sbyte** ppBuff, int nLength, sbyte* pszFixedBuffer, int nFixedBufferLength)
+    {
+        uint current;
+        sbyte* resized;
+        if (ppBuff == null)
+        {
+            ThrowIfFailed(-2147024809);
+        }
+        if (nLength < 0)
+        {
+            ThrowIfFailed(-2147024809);
+        }
+        if (pszFixedBuffer == null)
+        {
+            ThrowIfFailed(-2147024809);
+        }
+        current = (uint)(*(int*)ppBuff);
+        // The buffer has two states, heap or inline. Growing past the inline capacity reallocates
+        // or allocates a heap block. Shrinking back to the inline size frees the heap block and
+        // returns to the inline storage.
+        if ((int)current != (nint)pszFixedBuffer)
+        {
+            if (nLength > nFixedBufferLength)
+            {
+                resized = (sbyte*)_recalloc((void*)current, (uint)nLength, 1u);
+                if (resized == null)
+                {
+                    ThrowIfFailed(-2147024882);
+                }
+                *(int*)ppBuff = (int)resized;
+            }
+            else
+            {
+                free((void*)current);
+                *(int*)ppBuff = (int)pszFixedBuffer;
+            }
+        }
+        else if (nLength > nFixedBufferLength)
+        {
+            *(int*)ppBuff = (int)calloc((uint)nLength, 1u);
+        }
+        else
+        {
+            *(int*)ppBuff = (int)pszFixedBuffer;
+        }
+        // This one check covers a failed calloc on the inline-to-heap path, which has no check of
+        // its own.
+        if (*(int*)ppBuff == 0)
+        {
+            ThrowIfFailed(-2147024882);
+        }
+    }
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool LessThanLm(ProfileKey _Left, ProfileKey _Right)
+    {
+        return _Left.op_LessThan(_Right);
+    }
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool LessThanLu(lu _Left, lu _Right)
+    {
+        return _Left.op_LessThan(_Right);
+    }
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool LessThanMb(mb _Left, mb _Right)
+    {
+        return _Left.op_LessThan(_Right);
+    }
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool LessThanMi(mi _Left, mi _Right)
+    {
+        return _Left.op_LessThan(_Right);
+    }
+    internal static void EnsureWideBuffer(char** ppBuff, int nLength, char* pszFixedBuffer, int nFixedBufferLength)
+    {
+        uint current;
+        char* resized;
+        if (ppBuff == null)
+        {
+            ThrowIfFailed(-2147024809);
+        }
+        if (nLength < 0)
+        {
+            ThrowIfFailed(-2147024809);
+        }
+        if (pszFixedBuffer == null)
+        {
+            ThrowIfFailed(-2147024809);
+        }
+        current = (uint)(*(int*)ppBuff);
+        if ((int)current != (nint)pszFixedBuffer)
+        {
+            if (nLength > nFixedBufferLength)
+            {
+                resized = (char*)_recalloc((void*)current, (uint)nLength, 2u);
+                if (resized == null)
+                {
+                    ThrowIfFailed(-2147024882);
+                }
+                *(int*)ppBuff = (int)resized;
+            }
+            else
+            {
+                free((void*)current);
+                *(int*)ppBuff = (int)pszFixedBuffer;
+            }
+        }
+        else if (nLength > nFixedBufferLength)
+        {
+            *(int*)ppBuff = (int)calloc((uint)nLength, 2u);
+        }
+        else
+        {
+            *(int*)ppBuff = (int)pszFixedBuffer;
+        }
+        if (*(int*)ppBuff == 0)
+        {
+            ThrowIfFailed(-2147024882);
+        }
+    }
+    internal static void ThrowLastWin32Error()
+    {
+        uint error;
+        uint hresult;
+        error = GetLastError();
+        if ((int)error <= 0)
+        {
+            hresult = error;
+        }
+        else
+        {
+            // HRESULT_FROM_WIN32: keeps the low 16 bits and sets the Win32 facility. For example,
+            // 5 becomes 0x80070005. Zero and already-negative values pass through unchanged.
+            hresult = error & 65535u | 2147942400u;
+        }
+        ThrowIfFailed(unchecked((int)hresult));
+    }
+    internal static CRuntimeClass* GetRuntimeClass3()
+    {
+        return ery();
+    }
+    internal static AFX_MSGMAP* GetMessageMap(CMainFrame* frame)
+    {
+        return dbz();
+    }
+    internal static void SetFrameIcons(CMainFrame* frame, int bHiColorIcons)
+    {
+        HICON__* icon;
+        int iconId;
+        if (bHiColorIcons == 0)
+        {
+            iconId = 161;
+        }
+        else
+        {
+            iconId = 162;
+        }
+        // The id is passed as an integer resource rather than a string pointer. Metrics 49 and 50
+        // give the small-icon size, matching the small-icon slot set next.
+        icon = (HICON__*)LoadImageW((HINSTANCE__*)(*(int*)((nint)AfxGetModuleState() + 12)), (char*)(ushort)iconId, 1u, GetSystemMetrics(49), GetSystemMetrics(50), 0u);
+        SetWindowIcon((CWnd*)((nint)frame + 10800), icon, 0);
+        eqr((CMDIFrameWndEx*)frame);
+    }
+    internal static void ResetFrameLayout(CMainFrame* frame)
+    {
+        eqq((CMDIFrameWndEx*)frame);
+    }
+    internal static int CanDockPane(CMDIFrameWndEx* frame, CDockablePane* pane)
+    {
+        // Every pane is allowed to dock.
+        return 1;
+    }
+    internal static int CanDockPaneFrame(CMDIFrameWndEx* frame, CPaneFrameWnd* paneFrame)
+    {
+        return 1;
+    }
+    internal static int AllowPopupMenu(CMDIFrameWndEx* frame, CMFCPopupMenu* popupMenu, CPane* pane)
+    {
+        return 1;
+    }
+    internal static void DrawMenuImage(CMDIFrameWndEx* frame, CDC* dc, CMFCPopupMenu* popupMenu, CRect* rect)
+    {
+    }
+    internal static void AdjustMenuRect(CMDIFrameWndEx* frame, CRect* rect, CRect* adjusted)
+    {
+    }
+    /// <summary>
+    /// Toolbar customisation is always off, and no extra button or tooltip text is supplied.
+    /// </summary>
+    internal static int IsToolbarCustomizable(CMDIFrameWndEx* frame, CDC* dc)
+    {
+        return 0;
+    }
+    internal static int GetToolbarButtonInfo(CMDIFrameWndEx* frame, CMFCToolBarButton* button, ATL.StringBuffer* text)
+    {
+        return 0;
+    }
+    internal static int GetToolbarTooltipInfo(CMDIFrameWndEx* frame, CMFCToolBarButton* button, tagTOOLINFOW* toolInfo)
+    {
+        return 0;
+    }
+    internal static int ShowPopupToolbar(CMDIFrameWndEx* frame, CMFCPopupMenu* pMenuPane, uint uiToolbarID)
+    {
+        eos((CFrameImpl*)((nint)frame + 788), pMenuPane, uiToolbarID);
+        return 1;
+    }
+    internal static int GetFrameFlags(CMDIFrameWndEx* frame)
+    {
+        return *(int*)((nint)frame + 268);
+    }
+    internal static int IsWindowShown(CWnd* window)
+    {
+        int visible;
+        visible = IsWindowVisible((HWND__*)(*(int*)((nint)window + 32)));
+        return visible;
+    }
+    internal static HMENU__* GetMenuHandle(CMenu* menu)
+    {
+        HMENU__* handle;
+        if (menu == null)
+        {
+            handle = null;
+        }
+        else
+        {
+            handle = (HMENU__*)(*(int*)((nint)menu + 4));
+        }
+        return handle;
+    }
+    internal static CMenu* GetSubMenuAt(CMenu* menu, int nPos)
+    {
+        CMenu* subMenu;
+        HMENU__* subMenuHandle;
+        subMenuHandle = GetSubMenu((HMENU__*)(*(int*)((nint)menu + 4)), nPos);
+        subMenu = epw(subMenuHandle);
+        return subMenu;
+    }
+    internal static int LoadMenuResource(CMenu* menu, uint nIDResource)
+    {
+        HINSTANCE__* instance;
+        HMENU__* loadedMenu;
+        ushort resourceId;
+        int attached;
+        resourceId = (ushort)nIDResource;
+        instance = AfxFindResourceHandle((char*)resourceId, (char*)4);
+        loadedMenu = LoadMenuW(instance, (char*)resourceId);
+        attached = epx(menu, loadedMenu);
+        return attached;
+    }
+    internal static int RedrawWindowRegion(CWnd* window, tagRECT* lpRectUpdate, CRgn* prgnUpdate, uint flags)
+    {
+        int result;
+        HRGN__* region;
+        region = (HRGN__*)GetGdiHandleOrNull((CGdiObject*)prgnUpdate);
+        result = RedrawWindow((HWND__*)(*(int*)((nint)window + 32)), lpRectUpdate, region, flags);
+        return result;
+    }
+    internal static HICON__* SetWindowIcon(CWnd* window, HICON__* hIcon, int bBigIcon)
+    {
+        HICON__* previous;
+        // Message 128 is WM_SETICON. A zero bBigIcon sets the small icon, and the previous icon
+        // handle is returned.
+        previous = (HICON__*)SendMessageW((HWND__*)(*(int*)((nint)window + 32)), 128u, (uint)bBigIcon, (int)hIcon);
+        return previous;
+    }
+    internal static void ClearNodeList(hp* list)
+    {
+        hp.CNode* node;
+        node = (hp.CNode*)(*(int*)((nint)list + 4));
+        if (node != null)
+        {
+            do
+            {
+                node = (hp.CNode*)(*(int*)node);
+            } while (node != null);
+        }
+        *(int*)((nint)list + 12) = 0;
+        *(int*)((nint)list + 16) = 0;
+        *(int*)((nint)list + 8) = 0;
+        *(int*)((nint)list + 4) = 0;
+        ehk(*(int*)((nint)list + 20));
+        *(int*)((nint)list + 20) = 0;
+    }
+    internal static int TryAddUInt(uint* ptResult, uint tLeft, uint tRight)
+    {
+        // Tests for overflow without wrapping. For example, tLeft 0xFFFFFFF0 leaves room for 15,
+        // so tRight 0x20 is rejected with E_INVALIDARG and *ptResult is left untouched.
+        if (4294967295 - tLeft < tRight)
+        {
+            return -2147024809;
+        }
+        *(int*)ptResult = unchecked((int)(tLeft + tRight));
+        return 0;
+    }
+    internal static uint CheckedAddUInt(uint tLeft, uint tRight)
+    {
+        uint sum = 0;
+        if (4294967295 - tLeft >= tRight)
+        {
+            sum = tLeft + tRight;
+        }
+        else
+        {
+            ThrowIfFailed(-2147024809);
+        }
+        return sum;
+    }
+    internal static void* AllocateFromAlloca(ATL._ATL_SAFE_ALLOCA_IMPL.fz* allocator, uint nRequestedSize)
+    {
+        void* result;
+        uint size;
+        ATL._ATL_SAFE_ALLOCA_IMPL.fz.CAtlSafeAllocBufferNode* node;
+        // Adds an 8-byte header used to chain the block into the allocator's list, checked for
+        // overflow. The caller gets the memory just past the header.
+        size = CheckedAddUInt(nRequestedSize, 8);
+        node = (ATL._ATL_SAFE_ALLOCA_IMPL.fz.CAtlSafeAllocBufferNode*)malloc(size);
+        if (node == null)
+        {
+            result = null;
+        }
+        else
+        {
+            *(int*)node = *(int*)allocator;
+            *(int*)allocator = (int)node;
+            result = (void*)((nint)node + 8);
+        }
+        return result;
+    }
+    internal static int IsEqualGUID(_GUID* rguid1, _GUID* rguid2)
+    {
+        int result = 0;
+        nint offset;
+        byte leftByte;
+        byte rightByte;
+        uint remaining;
+        _GUID* right;
+        remaining = 16;
+        right = rguid2;
+        leftByte = *(byte*)rguid1;
+        rightByte = *(byte*)right;
+        // Scans all 16 bytes and stops at the first difference. The result is 1 only when every
+        // byte matches.
+        if (leftByte >= rightByte)
+        {
+            offset = (nint)rguid1 - (nint)right;
+            while (true)
+            {
+                if (leftByte > rightByte)
+                {
+                    break;
+                }
+                if (remaining == 1)
+                {
+                    result = 1;
+                    break;
+                }
+                --remaining;
+                right = (_GUID*)((nint)right + 1);
+                leftByte = *(byte*)((nint)right + offset);
+                rightByte = *(byte*)right;
+                if (leftByte < rightByte)
+                {
+                    break;
+                }
+            }
+        }
+        return result;
+    }
+    internal static void FreeGdiplusMemory(void* in_pVoid)
+    {
+        GdipFree(in_pVoid);
+    }
+    internal static Gdiplus.Status SaveImageToFile(Gdiplus.Image* image, char* filename, _GUID* clsidEncoder, Gdiplus.EncoderParameters* encoderParams)
+    {
+        Gdiplus.Status result;
+        Gdiplus.Status status;
+        status = GdipSaveImageToFile((Gdiplus.GpImage*)(*(int*)((nint)image + 4)), filename, clsidEncoder, encoderParams);
+        // The last failing status is remembered on the image. A later success does not clear it.
+        if (status != Gdiplus.Status.Ok)
+        {
+            *(int*)((nint)image + 8) = (int)status;
+            result = status;
+        }
+        else
+        {
+            result = Gdiplus.Status.Ok;
+        }
+        return result;
+    }
+    internal static void LoadBitmapFromResource(ATL.CImage* image, HINSTANCE__* hInstance, char* pszResourceName)
+    {
+        *(int*)((nint)image + 4) = (int)LoadImageW(hInstance, pszResourceName, 0u, 0, 0, 8192u);
+        dek(image, ATL.CImage.DIBOrientation.DIBOR_DEFAULT);
+    }
+    internal static HBITMAP__* DetachBitmap(ATL.CImage* image)
+    {
+        // Ownership of the handle passes to the caller. Every cached field is reset so the image
+        // reads as empty; the field at 32 goes back to -1.
+        int bitmap;
+        bitmap = *(int*)((nint)image + 4);
+        *(int*)((nint)image + 4) = 0;
+        *(int*)((nint)image + 8) = 0;
+        *(int*)((nint)image + 12) = 0;
+        *(int*)((nint)image + 16) = 0;
+        *(int*)((nint)image + 24) = 0;
+        *(int*)((nint)image + 20) = 0;
+        *(int*)((nint)image + 32) = -1;
+        *(sbyte*)((nint)image + 29) = 0;
+        *(sbyte*)((nint)image + 28) = 0;
+        return (HBITMAP__*)bitmap;
+    }
+    internal static void DestroyBitmap(ATL.CImage* image)
+    {
+        void* bitmap;
+        // Does nothing when no bitmap is attached.
+        if (*(int*)((nint)image + 4) != 0)
+        {
+            bitmap = DetachBitmap(image);
+            DeleteObject(bitmap);
+        }
+    }
+    internal static void ShutdownGdiplus(ATL.CImage.CInitGDIPlus* init)
+    {
+        uint token;
+        ATL.CImage.CInitGDIPlus* section;
+        section = (ATL.CImage.CInitGDIPlus*)((nint)init + 4);
+        // The critical section lives four bytes into the object, the start-up token at offset 0
+        // and the reference count at offset 28. All three are read and written only while the
+        // section is held.
+        EnterCriticalSection((_RTL_CRITICAL_SECTION*)section);
+        token = (uint)(*(int*)init);
+        if (token != 0)
+        {
+            GdiplusShutdown(token);
+        }
+        *(int*)init = 0;
+        LeaveCriticalSection((_RTL_CRITICAL_SECTION*)section);
+    }
+    internal static void ReleaseGdiplusRef(ATL.CImage.CInitGDIPlus* init)
+    {
+        ATL.CImage.CInitGDIPlus* section;
+        section = (ATL.CImage.CInitGDIPlus*)((nint)init + 4);
+        EnterCriticalSection((_RTL_CRITICAL_SECTION*)section);
+        --*(int*)((nint)init + 28);
+        if (*(int*)((nint)init + 28) == 0)
+        {
+            // ShutdownGdiplus enters the same critical section again. This works because a Win32
+            // critical section can be re-entered by the thread that owns it.
+            ShutdownGdiplus(init);
+        }
+        LeaveCriticalSection((_RTL_CRITICAL_SECTION*)section);
+    }
+    internal static void AddRefGdiplus(ATL.CImage.CInitGDIPlus* init)
+    {
+        ATL.CImage.CInitGDIPlus* section;
+        section = (ATL.CImage.CInitGDIPlus*)((nint)init + 4);
+        EnterCriticalSection((_RTL_CRITICAL_SECTION*)section);
+        ++*(int*)((nint)init + 28);
+        LeaveCriticalSection((_RTL_CRITICAL_SECTION*)section);
+    }
+    internal static void SetCustomizeOptions(CMDIFrameWndEx* frame, int bEnable, uint uiCustomizeCmd, ATL.StringBuffer* strCustomizeLabel, uint uiViewToolbarsMenuEntryID, int bContextMenuShowsToolbarsOnly, int bViewMenuShowsToolbarsOnly)
+    {
+        eqx((CDockingManager*)((nint)frame + 292), bEnable, uiCustomizeCmd, strCustomizeLabel, bContextMenuShowsToolbarsOnly);
+        *(int*)((nint)frame + 788 + 24) = (int)uiViewToolbarsMenuEntryID;
+        *(int*)((nint)frame + 788 + 56) = bViewMenuShowsToolbarsOnly;
+    }
+    internal static CObject* CreateBradetoDocument()
+    {
+        CBradetoDoc* memory;
+        CBradetoDoc* document;
+        bool constructed = false;
+        // If the constructor throws, the finally block releases the 96-byte block through the
+        // unwind deleter. The flag is set only after construction returns. A null allocation
+        // yields a null document without throwing.
+        memory = (CBradetoDoc*)@new(96u);
+        try
+        {
+            if (memory != null)
+            {
+                document = dfa(memory);
+            }
+            else
+            {
+                document = null;
+            }
+            constructed = true;
+        }
+        finally
+        {
+            if (!constructed)
+            {
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&bfc), (void*)memory);
+            }
+        }
+        return (CObject*)document;
+    }
+    internal static CRuntimeClass* GetDocRuntimeClass()
+    {
+        return dul();
+    }
+    internal static AFX_MSGMAP* GetDocMessageMap(CBradetoDoc* document)
+    {
+        return dez();
+    }
+    internal static void InitFontDialog(CFontDialog* dialog)
+    {
+        dgh((CCommonDialog*)dialog);
+    }
+    /// <summary>
+    /// The database must exist before the undo manager, which is built on it. Each failure returns
+    /// 0 before the next step, and new mode is set only after the base document initialisation
+    /// succeeds.
+    /// </summary>
+    internal static int InitBradetoDocument(CBradetoDoc* document)
+    {
+        DocumentData* data;
+        data = (DocumentData*)((nint)document + 84);
+        SetHandleTarget(data, Grid.BradetoDbBase.CreateNew(ayp, true));
+        if (GetHandleTarget(data) == null)
+        {
+            return 0;
+        }
+        SetUndoTarget((UndoManagerSlot*)((nint)document + 88), new Grid.UndoManager(GetHandleTarget(data)));
+        if (dqz((CDocument*)document) == 0)
+        {
+            return 0;
+        }
+        SetNewMode(document, true);
+        return 1;
+    }
+    internal static void SetNewMode(CBradetoDoc* document, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bNewMode)
+    {
+        DocumentData* data;
+        data = (DocumentData*)((nint)document + 84);
+        // The stored flag changes only when the database supports constructor mode. The post below
+        // reads the stored flag, not bNewMode, so it can fire even when bNewMode is false.
+        if (ResolveDatabase(data).SupportConstructorMode())
+        {
+            *(bool*)((nint)document + 92) = bNewMode;
+        }
+        // Entering new mode enables editing. Leaving new mode never turns editing off.
+        if (bNewMode)
+        {
+            if (!ResolveDatabase(data).bAllowEdit.op_Implicit())
+            {
+                ResolveDatabase(data).bAllowEdit.op_Assign(true);
+            }
+        }
+        if (*(byte*)((nint)document + 92) != 0)
+        {
+            PostMessageW((HWND__*)(*(int*)((nint)AfxGetMainWnd() + 32)), 1064u, 0u, 0);
+        }
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static DocumentData* AllocHandle(DocumentData* slot)
+    {
+        System.IntPtr handle;
+        // The handle starts with a null target and a strong reference. Whatever target is later
+        // set stays alive until FreeHandle. Set replaces the target without reallocating the
+        // handle.
+        handle = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
+        *(int*)slot = (int)handle.ToPointer();
+        return slot;
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static void FreeHandle(DocumentData* slot)
+    {
+        System.IntPtr pointer = new System.IntPtr(*(int*)slot);
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
+        handle.Free();
+        *(int*)slot = 0;
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static DocumentData* SetHandleTarget(DocumentData* slot, Grid.BradetoDbBase target)
+    {
+        System.IntPtr pointer = new System.IntPtr(*(int*)slot);
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
+        handle.Target = target;
+        return slot;
+    }
+    internal static Grid.BradetoDbBase GetHandleTarget(DocumentData* slot)
+    {
+        System.IntPtr pointer = new System.IntPtr(*(int*)slot);
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
+        return (Grid.BradetoDbBase)handle.Target;
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static UndoManagerSlot* AllocUndoHandle(UndoManagerSlot* slot)
+    {
+        System.IntPtr handle;
+        handle = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
+        *(int*)slot = (int)handle.ToPointer();
+        return slot;
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static void FreeUndoHandle(UndoManagerSlot* slot)
+    {
+        System.IntPtr pointer = new System.IntPtr(*(int*)slot);
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
+        handle.Free();
+        *(int*)slot = 0;
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static UndoManagerSlot* SetUndoTarget(UndoManagerSlot* slot, Grid.UndoManager target)
+    {
+        System.IntPtr pointer = new System.IntPtr(*(int*)slot);
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
+        handle.Target = target;
+        return slot;
+    }
+    internal static Grid.UndoManager GetUndoTarget(UndoManagerSlot* slot)
+    {
+        System.IntPtr pointer = new System.IntPtr(*(int*)slot);
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
+        return (Grid.UndoManager)handle.Target;
+    }
+    internal static void ClearTree(NativeStd.nq* tree)
+    {
+        dhi((NativeStd.no*)tree);
+    }
+    internal static KmUnits.IKmAppUnits* DetachAppUnits(di* holder)
+    {
+        int units;
+        // Moves ownership of the pointer to the caller and leaves the holder empty.
+        units = *(int*)holder;
+        *(int*)holder = 0;
+        return (KmUnits.IKmAppUnits*)units;
+    }
+    internal static NativeStd.no.iterator* BeginIterator(NativeStd.no* map, NativeStd.no.iterator* result)
+    {
+        InitConstIterator((NativeStd.no.const_iterator*)result, (NativeStd.nu._Node*)(*(int*)((nint)map + 24)), map);
+        return result;
+    }
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool IterEquals(NativeStd.no.const_iterator* iterator, NativeStd.no.const_iterator* _Right)
+    {
+        uint container;
+        bool hasContainer;
+        // Two iterators compare equal only when both have the same nonzero container and point at
+        // the same node. Otherwise dhz runs and the result is false.
+        container = (uint)(*(int*)iterator);
+        if (container == 0)
+        {
+            hasContainer = false;
+        }
+        else
+        {
+            hasContainer = true;
+        }
+        if (hasContainer != false)
+        {
+            if ((int)container == *(int*)_Right)
+            {
+                return *(int*)((nint)iterator + 4) == *(int*)((nint)_Right + 4);
+            }
+        }
+        dhz();
+        return false;
+    }
+    internal static void FreeMapStorage(NativeStd.ns* map)
+    {
+        DeleteStorage((NativeStd.nu*)map);
+    }
+    internal static void DeleteStorage(NativeStd.nu* storage)
+    {
+        delete((void*)(*(int*)storage));
+    }
+    internal static sbyte* GetNodeValuePtr2(NativeStd.nu._Node* _Pnode)
+    {
+        return (sbyte*)((nint)_Pnode + 17);
+    }
+    internal static NativeStd.nu._Node** GetNodeHead(NativeStd.nu._Node* _Pnode)
+    {
+        return (NativeStd.nu._Node**)_Pnode;
+    }
+    internal static NativeStd.nu._Node** GetNodeRight(NativeStd.nu._Node* _Pnode)
+    {
+        return (NativeStd.nu._Node**)((nint)_Pnode + 8);
+    }
+    internal static NativeStd.no.iterator* FindIterator(NativeStd.no* map, NativeStd.no.iterator* result, ATL.fj* _Keyval)
+    {
+        NativeStd.nu._Node* node;
+        node = dig(map, _Keyval);
+        InitConstIterator((NativeStd.no.const_iterator*)result, node, map);
+        return result;
+    }
+    internal static NativeStd.nu._Node** GetHeadLink(NativeStd.no* map)
+    {
+        // Returns the address of the link stored four bytes into the head node that map+24 points
+        // to.
+        return (NativeStd.nu._Node**)(*(int*)((nint)map + 24) + 4);
+    }
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool IsKeyLess(NativeStd.np* comparer, ATL.fj* _Left, ATL.fj* _Right)
+    {
+        return IsStringLess(_Left, _Right);
+    }
+    internal static NativeStd.no.iterator* MakeIterator(NativeStd.no.iterator* iterator, NativeStd.nu._Node* _Pnode, NativeStd.no* _Plist)
+    {
+        InitConstIterator((NativeStd.no.const_iterator*)iterator, _Pnode, _Plist);
+        return iterator;
+    }
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool IsStringLess(ATL.fj* str1, ATL.fj* str2)
+    {
+        return esi(str1, edq((ATL.fi*)str2)) < 0;
+    }
+    internal static sbyte* GetNodeKeyPtr(NativeStd.nu._Node* _Pnode)
+    {
+        return (sbyte*)((nint)_Pnode + 16);
+    }
+    internal static NativeStd.nu._Node** GetNodeParent(NativeStd.nu._Node* _Pnode)
+    {
+        return (NativeStd.nu._Node**)((nint)_Pnode + 4);
+    }
+    internal static void FreeNodeBuffer(NativeStd.nx* allocator, NativeStd.nu._Node* _Ptr, uint __unnamed001)
+    {
+        delete((void*)_Ptr);
+    }
+    internal static NativeStd.no.const_iterator* InitConstIterator(NativeStd.no.const_iterator* iterator, NativeStd.nu._Node* _Pnode, NativeStd.no* _Plist)
+    {
+        *(int*)iterator = 0;
+        *(int*)((nint)iterator + 4) = (int)_Pnode;
+        if (_Plist == null)
+        {
+            dhz();
+        }
+        *(int*)iterator = *(int*)_Plist;
+        return iterator;
+    }
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool IterNotEquals(NativeStd.no.const_iterator* iterator, NativeStd.no.const_iterator* _Right)
+    {
+        return !IterEquals(iterator, _Right);
+    }
+    internal static void ClearSubtree(NativeStd.no* tree, NativeStd.nu._Node* _Rootnode)
+    {
+        NativeStd.nu._Node* current;
+        current = _Rootnode;
+        // Stops at any node whose byte at 17 is nonzero. The branch through the link at 8 is
+        // cleared recursively, the walk continues through the link at 0, and each node's key
+        // string at 12 is released before the node is deleted.
+        if (*(sbyte*)((nint)_Rootnode + 17) == 0)
+        {
+            do
+            {
+                ClearSubtree(tree, (NativeStd.nu._Node*)(*(int*)((nint)current + 8)));
+                current = (NativeStd.nu._Node*)(*(int*)current);
+                ReleaseKeyString(_Rootnode);
+                delete((void*)_Rootnode);
+                _Rootnode = current;
+            } while (*(sbyte*)((nint)current + 17) == 0);
+        }
+    }
+    internal static void FreeNode(NativeStd.nx* allocator, NativeStd.nu._Node* _Ptr)
+    {
+        ReleaseKeyString(_Ptr);
+    }
+    internal static NativeStd.nw* InitAuxContainer(NativeStd.nw* container, NativeStd.NativeValue* _Al)
+    {
+        void* memory;
+        NativeStd._Aux_cont* auxiliary;
+        NativeStd._Aux_cont* pending;
+        bool constructed = false;
+        memory = (void*)buw(1u, 0);
+        pending = (NativeStd._Aux_cont*)memory;
+        try
+        {
+            if (memory != null)
+            {
+                *(int*)memory = (int)container;
+                auxiliary = (NativeStd._Aux_cont*)memory;
+            }
+            else
+            {
+                auxiliary = null;
+            }
+            constructed = true;
+        }
+        finally
+        {
+            if (!constructed)
+            {
+                delete((void*)pending, memory);
+            }
+        }
+        *(int*)container = (int)auxiliary;
+        return container;
+    }
+    internal static void ReleaseKeyString(NativeStd.nu._Node* node)
+    {
+        eds((ATL.fj*)((nint)node + 12));
+    }
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool BstrEquals(ATL.CComBSTR* bstr, ATL.CComBSTR* bstrSrc)
+    {
+        // 1 is VARCMP_EQ. Every other result, including a comparison involving null, counts as
+        // unequal. Flags 0 make the comparison case-sensitive.
+        return VarBstrCmp((char*)(*(int*)bstr), (char*)(*(int*)bstrSrc), 1024u, 0u) == 1;
+    }
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool BstrNotEquals(ATL.CComBSTR* bstr, ATL.CComBSTR* bstrSrc)
+    {
+        int equal;
+        equal = BstrEquals(bstr, bstrSrc) ? 1 : 0;
+        return equal == 0;
+    }
+    internal static int CheckedAddU32(uint uAugend, uint uAddend, uint* puResult)
+    {
+        int result;
+        uint sum;
+        sum = uAddend + uAugend;
+        // Unsigned wraparound shows as a sum smaller than an operand. For example, 0xFFFFFFFF + 2
+        // wraps to 1, which is less than 2, so the result is -1 and *puResult stays unchanged.
+        if (sum < uAddend)
+        {
+            result = -1;
+        }
+        else
+        {
+            *(int*)puResult = unchecked((int)sum);
+            result = 0;
+        }
+        return result;
+    }
+    internal static int CheckedMulU32(uint uMultiplicand, uint uMultiplier, uint* puResult)
+    {
+        int result;
+        ulong product;
+
+        // The product is formed in 64 bits so it cannot wrap. For example, 65536 * 65536 =
+        // 4294967296, which exceeds the 32-bit range and returns -1.
+        product = (ulong)uMultiplicand * (ulong)uMultiplier;
+        if (product <= 4294967295)
+        {
+            *(int*)puResult = unchecked((int)product);
+            result = 0;
+        }
+        else
+        {
+            result = -1;
+        }
+        return result;
+    }
+    internal static _bstr_t* AssignBstr(_bstr_t* target, _bstr_t* s)
+    {
+        _bstr_t.Data_t* data;
+        _bstr_t.Data_t* memory;
+        bool constructed = false;
+        // _com_issue_error runs before target is changed, so a failed allocation leaves target as
+        // it was. The new data is built before bld runs on target.
+        memory = (_bstr_t.Data_t*)@new(12u);
+        try
+        {
+            if (memory != null)
+            {
+                data = bkx(memory, target, s);
+            }
+            else
+            {
+                data = null;
+            }
+            constructed = true;
+        }
+        finally
+        {
+            if (!constructed)
+            {
+                delete((void*)memory);
+            }
+        }
+        if (data == null)
+        {
+            _com_issue_error(-2147024882);
+        }
+        bld(target);
+        *(int*)target = (int)data;
+        return target;
+    }
+    internal static sbyte* GetBstrAnsi(_bstr_t.Data_t* data)
+    {
+        // The narrow copy is made on first request and cached at offset 4. Later calls return the
+        // same pointer.
+        if (*(int*)((nint)data + 4) == 0)
+        {
+            *(int*)((nint)data + 4) = (int)esj((char*)(*(int*)data));
+        }
+        return (sbyte*)(*(int*)((nint)data + 4));
+    }
+    internal static _bstr_t.Data_t* InitDataBstr(_bstr_t.Data_t* data, sbyte* s)
+    {
+        *(int*)((nint)data + 4) = 0;
+        *(int*)((nint)data + 8) = 1;
+        *(int*)data = (int)esk(s);
+        return data;
+    }
+    internal static _bstr_t* AssignDataBstr(_bstr_t* target, sbyte* s)
+    {
+        _bstr_t.Data_t* data;
+        _bstr_t.Data_t* memory;
+        bool constructed = false;
+        memory = (_bstr_t.Data_t*)@new(12u);
+        try
+        {
+            if (memory != null)
+            {
+                data = InitDataBstr(memory, s);
+            }
+            else
+            {
+                data = null;
+            }
+            constructed = true;
+        }
+        finally
+        {
+            if (!constructed)
+            {
+                delete((void*)memory);
+            }
+        }
+        *(int*)target = (int)data;
+        if (data == null)
+        {
+            _com_issue_error(-2147024882);
+        }
+        return target;
+    }
+    internal static CObject* CreateBradetoView()
+    {
+        CBradetoView* memory;
+        CBradetoView* view;
+        bool constructed = false;
+        memory = (CBradetoView*)@new(184u);
+        try
+        {
+            if (memory != null)
+            {
+                view = dju(memory);
+            }
+            else
+            {
+                view = null;
+            }
+            constructed = true;
+        }
+        finally
+        {
+            if (!constructed)
+            {
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&bfc), (void*)memory);
+            }
+        }
+        return (CObject*)view;
+    }
+    internal static CRuntimeClass* GetViewRuntimeClass()
+    {
+        return esx();
+    }
+    internal static AFX_MSGMAP* GetViewMessageMap(CBradetoView* view)
+    {
+        return djt();
+    }
+    internal static void DoViewDataExchange(CBradetoView* view, CDataExchange* pDX)
+    {
+    }
+    internal static int PreCreateView(CBradetoView* view, tagCREATESTRUCTW* cs)
+    {
+        return esr((Microsoft.VisualC.MFC.CWinFormsView*)view, cs);
+    }
+    internal static void OnViewUpdate(CBradetoView* view, CView* sender, int hint, CObject* hintObject)
+    {
+        GridHandlerSlot* slot;
+        Grid.TableEnum mode;
+        if (hint == 7)
+        {
+            // The grid handler's handle sits at offset 180 of the view. Re-applying the current
+            // mode reloads the grid for that table.
+            slot = (GridHandlerSlot*)((nint)view + 180);
+            mode = GetHandleGridCtlHandler(slot).eMode;
+            GetHandleGridCtlHandler(slot).SetMode(mode);
+        }
+        else if (hint == 1)
+        {
+            slot = (GridHandlerSlot*)((nint)view + 180);
+            // The header font is updated before the mode is re-applied, so the rebuilt headers use
+            // it.
+            GetHandleGridCtlHandler(slot).UpdateHeaderFont();
+            mode = GetHandleGridCtlHandler(slot).eMode;
+            GetHandleGridCtlHandler(slot).SetMode(mode);
+        }
+        else if (hint == 3)
+        {
+            slot = (GridHandlerSlot*)((nint)view + 180);
+            GetHandleGridCtlHandler(slot).UpdateFont();
+        }
+        else if (hint == 4)
+        {
+            dki(view, 0u, 0);
+        }
+        else if (hint == 5)
+        {
+            GetHandleGridCtlHandler((GridHandlerSlot*)((nint)view + 180)).OnEditModeChanged();
+        }
+        else if (hint == 6)
+        {
+            slot = (GridHandlerSlot*)((nint)view + 180);
+            // The materials table is reloaded in full, while the combinations table only
+            // refreshes. Any other mode ignores this hint.
+            if (GetHandleGridCtlHandler(slot).eMode == Grid.TableEnum.kMats)
+            {
+                GetHandleGridCtlHandler(slot).SetMode(GetHandleGridCtlHandler(slot).eMode);
+            }
+            else if (GetHandleGridCtlHandler(slot).eMode == Grid.TableEnum.kCombs)
+            {
+                GetHandleGridCtlHandler(slot).Refresh();
+            }
+        }
+        else if (hint == 8)
+        {
+            slot = (GridHandlerSlot*)((nint)view + 180);
+            GetHandleGridCtlHandler(slot).UpdateHeaderFont();
+            // Here hintObject carries a table mode value rather than an object. The grid reloads
+            // only if that value matches the current mode.
+            if ((nint)hintObject == (nint)(nuint)(uint)(int)GetHandleGridCtlHandler(slot).eMode)
+            {
+                mode = GetHandleGridCtlHandler(slot).eMode;
+                GetHandleGridCtlHandler(slot).SetMode(mode);
+            }
+        }
+    }
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool EndViewEdit(CBradetoView* view)
+    {
+        return GetHandleGridCtlHandler((GridHandlerSlot*)((nint)view + 180)).EndEdit();
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static GridHandlerSlot* AllocGridHandle(GridHandlerSlot* slot)
+    {
+        System.IntPtr handle;
+        handle = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
+        *(int*)slot = (int)handle.ToPointer();
+        return slot;
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static void FreeGridHandle(GridHandlerSlot* slot)
+    {
+        System.IntPtr pointer = new System.IntPtr(*(int*)slot);
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
+        handle.Free();
+        *(int*)slot = 0;
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static GridHandlerSlot* SetGridHandler(GridHandlerSlot* slot, Grid.GridCtlHandler target)
+    {
+        System.IntPtr pointer = new System.IntPtr(*(int*)slot);
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
+        handle.Target = target;
+        return slot;
+    }
+    internal static Grid.GridCtlHandler GetGridHandler(GridHandlerSlot* slot)
+    {
+        System.IntPtr pointer = new System.IntPtr(*(int*)slot);
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
+        return (Grid.GridCtlHandler)handle.Target;
+    }
+    internal static Microsoft.VisualC.MFC.CWinFormsEventsHelper GetEventsHelper(hn* slot)
+    {
+        System.IntPtr pointer = new System.IntPtr(*(int*)slot);
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
+        return (Microsoft.VisualC.MFC.CWinFormsEventsHelper)handle.Target;
+    }
+}

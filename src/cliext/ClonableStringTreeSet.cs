@@ -1,0 +1,29 @@
+using System;
+using Microsoft.VisualC.StlClr;
+using Microsoft.VisualC.StlClr.Generic;
+
+namespace cliext
+{
+	// multiset of strings (wrapper class)
+internal class ClonableStringTreeSet :
+	impl.StringTreeSetBase
+{
+	public ClonableStringTreeSet(ClonableStringTreeSet _Right)
+		: base(_Right)
+		{	// construct from {multiset} _Right
+		}
+
+	public ClonableStringTreeSet()
+		{	// construct empty {set}
+		}
+
+	/// <summary>
+	/// The copy goes through the base copy constructor, so it gets its own tree with the same
+	/// contents.
+	/// </summary>
+	public override Object Clone()
+		{
+		return (new ClonableStringTreeSet(this));
+		}
+	}
+}
