@@ -1,3 +1,5 @@
+using Grid = Bradeto;
+
 unsafe partial class Module1
 {
     /// <summary>
@@ -149,12 +151,12 @@ unsafe partial class Module1
         return _Left.op_LessThan(_Right);
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool LessThanLu(lu _Left, lu _Right)
+    internal static bool LessThanLu(MaterialKey _Left, MaterialKey _Right)
     {
         return _Left.op_LessThan(_Right);
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool LessThanMb(mb _Left, mb _Right)
+    internal static bool LessThanMb(CombinationKey _Left, CombinationKey _Right)
     {
         return _Left.op_LessThan(_Right);
     }
@@ -626,16 +628,16 @@ unsafe partial class Module1
         data = (DocumentData*)((nint)document + 84);
         // The stored flag changes only when the database supports constructor mode. The post below
         // reads the stored flag, not bNewMode, so it can fire even when bNewMode is false.
-        if (ResolveDatabase(data).SupportConstructorMode())
+        if (GetHandleTarget(data).SupportConstructorMode())
         {
             *(bool*)((nint)document + 92) = bNewMode;
         }
         // Entering new mode enables editing. Leaving new mode never turns editing off.
         if (bNewMode)
         {
-            if (!ResolveDatabase(data).bAllowEdit.op_Implicit())
+            if (!GetHandleTarget(data).bAllowEdit.op_Implicit())
             {
-                ResolveDatabase(data).bAllowEdit.op_Assign(true);
+                GetHandleTarget(data).bAllowEdit.op_Assign(true);
             }
         }
         if (*(byte*)((nint)document + 92) != 0)

@@ -643,7 +643,7 @@ internal partial class Module1
 	internal unsafe static void UpdateNotesViewControls(CNotesView* view)
 	{
 		DocumentData* data = (DocumentData*)(*(byte**)((byte*)view + 84) + 84);
-		int num = ResolveDatabase(data).bAllowEdit.op_Implicit() ? 1 : 0;
+		int num = GetHandleTarget(data).bAllowEdit.op_Implicit() ? 1 : 0;
 		int num2 = ((num == 0) ? 1 : 0);
 		SetEditReadOnly((CEdit*)((byte*)view + 240), num2);
 		EnableControl((CWnd*)((byte*)view + 408), num);
@@ -651,7 +651,7 @@ internal partial class Module1
 		SetEditReadOnly((CEdit*)((byte*)view + 576), num2);
 		SetEditReadOnly((CEdit*)((byte*)view + 660), num2);
 		int bEnable;
-		if (num != 0 && ResolveDatabase(data).AllowChangeMatPropCnt())
+		if (num != 0 && GetHandleTarget(data).AllowChangeMatPropCnt())
 		{
 			bEnable = 1;
 		}

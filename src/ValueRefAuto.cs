@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.CompilerServices;
-using Little;
 
 /// <summary>
 /// Owns a ValueRef&lt;T&gt;. Disposing it disposes the reference only when ValueRef&lt;T&gt;

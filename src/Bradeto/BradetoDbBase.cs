@@ -28,6 +28,18 @@ namespace Bradeto
         // Icons
         protected System.Drawing.Image[] m_Img;
 
+        /// <summary>
+        /// A catalogue starts with empty notes, editing off until the frame enters new mode,
+        /// changes handled, and no table pictures.
+        /// </summary>
+        protected BradetoDbBase()
+        {
+            Notes = new BradetoDocNotes();
+            bAllowEdit = new ValueRefAuto<bool>(false);
+            bHandleModified = new ValueRefAuto<bool>(true);
+            m_Img = new System.Drawing.Image[3];
+        }
+
         // Methods
         public virtual unsafe void GetPOVState(int iTable, int* pTop, int* pLeft, int* pHideCols, int* pHideRows)
         {

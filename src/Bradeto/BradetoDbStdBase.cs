@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
@@ -37,6 +38,22 @@ namespace Bradeto
     protected abstract int GetImgListIcon();
     protected abstract unsafe void ConvertFromProf(BradetoProfileStdBase From, BradetoProfData2* To);
     protected abstract unsafe void ConvertFromComb(BradetoCombinationBase From, BradetoProfSteelComb* To);
+
+    /// <summary>
+    /// The factors take record units (cm, cm2, cm3, cm4, cm6, kN/cm, kN/cm2, kN) to the units the
+    /// column headers show, from the one units table that Module1.dhc reads.
+    /// </summary>
+    static BradetoDbStdBase()
+    {
+      cm = Module1.UnitFactor("Cross Section", "Dimensions");
+      cm2 = Module1.UnitFactor("Cross Section", "Properties2");
+      cm3 = Module1.UnitFactor("Cross Section", "Properties3");
+      cm4 = Module1.UnitFactor("Cross Section", "Properties4");
+      cm6 = Module1.UnitFactor("Cross Section", "Properties6");
+      kNcm = Module1.UnitFactor("Cross Section", "LinearWt");
+      kN_cm2 = Module1.UnitFactor("Material properties", "StressLimit");
+      kN = Module1.UnitFactor("Material properties", "ForceLimit");
+    }
 
     public BradetoDbStdBase()
       : base()
@@ -148,6 +165,51 @@ namespace Bradeto
 
     public override void ScriptOptionsDlg()
     {
+    }
+
+    public override System.Drawing.Image CreateDefIcon()
+    {
+      return Module1.LoadArt("Icon" + this.GetImgListIcon());
+    }
+
+    public override System.Drawing.Image GetPicture(TableEnum eT)
+    {
+      throw new NotImplementedException();
+    }
+
+    public override unsafe void OnFontChanged(tagLOGFONTW* NewFont)
+    {
+      throw new NotImplementedException();
+    }
+
+    public override List<List<BradetoPoint>> GetSketch(object Prof)
+    {
+      throw new NotImplementedException();
+    }
+
+    public override void AutocompleteProf(int iRow)
+    {
+      throw new NotImplementedException();
+    }
+
+    public override void Validate(TableEnum eT, int iRow, List<BradetoDbBase.Error> Errs)
+    {
+      throw new NotImplementedException();
+    }
+
+    public override void ValidationOptionsDlg()
+    {
+      throw new NotImplementedException();
+    }
+
+    public override unsafe void SaveToFile(char* szPath)
+    {
+      throw new NotImplementedException();
+    }
+
+    protected virtual unsafe void ConvertProfToDims(BradetoProfData2* Src, BradetoProfDims* Dst)
+    {
+      throw new NotImplementedException();
     }
 
     /// <summary>

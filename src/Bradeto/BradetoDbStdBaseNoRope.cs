@@ -104,7 +104,7 @@ namespace Bradeto
     [return: MarshalAs(UnmanagedType.U1)]
     public override bool CanCombBeAllowed()
     {
-      return (bool)this.bAllowEdit;
+      return this.bAllowEdit.op_Implicit();
     }
 
     public override void AllowComb(int iRow, [MarshalAs(UnmanagedType.U1)] bool bAllow)

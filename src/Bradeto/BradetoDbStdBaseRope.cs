@@ -138,12 +138,12 @@ namespace Bradeto
         //-------------------------------
         protected override void CreateNewMatContainer()
         {
-            m_Mats = new SortableBindingList<BradetoSteelR>(bAllowEdit);
+            m_Mats = new SortableBindingList<BradetoSteelR>(bAllowEdit.Ref);
         }
         //-------------------------------
         protected override void CreateNewCombContainer()
         {
-            m_Combs = new SortableBindingList<BradetoCombinationR>(bAllowEdit);
+            m_Combs = new SortableBindingList<BradetoCombinationR>(bAllowEdit.Ref);
         }
         //-------------
         protected override Type GetMatType()

@@ -31,7 +31,7 @@ namespace Bradeto
 
 		protected override void CreateNewProfContainer()
 		{
-			m_Profs = new SortableBindingList<BradetoProfileTubeRc>(bAllowEdit);
+			m_Profs = new SortableBindingList<BradetoProfileTubeRc>(bAllowEdit.Ref);
 		}
 
 		protected override Type GetProfType()
@@ -74,6 +74,30 @@ namespace Bradeto
 			// The group is a 16-bit integer read at byte offset 148, not a float slot, so it is
 			// not scaled.
 			obj.AstmGrp = *(short *)((byte *)From + 148);
+		}
+		/// <summary>
+		/// Inverse of ConvertToProf: the same slots and factors.
+		/// </summary>
+		protected override unsafe void ConvertFromProf(BradetoProfileStdBase From, BradetoProfData2 *To)
+		{
+			BradetoProfileTubeRc obj = (BradetoProfileTubeRc)From;
+			((float *)To)[2] = (float)(obj.Height / cm);
+			((float *)To)[3] = (float)(obj.FlangeWidth / cm);
+			((float *)To)[6] = (float)(obj.WebThickness / cm);
+			((float *)To)[7] = (float)(obj.FlangeThickness / cm);
+			((float *)To)[11] = (float)(obj.Radius / cm);
+			((float *)To)[0] = (float)(obj.WeightPerLength / kNcm);
+			((float *)To)[17] = (float)(obj.Area / cm2);
+			((float *)To)[18] = (float)(obj.MomentOfInertiaX / cm4);
+			((float *)To)[19] = (float)(obj.MomentOfInertiaY / cm4);
+			((float *)To)[32] = (float)(obj.TorsionalConstant / cm4);
+			((float *)To)[22] = (float)(obj.SectionModulusX / cm3);
+			((float *)To)[23] = (float)(obj.SectionModulusY / cm3);
+			((float *)To)[24] = (float)(obj.ShapeFactor / cm3);
+			((float *)To)[26] = (float)(obj.PlasticModulusX / cm3);
+			((float *)To)[27] = (float)(obj.PlasticModulusY / cm3);
+			((float *)To)[1] = (float)(obj.Perimeter / cm);
+			*(short *)((byte *)To + 148) = obj.AstmGrp;
 		}
 
 		protected override int GetImgListIcon()

@@ -29,7 +29,7 @@ namespace Bradeto
 
 		protected override void CreateNewProfContainer()
 		{
-			m_Profs = new SortableBindingList<BradetoProfileTubeSq>(bAllowEdit);
+			m_Profs = new SortableBindingList<BradetoProfileTubeSq>(bAllowEdit.Ref);
 		}
 
 		protected override Type GetProfType()
@@ -62,6 +62,25 @@ namespace Bradeto
 			obj.Perimeter = Module1.dbi(((float *)From)[1]) * cm;
 			// Read at the same byte offset 148 as the rectangular tube.
 			obj.AstmGrp = *(short *)((byte *)From + 148);
+		}
+		/// <summary>
+		/// Inverse of ConvertToProf: the same slots and factors.
+		/// </summary>
+		protected override unsafe void ConvertFromProf(BradetoProfileStdBase From, BradetoProfData2 *To)
+		{
+			BradetoProfileTubeSq obj = (BradetoProfileTubeSq)From;
+			((float *)To)[2] = (float)(obj.Height / cm);
+			((float *)To)[6] = (float)(obj.WallThickness / cm);
+			((float *)To)[11] = (float)(obj.Radius / cm);
+			((float *)To)[0] = (float)(obj.WeightPerLength / kNcm);
+			((float *)To)[17] = (float)(obj.Area / cm2);
+			((float *)To)[18] = (float)(obj.MomentOfInertia / cm4);
+			((float *)To)[32] = (float)(obj.TorsionalConstant / cm4);
+			((float *)To)[22] = (float)(obj.SectionModulus / cm3);
+			((float *)To)[24] = (float)(obj.ShapeFactor / cm3);
+			((float *)To)[26] = (float)(obj.PlasticModulus / cm3);
+			((float *)To)[1] = (float)(obj.Perimeter / cm);
+			*(short *)((byte *)To + 148) = obj.AstmGrp;
 		}
 
 		protected override int GetImgListIcon()

@@ -1,5 +1,5 @@
 using System;
-using Dotnet2Mfc;
+using static Module1;
 using System.Windows.Forms;
 
 namespace Bradeto
@@ -271,7 +271,7 @@ BradetoDbStdBaseNoRope
         bool constructed = false;
         try
         {
-            Bradeto.Notes.eProfType = Bradeto.BradetoProfEnum.sptLun;
+            Notes.eProfType = Bradeto.BradetoProfEnum.sptLun;
             constructed = true;
         }
         finally
@@ -344,6 +344,37 @@ BradetoDbStdBaseNoRope
         prof.Per = dbi(*(Single*)((Byte*)From + 4)) * (BradetoDbStdBase.cm);
         // Raw Int16 copy; no conversion applies.
         prof.AstmGrp = *(Int16*)((Byte*)From + 148);
+    }
+    /// <summary>
+    /// Inverse of ConvertToProf: the same slots and factors.
+    /// </summary>
+    protected override
+        unsafe
+        void ConvertFromProf(BradetoProfileStdBase From, BradetoProfData2* To)
+    {
+        BradetoProfileLun prof = (BradetoProfileLun)(From);
+        *(Single*)((Byte*)To + 8) = (Single)(prof.H / (BradetoDbStdBase.cm));
+        *(Single*)((Byte*)To + 24) = (Single)(prof.Tw / (BradetoDbStdBase.cm));
+        *(Single*)((Byte*)To + 16) = (Single)(prof.Bf / (BradetoDbStdBase.cm));
+        *(Single*)((Byte*)To + 20) = (Single)(prof.Tf / (BradetoDbStdBase.cm));
+        *(Single*)((Byte*)To + 44) = (Single)(prof.R / (BradetoDbStdBase.cm));
+        *(Single*)((Byte*)To + 48) = (Single)(prof.Rbf / (BradetoDbStdBase.cm));
+        *(Single*)To = (Single)(prof.Wt / (BradetoDbStdBase.kNcm));
+        *(Single*)((Byte*)To + 68) = (Single)(prof.A / (BradetoDbStdBase.cm2));
+        *(Single*)((Byte*)To + 80) = (Single)(prof.Xo / (BradetoDbStdBase.cm));
+        *(Single*)((Byte*)To + 60) = (Single)(prof.Yo / (BradetoDbStdBase.cm));
+        *(Single*)((Byte*)To + 72) = (Single)(prof.Ix / (BradetoDbStdBase.cm4));
+        *(Single*)((Byte*)To + 76) = (Single)(prof.Iy / (BradetoDbStdBase.cm4));
+        *(Single*)((Byte*)To + 124) = (Single)(prof.Iv / (BradetoDbStdBase.cm4));
+        *(Single*)((Byte*)To + 128) = (Single)(prof.J / (BradetoDbStdBase.cm4));
+        *(Single*)((Byte*)To + 88) = (Single)(prof.S / (BradetoDbStdBase.cm3));
+        *(Single*)((Byte*)To + 92) = (Single)(prof.Sy / (BradetoDbStdBase.cm3));
+        *(Single*)((Byte*)To + 100) = (Single)(prof.Snp / (BradetoDbStdBase.cm3));
+        *(Single*)((Byte*)To + 104) = (Single)(prof.Zx / (BradetoDbStdBase.cm3));
+        *(Single*)((Byte*)To + 108) = (Single)(prof.Zy / (BradetoDbStdBase.cm3));
+        *(Single*)((Byte*)To + 64) = (Single)prof.tgA;
+        *(Single*)((Byte*)To + 4) = (Single)(prof.Per / (BradetoDbStdBase.cm));
+        *(Int16*)((Byte*)To + 148) = prof.AstmGrp;
     }
     protected override int GetImgListIcon()
     {

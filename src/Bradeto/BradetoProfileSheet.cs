@@ -207,6 +207,26 @@ namespace Bradeto
             // The group is stored raw; it has no unit.
             To1.AstmGrp = From->AstmGroup;
         }
+        /// <summary>
+        /// Inverse of ConvertToProf: the same slots and factors.
+        /// </summary>
+        protected unsafe override void ConvertFromProf(BradetoProfileStdBase From, BradetoProfData2* To)
+        {
+            BradetoProfileSheet From1 = From as BradetoProfileSheet;
+            To->H2 = (float)(From1.H / cm);
+            To->tw = (float)(From1.Tw / cm);
+            To->wt = (float)(From1.Wt / kNcm);
+            To->A2 = (float)(From1.A / cm2);
+            To->Ix = (float)(From1.Ix / cm4);
+            To->Iy = (float)(From1.Iy / cm4);
+            To->Jx = (float)(From1.J / cm4);
+            To->Sx = (float)(From1.S / cm3);
+            To->Sy = (float)(From1.Sy / cm3);
+            To->Zx = (float)(From1.Zx / cm3);
+            To->Zy = (float)(From1.Zy / cm3);
+            To->per = (float)(From1.Per / cm);
+            To->AstmGroup = From1.AstmGrp;
+        }
         protected override int GetImgListIcon()
         {
             return 7;

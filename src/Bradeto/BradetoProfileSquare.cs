@@ -173,6 +173,22 @@ namespace Bradeto
             // The group number is copied straight across with no conversion.
             To1.AstmGrp = From->AstmGroup;
         }
+        /// <summary>
+        /// Inverse of ConvertToProf: the same slots and factors.
+        /// </summary>
+        protected unsafe override void ConvertFromProf(BradetoProfileStdBase From, BradetoProfData2* To)
+        {
+            BradetoProfileSquare From1 = From as BradetoProfileSquare;
+            To->H2 = (float)(From1.H / cm);
+            To->wt = (float)(From1.Wt / kNcm);
+            To->A2 = (float)(From1.A / cm2);
+            To->Ix = (float)(From1.I / cm4);
+            To->Jx = (float)(From1.J / cm4);
+            To->Sx = (float)(From1.S / cm3);
+            To->Zx = (float)(From1.Z / cm3);
+            To->per = (float)(From1.Per / cm);
+            To->AstmGroup = From1.AstmGrp;
+        }
         protected override int GetImgListIcon()
         {
             return 13;

@@ -23,7 +23,7 @@ namespace Bradeto
         const int IDS_CHECK_CELLS = 186;
         const int IDS_FILL_ERRORS = 230;
 
-        public unsafe NativeWindowHandle* hWndSink;
+        public unsafe HWND__* hWndSink;
         public BradetoDbBase Doc;
         public TableEnum eMode;
         DataGridView m_Ctl;
@@ -149,6 +149,7 @@ Doc.GetColumnType(eMode, iCol.Name);
 FieldType == typeof(bool))
                                 iCol.Width = iDfltWidth;
                         }
+                        ApplyDisplayOrder();
 
                         // The combination table has a fixed set of rows; DeleteSelectedRows and
                         // NewLine refuse it as well.
@@ -619,10 +620,10 @@ SwitchOffBool(Doc.bHandleModified))
             Doc.DeleteColumn(eMode, GetCurrentColumn());
             return true;
         }
-        public unsafe NativeWindowHandle* GetHwnd()
+        public unsafe HWND__* GetHwnd()
         {
             // Reading Handle creates the window if it does not exist yet.
-            NativeWindowHandle* x = (NativeWindowHandle*)m_Ctl.Handle.ToPointer();
+            HWND__* x = (HWND__*)m_Ctl.Handle.ToPointer();
             return x;
         }
         public bool EndEdit()

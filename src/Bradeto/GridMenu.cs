@@ -5,8 +5,7 @@ namespace Bradeto {
   // Represents the menu that determines which table we are looking at / editing
   class GridMenu {
     /// <summary>
-    /// The strip and its items are declared here but never created or wired to the handlers in this
-    /// class.
+    /// The strip and its items, built and wired to the handlers by CreateStrip.
     /// </summary>
     ToolStrip ToolStrip1;
     ToolStripDropDownButton ToolStripDropDownButton1;
@@ -24,6 +23,23 @@ namespace Bradeto {
     public GridMenu(GridCtlHandler Hndl)
     {
       GridHandler = Hndl;
+    }
+
+    /// <summary>
+    /// Builds the strip above the grid: one drop-down button whose three items switch the table,
+    /// docked at the top of Parent.
+    /// </summary>
+    public void CreateStrip(Control Parent)
+    {
+      ToolStrip1 = new ToolStrip();
+      ToolStripDropDownButton1 = new ToolStripDropDownButton("Table");
+      ProfileTableToolStripMenuItem = new ToolStripMenuItem("Sections", null, OnMenu1);
+      MaterialTableToolStripMenuItem = new ToolStripMenuItem("Materials", null, OnMenu2);
+      CombinationTableToolStripMenuItem = new ToolStripMenuItem("Combinations", null, OnMenu3);
+      ToolStripDropDownButton1.DropDownItems.AddRange(new ToolStripItem[] {
+        ProfileTableToolStripMenuItem, MaterialTableToolStripMenuItem, CombinationTableToolStripMenuItem });
+      ToolStrip1.Items.Add(ToolStripDropDownButton1);
+      Parent.Controls.Add(ToolStrip1);
     }
 
     /// <summary>

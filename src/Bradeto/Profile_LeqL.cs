@@ -1,5 +1,5 @@
 using System;
-using Dotnet2Mfc;
+using static Module1;
 using System.Windows.Forms;
 
 namespace Bradeto
@@ -212,7 +212,7 @@ BradetoDbStdBaseNoRope
         bool constructed = false;
         try
         {
-            Bradeto.Notes.eProfType = Bradeto.BradetoProfEnum.sptLeq;
+            Notes.eProfType = Bradeto.BradetoProfEnum.sptLeq;
             constructed = true;
         }
         finally
@@ -278,6 +278,30 @@ BradetoDbStdBaseNoRope
         prof.Zo = dbi(*(Single*)((Byte*)From + 80)) * (BradetoDbStdBase.cm);
         // The group is copied as raw Int16 with no dbi call and no unit factor.
         prof.AstmGrp = *(Int16*)((Byte*)From + 148);
+    }
+    /// <summary>
+    /// Inverse of ConvertToProf: the same slots and factors.
+    /// </summary>
+    protected override
+        unsafe
+        void ConvertFromProf(BradetoProfileStdBase From, BradetoProfData2* To)
+    {
+        BradetoProfileLeq prof = (BradetoProfileLeq)(From);
+        *(Single*)((Byte*)To + 16) = (Single)(prof.Bf / (BradetoDbStdBase.cm));
+        *(Single*)((Byte*)To + 20) = (Single)(prof.Tf / (BradetoDbStdBase.cm));
+        *(Single*)((Byte*)To + 44) = (Single)(prof.R / (BradetoDbStdBase.cm));
+        *(Single*)((Byte*)To + 48) = (Single)(prof.Rbf / (BradetoDbStdBase.cm));
+        *(Single*)To = (Single)(prof.Wt / (BradetoDbStdBase.kNcm));
+        *(Single*)((Byte*)To + 68) = (Single)(prof.A / (BradetoDbStdBase.cm2));
+        *(Single*)((Byte*)To + 72) = (Single)(prof.I / (BradetoDbStdBase.cm4));
+        *(Single*)((Byte*)To + 124) = (Single)(prof.Iv / (BradetoDbStdBase.cm4));
+        *(Single*)((Byte*)To + 128) = (Single)(prof.J / (BradetoDbStdBase.cm4));
+        *(Single*)((Byte*)To + 88) = (Single)(prof.S / (BradetoDbStdBase.cm3));
+        *(Single*)((Byte*)To + 100) = (Single)(prof.Snp / (BradetoDbStdBase.cm3));
+        *(Single*)((Byte*)To + 104) = (Single)(prof.Z / (BradetoDbStdBase.cm3));
+        *(Single*)((Byte*)To + 4) = (Single)(prof.Per / (BradetoDbStdBase.cm));
+        *(Single*)((Byte*)To + 80) = (Single)(prof.Zo / (BradetoDbStdBase.cm));
+        *(Int16*)((Byte*)To + 148) = prof.AstmGrp;
     }
     protected override int GetImgListIcon()
     {

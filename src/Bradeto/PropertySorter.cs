@@ -31,7 +31,7 @@ namespace Bradeto
         private PropertyDescriptor m_Prop;
         public static void DoSort(IList Items, PropertyDescriptor SortProperty)
         {
-            using (cliext.ev Ao = new cliext.ev(Items.Count))
+            using (SequenceContainer Ao = new SequenceContainer(Items.Count))
             {
                 SequenceContainer Seq = Ao;
                 int iPos = 0;
@@ -45,8 +45,8 @@ namespace Bradeto
                 }
 
                 PropertySorter Sorter = new PropertySorter(SortProperty);
-                cliext.ew vit;
-                cliext.ew vit2;
+                SequenceIterator vit;
+                SequenceIterator vit2;
 
                 vit = Seq.make_iterator(Seq._Mysize);
                 vit2 = Seq.make_iterator(0);

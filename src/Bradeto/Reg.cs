@@ -7,8 +7,6 @@ using System.Drawing.Imaging;
 using System.Windows.Forms;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Reflection;
-using ModelMetadataApi;
-using Dotnet2MFC;
 
 namespace Bradeto
 {

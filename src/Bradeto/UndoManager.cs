@@ -6,8 +6,6 @@ using System.Collections.Generic;
 
 namespace Bradeto
 {
-    using Little;
-    using Node;
 
     /// <summary>
     /// Stores each document state as a byte range of one temporary file. m_UndoPos holds those
@@ -30,6 +28,20 @@ namespace Bradeto
         struct UndoItem {
             public long Begin, iEnd;
             public string Name;
+        }
+
+        /// <summary>
+        /// States go to a new temporary file, written past its 64 MB limit from its start again.
+        /// </summary>
+        public UndoManager(IUndoable Doc) {
+            m_Doc = Doc;
+            m_iMaxUndoFileSize = 64L << 20;
+            m_File = new FileStream(Path.GetTempFileName(), FileMode.Create, FileAccess.ReadWrite);
+            m_Fmt = new BinaryFormatter();
+            m_Wri = new BinaryWriter(m_File);
+            m_Rdr = new BinaryReader(m_File);
+            m_UndoPos = new List<UndoItem>();
+            m_iCurState = -1;
         }
 
         void clear() {

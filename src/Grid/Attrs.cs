@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 
-namespace Grid
+namespace Bradeto
 {
     [AttributeUsage(AttributeTargets.Property)]
     [Serializable]
@@ -211,6 +211,18 @@ namespace Grid
         public Font Font;
 
         public uint nCodePage;
+
+        /// <summary>
+        /// Scroll position and hidden columns and rows of the section and grade tables, kept with
+        /// the document.
+        /// </summary>
+        [Serializable]
+        public struct POV
+        {
+            public int top, left, hidecols, hiderows;
+        }
+
+        public POV[] Pov = new POV[2];
 
         public BradetoDocNotes()
         {

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace Grid;
+namespace Bradeto;
 
 /// <summary>
 /// Reader for channel profiles. It uses picture 337 and icon 4.
@@ -66,6 +66,38 @@ internal class BradetoDbStdChannel : BradetoDbStdBaseNoRope
 		bradetoProfileChannel.Wx = Module1.dbi(*(float*)((nint)From + 156)) * BradetoDbStdBase.cm3;
 		bradetoProfileChannel.Wy = Module1.dbi(*(float*)((nint)From + 160)) * BradetoDbStdBase.cm3;
 		bradetoProfileChannel.L0 = Module1.dbi(*(float*)((nint)From + 164)) * BradetoDbStdBase.cm;
+	}
+	/// <summary>
+	/// Inverse of ConvertToProf: the same slots and factors.
+	/// </summary>
+	protected unsafe override void ConvertFromProf(BradetoProfileStdBase From, BradetoProfData2* To)
+	{
+		BradetoProfileChannel bradetoProfileChannel = (BradetoProfileChannel)From;
+		*(float*)((nint)To + 8) = (float)(bradetoProfileChannel.Height / BradetoDbStdBase.cm);
+		*(float*)((nint)To + 12) = (float)(bradetoProfileChannel.Bf / BradetoDbStdBase.cm);
+		*(float*)((nint)To + 24) = (float)(bradetoProfileChannel.Tw / BradetoDbStdBase.cm);
+		*(float*)((nint)To + 28) = (float)(bradetoProfileChannel.Tf / BradetoDbStdBase.cm);
+		*(float*)((nint)To + 44) = (float)(bradetoProfileChannel.Radius / BradetoDbStdBase.cm);
+		*(float*)((nint)To + 48) = (float)(bradetoProfileChannel.Rbf / BradetoDbStdBase.cm);
+		*(float*)To = (float)(bradetoProfileChannel.Wt / BradetoDbStdBase.kNcm);
+		*(float*)((nint)To + 68) = (float)(bradetoProfileChannel.Area / BradetoDbStdBase.cm2);
+		*(float*)((nint)To + 72) = (float)(bradetoProfileChannel.Ix / BradetoDbStdBase.cm4);
+		*(float*)((nint)To + 76) = (float)(bradetoProfileChannel.Iy / BradetoDbStdBase.cm4);
+		*(float*)((nint)To + 128) = (float)(bradetoProfileChannel.TorsionalConstant / BradetoDbStdBase.cm4);
+		*(float*)((nint)To + 88) = (float)(bradetoProfileChannel.SectionModulus / BradetoDbStdBase.cm3);
+		*(float*)((nint)To + 92) = (float)(bradetoProfileChannel.Sy / BradetoDbStdBase.cm3);
+		*(float*)((nint)To + 96) = (float)(bradetoProfileChannel.Svp / BradetoDbStdBase.cm3);
+		*(float*)((nint)To + 104) = (float)(bradetoProfileChannel.Zx / BradetoDbStdBase.cm3);
+		*(float*)((nint)To + 108) = (float)(bradetoProfileChannel.Zy / BradetoDbStdBase.cm3);
+		*(float*)((nint)To + 140) = (float)(bradetoProfileChannel.Cw / BradetoDbStdBase.cm6);
+		*(float*)((nint)To + 4) = (float)(bradetoProfileChannel.Per / BradetoDbStdBase.cm);
+		*(float*)((nint)To + 80) = (float)(bradetoProfileChannel.Xo / BradetoDbStdBase.cm);
+		*(float*)((nint)To + 120) = (float)(bradetoProfileChannel.Eccentricity / BradetoDbStdBase.cm);
+		*(short*)((nint)To + 148) = bradetoProfileChannel.AstmGrp;
+		*(float*)((nint)To + 152) = (float)(bradetoProfileChannel.Ared / BradetoDbStdBase.cm2);
+		*(float*)((nint)To + 156) = (float)(bradetoProfileChannel.Wx / BradetoDbStdBase.cm3);
+		*(float*)((nint)To + 160) = (float)(bradetoProfileChannel.Wy / BradetoDbStdBase.cm3);
+		*(float*)((nint)To + 164) = (float)(bradetoProfileChannel.L0 / BradetoDbStdBase.cm);
 	}
 
 	protected override int GetImgListIcon()

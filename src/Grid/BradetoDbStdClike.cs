@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace Grid;
+namespace Bradeto;
 
 /// <summary>
 /// Reader that fills BradetoProfileClike objects from catalogue records. Picture 345 and icon 12 select
@@ -75,6 +75,37 @@ internal class BradetoDbStdClike : BradetoDbStdBaseNoRope
 		bradetoProfileClike.Wx = Module1.dbi(*(float*)((nint)From + 156)) * BradetoDbStdBase.cm3;
 		bradetoProfileClike.Wy = Module1.dbi(*(float*)((nint)From + 160)) * BradetoDbStdBase.cm3;
 		bradetoProfileClike.L0 = Module1.dbi(*(float*)((nint)From + 164)) * BradetoDbStdBase.cm;
+	}
+	/// <summary>
+	/// Inverse of ConvertToProf: the same slots and factors.
+	/// </summary>
+	protected unsafe override void ConvertFromProf(BradetoProfileStdBase From, BradetoProfData2* To)
+	{
+		BradetoProfileClike bradetoProfileClike = (BradetoProfileClike)From;
+		*(float*)((nint)To + 8) = (float)(bradetoProfileClike.Height / BradetoDbStdBase.cm);
+		*(float*)((nint)To + 12) = (float)(bradetoProfileClike.Bf / BradetoDbStdBase.cm);
+		*(float*)((nint)To + 24) = (float)(bradetoProfileClike.Thickness / BradetoDbStdBase.cm);
+		*(float*)((nint)To + 44) = (float)(bradetoProfileClike.Radius / BradetoDbStdBase.cm);
+		*(float*)((nint)To + 112) = (float)(bradetoProfileClike.Depth / BradetoDbStdBase.cm);
+		*(float*)To = (float)(bradetoProfileClike.Wt / BradetoDbStdBase.kNcm);
+		*(float*)((nint)To + 68) = (float)(bradetoProfileClike.Area / BradetoDbStdBase.cm2);
+		*(float*)((nint)To + 72) = (float)(bradetoProfileClike.Ix / BradetoDbStdBase.cm4);
+		*(float*)((nint)To + 76) = (float)(bradetoProfileClike.Iy / BradetoDbStdBase.cm4);
+		*(float*)((nint)To + 128) = (float)(bradetoProfileClike.TorsionalConstant / BradetoDbStdBase.cm4);
+		*(float*)((nint)To + 88) = (float)(bradetoProfileClike.SectionModulus / BradetoDbStdBase.cm3);
+		*(float*)((nint)To + 92) = (float)(bradetoProfileClike.Sy / BradetoDbStdBase.cm3);
+		*(float*)((nint)To + 96) = (float)(bradetoProfileClike.Svp / BradetoDbStdBase.cm3);
+		*(float*)((nint)To + 104) = (float)(bradetoProfileClike.Zx / BradetoDbStdBase.cm3);
+		*(float*)((nint)To + 108) = (float)(bradetoProfileClike.Zy / BradetoDbStdBase.cm3);
+		*(float*)((nint)To + 140) = (float)(bradetoProfileClike.Cw / BradetoDbStdBase.cm6);
+		*(float*)((nint)To + 4) = (float)(bradetoProfileClike.Per / BradetoDbStdBase.cm);
+		*(float*)((nint)To + 80) = (float)(bradetoProfileClike.Xo / BradetoDbStdBase.cm);
+		*(float*)((nint)To + 120) = (float)(bradetoProfileClike.Eccentricity / BradetoDbStdBase.cm);
+		*(short*)((nint)To + 148) = bradetoProfileClike.AstmGrp;
+		*(float*)((nint)To + 152) = (float)(bradetoProfileClike.Ared / BradetoDbStdBase.cm2);
+		*(float*)((nint)To + 156) = (float)(bradetoProfileClike.Wx / BradetoDbStdBase.cm3);
+		*(float*)((nint)To + 160) = (float)(bradetoProfileClike.Wy / BradetoDbStdBase.cm3);
+		*(float*)((nint)To + 164) = (float)(bradetoProfileClike.L0 / BradetoDbStdBase.cm);
 	}
 
 	protected override int GetImgListIcon()

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace Grid;
+namespace Bradeto;
 
 /// <summary>
 /// Reader for pipe profiles. It uses picture 342 and icon 8.
@@ -51,6 +51,23 @@ internal class BradetoDbStdPipe : BradetoDbStdBaseNoRope
 		bradetoProfilePipe.PlasticModulus = Module1.dbi(*(float*)((nint)From + 104)) * BradetoDbStdBase.cm3;
 		bradetoProfilePipe.Per = Module1.dbi(*(float*)((nint)From + 4)) * BradetoDbStdBase.cm;
 		bradetoProfilePipe.AstmGrp = *(short*)((nint)From + 148);
+	}
+	/// <summary>
+	/// Inverse of ConvertToProf: the same slots and factors.
+	/// </summary>
+	protected unsafe override void ConvertFromProf(BradetoProfileStdBase From, BradetoProfData2* To)
+	{
+		BradetoProfilePipe bradetoProfilePipe = (BradetoProfilePipe)From;
+		*(float*)((nint)To + 8) = (float)(bradetoProfilePipe.Height / BradetoDbStdBase.cm);
+		*(float*)((nint)To + 24) = (float)(bradetoProfilePipe.Tw / BradetoDbStdBase.cm);
+		*(float*)To = (float)(bradetoProfilePipe.Wt / BradetoDbStdBase.kNcm);
+		*(float*)((nint)To + 68) = (float)(bradetoProfilePipe.Area / BradetoDbStdBase.cm2);
+		*(float*)((nint)To + 72) = (float)(bradetoProfilePipe.MomentOfInertia / BradetoDbStdBase.cm4);
+		*(float*)((nint)To + 128) = (float)(bradetoProfilePipe.TorsionalConstant / BradetoDbStdBase.cm4);
+		*(float*)((nint)To + 88) = (float)(bradetoProfilePipe.SectionModulus / BradetoDbStdBase.cm3);
+		*(float*)((nint)To + 104) = (float)(bradetoProfilePipe.PlasticModulus / BradetoDbStdBase.cm3);
+		*(float*)((nint)To + 4) = (float)(bradetoProfilePipe.Per / BradetoDbStdBase.cm);
+		*(short*)((nint)To + 148) = bradetoProfilePipe.AstmGrp;
 	}
 
 	protected override int GetImgListIcon()

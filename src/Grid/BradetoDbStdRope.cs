@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace Grid;
+namespace Bradeto;
 
 /// <summary>
 /// Rope reader. It derives from BradetoDbStdBaseRope instead of BradetoDbStdBaseNoRope, and uses picture
@@ -43,6 +43,17 @@ internal class BradetoDbStdRope : BradetoDbStdBaseRope
 		// The modulus is read from offset 144 and scaled by kN_cm2, a stress factor, rather than
 		// by a section-geometry factor.
 		bradetoProfileRope.ElasticModulus = Module1.dbi(*(float*)((nint)From + 144)) * BradetoDbStdBase.kN_cm2;
+	}
+	/// <summary>
+	/// Inverse of ConvertToProf: the same slots and factors.
+	/// </summary>
+	protected unsafe override void ConvertFromProf(BradetoProfileStdBase From, BradetoProfData2* To)
+	{
+		BradetoProfileRope bradetoProfileRope = (BradetoProfileRope)From;
+		*(float*)((nint)To + 8) = (float)(bradetoProfileRope.Height / BradetoDbStdBase.cm);
+		*(float*)To = (float)(bradetoProfileRope.Wt / BradetoDbStdBase.kNcm);
+		*(float*)((nint)To + 68) = (float)(bradetoProfileRope.Area / BradetoDbStdBase.cm2);
+		*(float*)((nint)To + 144) = (float)(bradetoProfileRope.ElasticModulus / BradetoDbStdBase.kN_cm2);
 	}
 
 	protected override int GetImgListIcon()

@@ -1,6 +1,6 @@
 using System;
 
-namespace Grid;
+namespace Bradeto;
 
 /// <summary>
 /// Channel profile. It has the same property set as the lipped channel, but uses separate Tw and Tf

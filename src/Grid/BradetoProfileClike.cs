@@ -1,6 +1,6 @@
 using System;
 
-namespace Grid;
+namespace Bradeto;
 
 /// <summary>
 /// Profile for a cold-formed lipped channel. Properties are shown in the order of the first View

@@ -1,6 +1,6 @@
 using System;
 
-namespace Grid;
+namespace Bradeto;
 
 /// <summary>
 /// Pipe profile. It has a single MomentOfInertia in place of the separate Ix and Iy used by the

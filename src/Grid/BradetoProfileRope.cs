@@ -1,6 +1,6 @@
 using System;
 
-namespace Grid;
+namespace Bradeto;
 
 /// <summary>
 /// Wire rope profile. It has no group code, and its modulus is displayed as a material property.

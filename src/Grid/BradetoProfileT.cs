@@ -1,6 +1,6 @@
 using System;
 
-namespace Grid;
+namespace Bradeto;
 
 /// <summary>
 /// Tee profile. It stores Yo in place of the channels' Xo, and has no Eccentricity, Cw, Ared, Wx,

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace Grid;
+namespace Bradeto;
 
 /// <summary>
 /// Reader for tee profiles. It uses picture 341 and icon 11.
@@ -59,6 +59,32 @@ internal class SteelDbStdTee : BradetoDbStdBaseNoRope
 		bradetoProfileT.Zy = Module1.dbi(*(float*)((nint)From + 108)) * BradetoDbStdBase.cm3;
 		bradetoProfileT.Per = Module1.dbi(*(float*)((nint)From + 4)) * BradetoDbStdBase.cm;
 		bradetoProfileT.AstmGrp = *(short*)((nint)From + 148);
+	}
+	/// <summary>
+	/// Inverse of ConvertToProf: the same slots and factors.
+	/// </summary>
+	protected unsafe override void ConvertFromProf(BradetoProfileStdBase From, BradetoProfData2* To)
+	{
+		BradetoProfileT bradetoProfileT = (BradetoProfileT)From;
+		*(float*)((nint)To + 8) = (float)(bradetoProfileT.Height / BradetoDbStdBase.cm);
+		*(float*)((nint)To + 24) = (float)(bradetoProfileT.Tw / BradetoDbStdBase.cm);
+		*(float*)((nint)To + 12) = (float)(bradetoProfileT.Bf / BradetoDbStdBase.cm);
+		*(float*)((nint)To + 28) = (float)(bradetoProfileT.Tf / BradetoDbStdBase.cm);
+		*(float*)((nint)To + 44) = (float)(bradetoProfileT.Radius / BradetoDbStdBase.cm);
+		*(float*)((nint)To + 48) = (float)(bradetoProfileT.Rbf / BradetoDbStdBase.cm);
+		*(float*)To = (float)(bradetoProfileT.Wt / BradetoDbStdBase.kNcm);
+		*(float*)((nint)To + 68) = (float)(bradetoProfileT.Area / BradetoDbStdBase.cm2);
+		*(float*)((nint)To + 56) = (float)(bradetoProfileT.Yo / BradetoDbStdBase.cm);
+		*(float*)((nint)To + 72) = (float)(bradetoProfileT.Ix / BradetoDbStdBase.cm4);
+		*(float*)((nint)To + 76) = (float)(bradetoProfileT.Iy / BradetoDbStdBase.cm4);
+		*(float*)((nint)To + 128) = (float)(bradetoProfileT.TorsionalConstant / BradetoDbStdBase.cm4);
+		*(float*)((nint)To + 88) = (float)(bradetoProfileT.SectionModulus / BradetoDbStdBase.cm3);
+		*(float*)((nint)To + 92) = (float)(bradetoProfileT.Sy / BradetoDbStdBase.cm3);
+		*(float*)((nint)To + 96) = (float)(bradetoProfileT.Svp / BradetoDbStdBase.cm3);
+		*(float*)((nint)To + 104) = (float)(bradetoProfileT.Zx / BradetoDbStdBase.cm3);
+		*(float*)((nint)To + 108) = (float)(bradetoProfileT.Zy / BradetoDbStdBase.cm3);
+		*(float*)((nint)To + 4) = (float)(bradetoProfileT.Per / BradetoDbStdBase.cm);
+		*(short*)((nint)To + 148) = bradetoProfileT.AstmGrp;
 	}
 
 	protected override int GetImgListIcon()

@@ -6,7 +6,7 @@ using Microsoft.VisualC;
 [DebugInfoInPDB]
 [NativeCppClass]
 [MiscellaneousBits(64)]
-internal struct _bstr_t
+internal partial struct _bstr_t
 {
     [SpecialName]
     public unsafe static void CopyFrom(_bstr_t* a, _bstr_t* b)

@@ -76,7 +76,7 @@ internal struct TreeIterator
 	public bool equal_to(IInputIterator<System.String> _Right)
 		{	// test for iterator equality
 		if (container() != null && container() == _Right.container())
-			return (0 == _Right.bias && _Mynode == _Right.node);
+			return (0 == _Right.get_bias() && _Mynode == _Right.get_node());
 		else
 			throw (new ArgumentException());
 		}
@@ -115,19 +115,17 @@ internal struct TreeIterator
 		return (!_Left.equal_to(ref _Right));
 		}
 
-	// IBaseIterator<String>::bias
-	int IBaseIterator<System.String>.bias
+	// IBaseIterator<String>::get_bias
+	int IBaseIterator<System.String>.get_bias()
 		{
-		get
 			{	// get bias
 			return (0);
 			}
 		}
 
-	// IBaseIterator<String>::node
-	Object IBaseIterator<System.String>.node
+	// IBaseIterator<String>::get_node
+	Object IBaseIterator<System.String>.get_node()
 		{
-		get
 			{	// get current node
 			return (_Mynode);
 			}
@@ -157,19 +155,17 @@ internal struct TreeIterator
 		return (equal_to(_Right));
 		}
 
-	// IInputIterator<String>::cref
-	ref System.String IInputIterator<System.String>.cref
+	// IInputIterator<String>::get_cref
+	ref System.String IInputIterator<System.String>.get_cref()
 		{
-		get
 			{	// get reference to object
 			return ref cref;
 			}
 		}
 
-	// IOutputIterator<String>::ref
-	ref System.String IOutputIterator<System.String>.@ref
+	// IOutputIterator<String>::get_ref
+	ref System.String IOutputIterator<System.String>.get_ref()
 		{
-		get
 			{	// get reference to object
 			return ref @ref;
 			}
@@ -227,7 +223,7 @@ internal struct TreeConstIterator
 	public bool equal_to(IInputIterator<System.String> _Right)
 		{	// test for iterator equality
 		if (container() != null && container() == _Right.container())
-			return (0 == _Right.bias && _Mynode == _Right.node);
+			return (0 == _Right.get_bias() && _Mynode == _Right.get_node());
 		else
 			throw (new ArgumentException());
 		}
@@ -245,19 +241,17 @@ internal struct TreeConstIterator
 		_Mynode = _Mynode.prev_node();
 		}
 
-	// IBaseIterator<String>::bias
-	int IBaseIterator<System.String>.bias
+	// IBaseIterator<String>::get_bias
+	int IBaseIterator<System.String>.get_bias()
 		{
-		get
 			{	// get bias
 			return (0);
 			}
 		}
 
-	// IBaseIterator<String>::node
-	Object IBaseIterator<System.String>.node
+	// IBaseIterator<String>::get_node
+	Object IBaseIterator<System.String>.get_node()
 		{
-		get
 			{	// get current node
 			return (_Mynode);
 			}
@@ -287,20 +281,18 @@ internal struct TreeConstIterator
 		return (equal_to(_Right));
 		}
 
-	// IInputIterator<String>::cref
-	ref System.String IInputIterator<System.String>.cref
+	// IInputIterator<String>::get_cref
+	ref System.String IInputIterator<System.String>.get_cref()
 		{
-		get
 			{	// get reference to object
 			return ref cref;
 			}
 		}
 
-	// IOutputIterator<String>::ref
-	ref System.String IOutputIterator<System.String>.@ref
+	// IOutputIterator<String>::get_ref
+	ref System.String IOutputIterator<System.String>.get_ref()
 		{
 		// Writing through a const iterator always throws.
-		get
 			{	// writing through a const iterator is not allowed
 			throw (new InvalidOperationException());
 			}

@@ -6,7 +6,7 @@ namespace cliext
 namespace impl
 {
 	// comparator traits for {set}
-internal class TreeTraits
+internal abstract class TreeTraits : Tree<TreeNode2, int, int>
 	{	// functions and comparator for {set}
 	/// <summary>
 	/// The comparator works on int keys, not strings.

@@ -2,12 +2,12 @@ using Microsoft.VisualC.StlClr;
 
 namespace cliext.impl
 {
-    internal class TreeComparer
+    internal abstract class TreeComparer : MapTree<ProfileKey, int>
     {	// function object for std::less<key>
-        internal BinaryDelegate<SortKey, SortKey, bool> comp;
+        internal BinaryDelegate<ProfileKey, ProfileKey, bool> comp;
         internal bool _Multi;
 
-        public TreeComparer(BinaryDelegate<SortKey, SortKey, bool> _Pred)
+        public TreeComparer(BinaryDelegate<ProfileKey, ProfileKey, bool> _Pred)
         {	// construct from predicate
             comp = _Pred;
             _Multi = false;
@@ -15,34 +15,34 @@ namespace cliext.impl
 
         public TreeComparer()
         {
-            // With no predicate given, the order comes from Module1.dbr.
-            comp = new BinaryDelegate<SortKey, SortKey, bool>(Module1.dbr);
+            // With no predicate given, the order comes from Module1.LessThanLm.
+            comp = new BinaryDelegate<ProfileKey, ProfileKey, bool>(Module1.LessThanLm);
             _Multi = false;
         }
 
-        public BinaryDelegate<SortKey, SortKey, bool> key_comp()
+        public BinaryDelegate<ProfileKey, ProfileKey, bool> key_comp()
         {
             return comp;
         }
 
-        public BinaryDelegate<GenericPair<SortKey, int>, GenericPair<SortKey, int>, bool> value_comp()
+        public BinaryDelegate<GenericPair<ProfileKey, int>, GenericPair<ProfileKey, int>, bool> value_comp()
         {	// return comparator for whole values
             // Makes a new delegate on each call that compares pairs by their first element only.
-            return new BinaryDelegate<GenericPair<SortKey, int>, GenericPair<SortKey, int>, bool>(_Value_compare);
+            return new BinaryDelegate<GenericPair<ProfileKey, int>, GenericPair<ProfileKey, int>, bool>(_Value_compare);
         }
 
-        public static SortKey get_key(ref GenericPair<SortKey, int> _Val)
+        public static ProfileKey get_key(ref GenericPair<ProfileKey, int> _Val)
         {	// extract key from pair
             return (_Val.first);
         }
 
-        public static void unmake_value(ref GenericPair<SortKey, int> _Val)
+        public static void unmake_value(ref GenericPair<ProfileKey, int> _Val)
         {	// release the key of _Val
             // Passes the key by reference so KeyHelper can release it in place inside the pair.
             KeyHelper.unmake_value(ref _Val.first);
         }
 
-        internal bool _Value_compare(GenericPair<SortKey, int> _Left, GenericPair<SortKey, int> _Right)
+        internal bool _Value_compare(GenericPair<ProfileKey, int> _Left, GenericPair<ProfileKey, int> _Right)
         {	// apply comparator to first
             return (comp(_Left.first, _Right.first));
         }

@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.Windows.Forms;
+
+namespace Bradeto
+{
+    partial class GridCtlHandler
+    {
+        /// <summary>
+        /// Header text takes the document's font, so a font change reaches the headers too.
+        /// </summary>
+        public void UpdateHeaderFont()
+        {
+            m_Ctl.ColumnHeadersDefaultCellStyle.Font = Doc.Notes.Font;
+            m_Ctl.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+        }
+
+        /// <summary>
+        /// Puts the columns in the order of their view attributes by moving each past the end in
+        /// turn. Setting DisplayIndex alone does not do it on Mono, which sorts the columns by the
+        /// new values and renumbers them after each change instead of shifting the others.
+        /// </summary>
+        void ApplyDisplayOrder()
+        {
+            List<DataGridViewColumn> Cols = new List<DataGridViewColumn>();
+            foreach (DataGridViewColumn iCol in m_Ctl.Columns)
+                Cols.Add(iCol);
+            Cols.Sort(delegate (DataGridViewColumn a, DataGridViewColumn b) { return ColumnOrder(a).CompareTo(ColumnOrder(b)); });
+            foreach (DataGridViewColumn iCol in Cols)
+                iCol.DisplayIndex = Cols.Count;
+        }
+
+        int ColumnOrder(DataGridViewColumn iCol)
+        {
+            ViewAttribute VA = Doc.GetViewAttributes(eMode, iCol.Name);
+            return VA != null ? VA.GetOrder() : iCol.Index;
+        }
+
+        /// <summary>
+        /// Tells the host that the table shown changed its data (lParam 1), so it can record an undo
+        /// step and refresh its commands. Changes made while bHandleModified is off, such as a
+        /// rebind or a command the host runs itself, are not reported.
+        /// </summary>
+        unsafe void NotifyModified()
+        {
+            Module1.PostMessageW(hWndSink, UM_CTL_NOTIFY, (uint)eMode, 1);
+        }
+
+        /// <summary>
+        /// Numbers are typed in the units the header shows, with either a point or a comma as the
+        /// decimal separator.
+        /// </summary>
+        void Grid_CellParsing(Object sender, DataGridViewCellParsingEventArgs e)
+        {
+            String Text = e.Value as String;
+            if (Text == null)
+                return;
+            Text = Text.Trim().Replace(',', '.');
+            double fVal;
+            if (e.DesiredType == typeof(Double) && Double.TryParse(Text, NumberStyles.Float, CultureInfo.InvariantCulture, out fVal))
+            {
+                e.Value = fVal;
+                e.ParsingApplied = true;
+            }
+            else if (e.DesiredType == typeof(Int16) || e.DesiredType == typeof(Int32))
+            {
+                long iVal;
+                if (Int64.TryParse(Text, NumberStyles.Integer, CultureInfo.InvariantCulture, out iVal))
+                {
+                    e.Value = Convert.ChangeType(iVal, e.DesiredType);
+                    e.ParsingApplied = true;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Decimals show at most four places and no trailing zeros, with the point as separator.
+        /// </summary>
+        void Grid_CellFormatting(Object sender, DataGridViewCellFormattingEventArgs e)
+        {
+            if (e.Value is Double)
+            {
+                e.Value = ((Double)e.Value).ToString("0.####", CultureInfo.InvariantCulture);
+                e.FormattingApplied = true;
+            }
+        }
+
+        /// <summary>
+        /// Remembers the cell, so SetMode can return to it, and lets the host follow the current
+        /// row.
+        /// </summary>
+        unsafe void Grid_CurrentCellChanged(Object sender, EventArgs e)
+        {
+            if (m_Ctl.CurrentCell != null)
+            {
+                m_iCurCol = m_Ctl.CurrentCellAddress.X;
+                m_iCurRow = m_Ctl.CurrentCellAddress.Y;
+            }
+            Module1.PostMessageW(hWndSink, UM_CTL_NOTIFY, (uint)eMode, 0);
+        }
+
+        void Grid_RowsAdded(Object sender, DataGridViewRowsAddedEventArgs e)
+        {
+            OnRowsChanged();
+        }
+
+        void Grid_RowsRemoved(Object sender, DataGridViewRowsRemovedEventArgs e)
+        {
+            OnRowsChanged();
+        }
+
+        /// <summary>
+        /// A row the user adds in the new-row line or deletes with the Delete key changes the
+        /// combinations.
+        /// </summary>
+        void OnRowsChanged()
+        {
+            if (!Doc.bHandleModified.op_Implicit())
+                return;
+            using (SwitchOffBool HandleMod = new SwitchOffBool(Doc.bHandleModified))
+                Doc.OnRowsCountChanged(eMode);
+            NotifyModified();
+        }
+
+        void Grid_Sorted(Object sender, EventArgs e)
+        {
+            if (Doc.OnSorted(eMode, GetSortedCol()))
+                NotifyModified();
+        }
+
+        void Grid_DataError(Object sender, DataGridViewDataErrorEventArgs e)
+        {
+            e.ThrowException = false;
+            MessageBox.Show(e.Exception.Message);
+        }
+
+        /// <summary>
+        /// An edited row is autocompleted and validated at once when those modes are on.
+        /// </summary>
+        void Grid_CellValueChanged(Object sender, DataGridViewCellEventArgs e)
+        {
+            if (!Doc.bHandleModified.op_Implicit() || e.RowIndex < 0)
+                return;
+            using (SwitchOffBool HandleMod = new SwitchOffBool(Doc.bHandleModified))
+            {
+                if (Doc.bAutoCompleteMode && eMode == TableEnum.kProfs)
+                {
+                    Doc.AutocompleteProf(e.RowIndex);
+                    m_Ctl.InvalidateRow(e.RowIndex);
+                }
+                if (Doc.bAutoValidateMode)
+                    ValidateRow(e.RowIndex);
+            }
+            NotifyModified();
+        }
+    }
+}
