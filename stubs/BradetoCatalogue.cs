@@ -43,17 +43,8 @@ internal struct BradetoProfSteelComb
     public short allowed;
 }
 
-/// <summary>
-/// Dimensions of a section in millimetres, as the contour generator takes them.
-/// </summary>
-[StructLayout(LayoutKind.Sequential), NativeCppClass]
-internal struct BradetoProfDims
-{
-    public float db_w_n, db_t_1;
-}
-
 [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass]
-internal struct IBradetoReader2 { }
+internal partial struct IBradetoReader2 { }
 
 [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass]
 internal struct IBradetoWriter2 { }

@@ -10,7 +10,7 @@ namespace Bradeto
   /// factories and images. The static unit factors must be set before any conversion, because they
   /// scale every value read from or written to native records.
   /// </summary>
-  internal abstract class BradetoDbStdBase : BradetoDbBase
+  internal abstract partial class BradetoDbStdBase : BradetoDbBase
   {
     /// <summary>
     /// Default sketch bounds are a unit square centred on the origin, returned by GetSketchMaxRect.

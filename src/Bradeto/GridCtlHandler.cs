@@ -504,8 +504,8 @@ SwitchOffBool(Doc.bHandleModified))
             }
         }
         /// <summary>
-        /// With columns, moves to the new-row placeholder and starts editing it. The placeholder is
-        /// the last row, since AllowUserToAddRows is on outside kCombs. With no columns, adds a
+        /// With columns, adds a row through the document, moves to it (the last row, as the tables
+        /// offer the grid no new-row line) and starts editing it. With no columns, adds a
         /// record straight to the table and rebinds.
         /// </summary>
         public void NewLine()
@@ -518,6 +518,7 @@ SwitchOffBool(Doc.bHandleModified))
                         return;
                     if (m_Ctl.Columns.Count > 0)
                     {
+                        Doc.AddRows(eMode, 1);
                         int iCol = m_Ctl.Columns.GetFirstColumn(DataGridViewElementStates.None, DataGridViewElementStates.None).Index;
                         m_Ctl.FirstDisplayedCell = m_Ctl[iCol, m_Ctl.RowCount - 1];
                         m_Ctl.CurrentCell = m_Ctl[iCol, m_Ctl.RowCount - 1];

@@ -53,6 +53,9 @@ namespace Bradeto
         public SortableBindingList(ValueRef<bool> AllowBradeto)
         {
             AllowSort = AllowBradeto;
+            // Mono's grid adds items more than once when its new-row line is entered, so the grid
+            // is offered none; rows are added through BradetoDbBase.AddRows.
+            AllowNew = false;
         }
 
         public virtual void SetAllowSortRef(ValueRef<bool> AllowBradeto)

@@ -1,0 +1,10 @@
+using System;
+
+namespace Bradeto
+{
+    partial class BradetoHost
+    {
+        public void ExportStdFile() { throw new NotImplementedException(); }
+        public void ImportStdFile() { throw new NotImplementedException(); }
+    }
+}
