@@ -182,36 +182,6 @@ namespace Bradeto
       throw new NotImplementedException();
     }
 
-    public override List<List<BradetoPoint>> GetSketch(object Prof)
-    {
-      throw new NotImplementedException();
-    }
-
-    public override void AutocompleteProf(int iRow)
-    {
-      throw new NotImplementedException();
-    }
-
-    public override void Validate(TableEnum eT, int iRow, List<BradetoDbBase.Error> Errs)
-    {
-      throw new NotImplementedException();
-    }
-
-    public override void ValidationOptionsDlg()
-    {
-      throw new NotImplementedException();
-    }
-
-    public override unsafe void SaveToFile(char* szPath)
-    {
-      throw new NotImplementedException();
-    }
-
-    protected virtual unsafe void ConvertProfToDims(BradetoProfData2* Src, BradetoProfDims* Dst)
-    {
-      throw new NotImplementedException();
-    }
-
     /// <summary>
     /// Fills as many ranges as the target type holds, six floats per range: Tmin, Tmax, Ryn, Run,
     /// Ry, Ru. Because each Tn class inherits from the one before, the checks are cumulative; a
