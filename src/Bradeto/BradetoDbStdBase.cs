@@ -41,9 +41,10 @@ namespace Bradeto
 
     /// <summary>
     /// The factors take record units (cm, cm2, cm3, cm4, cm6, kN/cm, kN/cm2, kN) to the units the
-    /// column headers show, from the one units table that Module1.dhc reads.
+    /// column headers show, from the one units table that Module1.dhc reads; the catalogue
+    /// library's reader (which also makes contours) and writer are made once.
     /// </summary>
-    static BradetoDbStdBase()
+    static unsafe BradetoDbStdBase()
     {
       cm = Module1.UnitFactor("Cross Section", "Dimensions");
       cm2 = Module1.UnitFactor("Cross Section", "Properties2");
@@ -53,6 +54,8 @@ namespace Bradeto
       kNcm = Module1.UnitFactor("Cross Section", "LinearWt");
       kN_cm2 = Module1.UnitFactor("Material properties", "StressLimit");
       kN = Module1.UnitFactor("Material properties", "ForceLimit");
+      s_pContGen = (IBradetoReader2*)Marshal.AllocHGlobal(sizeof(IBradetoReader2));
+      s_pWriter = (IBradetoWriter2*)Marshal.AllocHGlobal(sizeof(IBradetoWriter2));
     }
 
     public BradetoDbStdBase()
