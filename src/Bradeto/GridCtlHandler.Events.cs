@@ -32,6 +32,30 @@ namespace Bradeto
                 iCol.DisplayIndex = Cols.Count;
         }
 
+        /// <summary>
+        /// The first column in display order; Mono's DataGridViewColumnCollection.GetFirstColumn
+        /// and GetNextColumn always give null.
+        /// </summary>
+        DataGridViewColumn GetFirstColumn()
+        {
+            return GetNextColumn(null);
+        }
+
+        /// <summary>
+        /// The column shown right after Col (the first one for null), or null after the last.
+        /// </summary>
+        DataGridViewColumn GetNextColumn(DataGridViewColumn Col)
+        {
+            DataGridViewColumn Next = null;
+            int iAfter = Col == null ? -1 : Col.DisplayIndex;
+            foreach (DataGridViewColumn iCol in m_Ctl.Columns)
+            {
+                if (iCol.DisplayIndex > iAfter && (Next == null || iCol.DisplayIndex < Next.DisplayIndex))
+                    Next = iCol;
+            }
+            return Next;
+        }
+
         int ColumnOrder(DataGridViewColumn iCol)
         {
             ViewAttribute VA = Doc.GetViewAttributes(eMode, iCol.Name);

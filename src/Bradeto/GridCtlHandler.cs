@@ -326,7 +326,7 @@ SwitchOffBool(Doc.bHandleModified))
         public unsafe void SelectInFirstColumn(char* pszAbbr)
         {
             String wsAbbr = new String(pszAbbr);
-            DataGridViewColumn Ctl = m_Ctl.Columns.GetFirstColumn(DataGridViewElementStates.None, DataGridViewElementStates.None);
+            DataGridViewColumn Ctl = GetFirstColumn();
             if (Ctl != null)
             {
                 int iCol = Ctl.Index;
@@ -457,7 +457,7 @@ SwitchOffBool(Doc.bHandleModified))
                             for (ir = ((RowCollectionImpl)rows).rbegin(); ir.op_Inequality(ref irl); ir = TreeReverseIterator.op_Increment(ref ir))
                             {
                                 i = ir.get_ref();
-                                m_Ctl.Rows.RemoveAt(i);
+                                Doc.GetTable(eMode).RemoveAt(i); // Mono's grid leaves its data source alone on Rows.RemoveAt
                             }
                             Doc.OnRowsCountChanged(eMode);
                         }
@@ -519,7 +519,7 @@ SwitchOffBool(Doc.bHandleModified))
                     if (m_Ctl.Columns.Count > 0)
                     {
                         Doc.AddRows(eMode, 1);
-                        int iCol = m_Ctl.Columns.GetFirstColumn(DataGridViewElementStates.None, DataGridViewElementStates.None).Index;
+                        int iCol = GetFirstColumn().Index;
                         m_Ctl.FirstDisplayedCell = m_Ctl[iCol, m_Ctl.RowCount - 1];
                         m_Ctl.CurrentCell = m_Ctl[iCol, m_Ctl.RowCount - 1];
                         m_Ctl.BeginEdit(true);
@@ -599,9 +599,9 @@ SwitchOffBool(Doc.bHandleModified))
                             iRow = 0;
                     }
                     DataGridViewColumn Col = m_Ctl.Columns[iCol];
-                    Col = m_Ctl.Columns.GetNextColumn(Col, DataGridViewElementStates.None, DataGridViewElementStates.None);
+                    Col = GetNextColumn(Col);
                     if (Col == null)
-                        Col = m_Ctl.Columns.GetFirstColumn(DataGridViewElementStates.None, DataGridViewElementStates.None);
+                        Col = GetFirstColumn();
                     iCol = Col.Index;
                 }
             }

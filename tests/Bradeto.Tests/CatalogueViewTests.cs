@@ -3,6 +3,9 @@ using System.Windows.Forms;
 using Bradeto;
 using Xunit;
 
+// Windows Forms on Mono takes one thread for its windows at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 public class CatalogueViewTests
 {
     internal static ToolStripItemCollection TableStrip(BradetoHost Host)
