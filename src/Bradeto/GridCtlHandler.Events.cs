@@ -73,29 +73,18 @@ namespace Bradeto
         }
 
         /// <summary>
-        /// Numbers are typed in the units the header shows, with either a point or a comma as the
-        /// decimal separator.
+        /// Numbers are typed in the units the header shows, with a point or a comma as the decimal
+        /// separator. Mono's grid does not raise this event: its converter parses the text with
+        /// the current culture.
         /// </summary>
         void Grid_CellParsing(Object sender, DataGridViewCellParsingEventArgs e)
         {
-            String Text = e.Value as String;
-            if (Text == null)
-                return;
-            Text = Text.Trim().Replace(',', '.');
             double fVal;
-            if (e.DesiredType == typeof(Double) && Double.TryParse(Text, NumberStyles.Float, CultureInfo.InvariantCulture, out fVal))
+            if (e.DesiredType == typeof(Double) && e.Value is String
+                && Double.TryParse(((String)e.Value).Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out fVal))
             {
                 e.Value = fVal;
                 e.ParsingApplied = true;
-            }
-            else if (e.DesiredType == typeof(Int16) || e.DesiredType == typeof(Int32))
-            {
-                long iVal;
-                if (Int64.TryParse(Text, NumberStyles.Integer, CultureInfo.InvariantCulture, out iVal))
-                {
-                    e.Value = Convert.ChangeType(iVal, e.DesiredType);
-                    e.ParsingApplied = true;
-                }
             }
         }
 

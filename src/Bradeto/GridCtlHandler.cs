@@ -494,7 +494,7 @@ SwitchOffBool(Doc.bHandleModified))
                             Cell.Value = false;
                         else
                         if (!FieldType.IsPointer)
-                            Cell.Value = "0";
+                            Cell.Value = Cell.ParseFormattedValue("0", Cell.InheritedStyle, null, null);
                     }
                     catch (Exception)
                     {

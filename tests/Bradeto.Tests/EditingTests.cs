@@ -63,4 +63,83 @@ public class EditingTests
             Assert.Equal(12.5, Combs.Cast<BradetoCombination>().Single(c => c.Cost != 0).Cost);
         }
     }
+
+    [Fact]
+    public void FillDownClearAndCopyCells()
+    {
+        using (BradetoHost Host = NewHost(100))
+        {
+            AddLines(Host, "L 50", "L 63", "L 75");
+            Select(Host, "Bf", 0, 1, 2);
+            Host.Grid.BeginEdit(true);
+            Host.Grid.EditingControl.Text = "7.25";
+            Host.Grid.EndEdit();
+            Assert.Equal("7.25", Host.Grid["Bf", 0].FormattedValue);
+            Host.Handler.FillDown();
+            Assert.Equal(new[] { 7.25, 7.25, 7.25 }, Table(Host, TableEnum.kProfs).Cast<BradetoProfileLeq>().Select(p => p.Bf));
+            Select(Host, "Bf", 1, 2);
+            Host.Grid["Name", 2].Selected = true;
+            unsafe { bool bErrs; Host.Handler.ClearSelectedCells(&bErrs); Assert.False(bErrs); }
+            Assert.Equal(new[] { 7.25, 0, 0 }, Table(Host, TableEnum.kProfs).Cast<BradetoProfileLeq>().Select(p => p.Bf));
+            Assert.Equal("", ((BradetoProfileLeq)Table(Host, TableEnum.kProfs)[2]).Name);
+            Select(Host, "Name", 1);
+            Host.Handler.Copy();
+            Assert.Equal("L 63", Clipboard.GetText());
+        }
+    }
+
+    [Fact]
+    public unsafe void FindAndGoTo()
+    {
+        using (BradetoHost Host = NewHost(100))
+        {
+            AddLines(Host, "L 5", "L 50", "L 63");
+            Select(Host, "Name", 2);
+            fixed (char* szText = "l 5")
+            {
+                Assert.True(Host.Handler.FindTextW(szText, true));
+                Assert.Equal(0, Host.Grid.CurrentCellAddress.Y);
+                Assert.True(Host.Handler.FindTextW(szText, false));
+                Assert.Equal(1, Host.Grid.CurrentCellAddress.Y);
+            }
+            fixed (char* szText = "nowhere")
+                Assert.False(Host.Handler.FindTextW(szText, false));
+            Assert.Equal(1, Host.Grid.CurrentCellAddress.Y);
+            fixed (char* szText = "L 63")
+                Host.Handler.SelectInFirstColumn(szText);
+            Assert.Equal(2, Host.Grid.CurrentCellAddress.Y);
+        }
+    }
+
+    [Fact]
+    public void SteelRangesKeepValuesAndLinks()
+    {
+        using (BradetoHost Host = NewHost(300))
+        {
+            AddLines(Host, "I 20");
+            Show(Host, TableEnum.kMats);
+            AddLines(Host, "C245");
+            Host.Grid["Ry1", 0].Value = 240.0;
+            Host.SetSteelRanges(2);
+            Host.SetSteelRanges(4);
+            BradetoSteelT4 Steel = (BradetoSteelT4)Table(Host, TableEnum.kMats)[0];
+            Assert.Equal(new[] { "C245", "240", "0" }, new[] { Steel.m_Name, Steel.Ry1.ToString(), Steel.Ry2.ToString() });
+            Assert.Same(Steel, ((BradetoCombinationBase)Table(Host, TableEnum.kCombs)[0]).Material);
+            Assert.Contains(Host.Grid.Columns.Cast<DataGridViewColumn>(), c => c.Name == "Run4");
+        }
+    }
+
+    [Fact]
+    public void SelectionRowsCountOnceAndCombinationsNeedBothTables()
+    {
+        using (BradetoHost Host = NewHost(100))
+        {
+            AddLines(Host, "L 50", "L 63");
+            Assert.Empty(Table(Host, TableEnum.kCombs));
+            Select(Host, "Name", 0);
+            Host.Grid["Bf", 0].Selected = true;
+            Host.Handler.DeleteSelectedRows();
+            Assert.Equal("L 63", ((BradetoProfileBase)Table(Host, TableEnum.kProfs).Cast<object>().Single()).Name);
+        }
+    }
 }
