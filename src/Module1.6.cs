@@ -102,6 +102,33 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
+    /// The font a LOGFONT describes: face, height in pixels, weight, italic, underline, strike-out
+    /// and character set. (Mono's Font.FromLogFont takes only a LOGFONT of its own.)
+    /// </summary>
+    internal static Font FontFromLogFont(tagLOGFONTW* lf)
+    {
+        FontStyle Style = (lf->lfWeight >= 700 ? FontStyle.Bold : 0) | (lf->lfItalic != 0 ? FontStyle.Italic : 0)
+            | (lf->lfUnderline != 0 ? FontStyle.Underline : 0) | (lf->lfStrikeOut != 0 ? FontStyle.Strikeout : 0);
+        return new Font(new string(lf->lfFaceName), Math.Abs(lf->lfHeight), Style, GraphicsUnit.Pixel, lf->lfCharSet);
+    }
+
+    /// <summary>
+    /// The LOGFONT of a font, its height in pixels at 96 dots per inch, as the native font dialog
+    /// gave it.
+    /// </summary>
+    internal static void LogFontFromFont(Font F, tagLOGFONTW* lf)
+    {
+        lf->lfHeight = -(int)Math.Round(F.SizeInPoints * 96 / 72);
+        lf->lfWeight = F.Bold ? 700 : 400;
+        lf->lfItalic = (byte)(F.Italic ? 1 : 0);
+        lf->lfUnderline = (byte)(F.Underline ? 1 : 0);
+        lf->lfStrikeOut = (byte)(F.Strikeout ? 1 : 0);
+        lf->lfCharSet = F.GdiCharSet;
+        for (int i = 0; i < 31 && i < F.Name.Length; i++)
+            lf->lfFaceName[i] = F.Name[i];
+    }
+
+    /// <summary>
     /// Queues the message for the window behind hWnd through the Windows Forms message queue of
     /// Mono, so the host window handles it in its WndProc after the current event returns.
     /// </summary>

@@ -175,14 +175,21 @@ namespace Bradeto
       return Module1.LoadArt("Icon" + this.GetImgListIcon());
     }
 
+    /// <summary>
+    /// The picture of the catalogue's kind belongs to its sections; the other tables have none.
+    /// </summary>
     public override System.Drawing.Image GetPicture(TableEnum eT)
     {
-      throw new NotImplementedException();
+      if (eT != TableEnum.kProfs)
+        return null;
+      if (this.m_Img[0] == null)
+        this.m_Img[0] = Module1.LoadArt("Pic" + this.GetPicIdb());
+      return this.m_Img[0];
     }
 
     public override unsafe void OnFontChanged(tagLOGFONTW* NewFont)
     {
-      throw new NotImplementedException();
+      Notes.Font = Module1.FontFromLogFont(NewFont);
     }
 
     /// <summary>

@@ -28,7 +28,7 @@ namespace Bradeto
         public string DocPath;
         readonly Panel m_View = new Panel { Dock = DockStyle.Fill };
         readonly MenuStrip m_Menu = new MenuStrip();
-        readonly ContextMenuStrip m_Context = new ContextMenuStrip();
+        public readonly ContextMenuStrip EditMenu = new ContextMenuStrip();
         ToolStripMenuItem m_Undo, m_Redo, m_AllowEdit, m_AutoComplete, m_AutoValidate, m_Allow, m_Forbid, m_Ranges, m_Custom;
 
         [STAThread]
@@ -59,7 +59,7 @@ namespace Bradeto
             m_Undo = AddMenu(Edit.DropDownItems, "&Undo", delegate { UndoCmd(); });
             m_Redo = AddMenu(Edit.DropDownItems, "&Redo", delegate { RedoCmd(); });
             AddEditCommands(Edit.DropDownItems);
-            AddEditCommands(m_Context.Items);
+            AddEditCommands(EditMenu.Items);
             AddMenu(Edit.DropDownItems, "&Find...", delegate { FindCmd(); });
             AddMenu(Edit.DropDownItems, "&Go to...", delegate { GoToCmd(); });
             m_AllowEdit = AddMenu(Edit.DropDownItems, "&Allow editing", delegate { SetAllowEdit(!Doc.bAllowEdit.op_Implicit()); });
@@ -279,7 +279,7 @@ namespace Bradeto
             else if (m.Msg >= UM_CTL_RCLICK && m.Msg <= UM_CTL_APPS_KEY)
             {
                 Point At = m.Msg == UM_CTL_RCLICK ? Grid.PointToClient(Cursor.Position) : CurrentCellCorner();
-                m_Context.Show(Grid, At);
+                EditMenu.Show(Grid, At);
             }
             else
                 base.WndProc(ref m);
@@ -302,7 +302,7 @@ namespace Bradeto
             if (Pic == null)
                 return null;
             Form View = new Form { Text = "Picture", ClientSize = Pic.Size };
-            View.Controls.Add(new PictureBox { Dock = DockStyle.Fill, Image = Pic, SizeMode = PictureBoxSizeMode.Zoom });
+            View.Controls.Add(new PictureBox { Dock = DockStyle.Fill, Image = new Bitmap(Pic), SizeMode = PictureBoxSizeMode.Zoom });
             View.Show(this);
             return View;
         }
@@ -323,11 +323,12 @@ namespace Bradeto
         /// </summary>
         public unsafe void SetFont(Font NewFont)
         {
-            tagLOGFONTW LogFont = new tagLOGFONTW();
-            object Boxed = LogFont;
-            NewFont.ToLogFont(Boxed);
-            LogFont = (tagLOGFONTW)Boxed;
-            Change("Font", delegate { tagLOGFONTW Chosen = LogFont; Doc.OnFontChanged(&Chosen); });
+            Change("Font", delegate
+            {
+                tagLOGFONTW LogFont = new tagLOGFONTW();
+                Module1.LogFontFromFont(NewFont, &LogFont);
+                Doc.OnFontChanged(&LogFont);
+            });
             Handler.UpdateFont();
             Handler.UpdateHeaderFont();
             Handler.SetMode(Handler.eMode);
@@ -385,25 +386,40 @@ namespace Bradeto
         }
 
         /// <summary>
+        /// Reads a document file; one that is not a catalogue throws.
+        /// </summary>
+        public static BradetoDbBase ReadDocument(string Path)
+        {
+            using (FileStream File = new FileStream(Path, FileMode.Open, FileAccess.Read))
+            using (BinaryReader Reader = new BinaryReader(File))
+            {
+                BradetoDbBase Opened = BradetoDbBase.CreateNew(Reader.ReadInt32(), false);
+                try
+                {
+                    Opened.LoadState(File, new BinaryFormatter(), Reader);
+                }
+                catch
+                {
+                    Opened.Dispose();
+                    throw;
+                }
+                return Opened;
+            }
+        }
+
+        /// <summary>
         /// Opens a document file; a file that is not one shows a message and the current document
         /// stays.
         /// </summary>
         public void OpenDocument(string Path)
         {
-            BradetoDbBase Opened = null;
+            BradetoDbBase Opened;
             try
             {
-                using (FileStream File = new FileStream(Path, FileMode.Open, FileAccess.Read))
-                using (BinaryReader Reader = new BinaryReader(File))
-                {
-                    Opened = BradetoDbBase.CreateNew(Reader.ReadInt32(), false);
-                    Opened.LoadState(File, new BinaryFormatter(), Reader);
-                }
+                Opened = ReadDocument(Path);
             }
             catch (Exception Ex)
             {
-                if (Opened != null)
-                    Opened.Dispose();
                 MessageBox.Show(Path + ": not a catalogue file (" + Ex.Message + ")");
                 return;
             }
