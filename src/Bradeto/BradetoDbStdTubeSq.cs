@@ -87,5 +87,15 @@ namespace Bradeto
 		{
 			return 9;
 		}
+
+		/// <summary>
+		/// A square tube is as wide as high, its four walls equally thick.
+		/// </summary>
+		protected override unsafe void ConvertProfToDims(BradetoProfData2 *Src, BradetoProfDims *Dst)
+		{
+			base.ConvertProfToDims(Src, Dst);
+			Dst->db_w = Dst->db_h;
+			Dst->db_s_f = Dst->db_s_w;
+		}
 	}
 }

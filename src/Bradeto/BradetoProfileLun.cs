@@ -380,5 +380,16 @@ BradetoDbStdBaseNoRope
     {
         return 6;
     }
+    /// <summary>
+    /// The flange (the leg Bf) keeps its width and thickness in slots 4 and 5, in millimetres.
+    /// </summary>
+    protected override
+        unsafe
+        void ConvertProfToDims(BradetoProfData2* Src, BradetoProfDims* Dst)
+    {
+        base.ConvertProfToDims(Src, Dst);
+        Dst->db_w = *(Single*)((Byte*)Src + 16) * 10f;
+        Dst->db_s_f = *(Single*)((Byte*)Src + 20) * 10f;
+    }
 }
 }//namespace Bradeto

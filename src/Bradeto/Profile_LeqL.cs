@@ -307,5 +307,16 @@ BradetoDbStdBaseNoRope
     {
         return 5;
     }
+    /// <summary>
+    /// Both legs are Bf wide and Tf thick (slots 4 and 5), in millimetres.
+    /// </summary>
+    protected override
+        unsafe
+        void ConvertProfToDims(BradetoProfData2* Src, BradetoProfDims* Dst)
+    {
+        base.ConvertProfToDims(Src, Dst);
+        Dst->db_h = Dst->db_w = *(Single*)((Byte*)Src + 16) * 10f;
+        Dst->db_s_w = Dst->db_s_f = *(Single*)((Byte*)Src + 20) * 10f;
+    }
 }
 }//namespace Bradeto
