@@ -29,7 +29,7 @@ namespace Bradeto
         readonly Panel m_View = new Panel { Dock = DockStyle.Fill };
         readonly MenuStrip m_Menu = new MenuStrip();
         public readonly ContextMenuStrip EditMenu = new ContextMenuStrip();
-        ToolStripMenuItem m_Undo, m_Redo, m_AllowEdit, m_AutoComplete, m_AutoValidate, m_Allow, m_Forbid, m_Ranges, m_Custom;
+        ToolStripMenuItem m_Undo, m_Redo, m_Autocomplete, m_AllowEdit, m_AutoCompleteMode, m_AutoValidateMode, m_Allow, m_Forbid, m_Ranges, m_Custom;
 
         [STAThread]
         static void Main(string[] Args)
@@ -69,11 +69,11 @@ namespace Bradeto
             AddMenu(View.DropDownItems, "&Sketch", delegate { ShowSketch(); });
 
             ToolStripMenuItem Table = AddMenu(m_Menu.Items, "&Table");
-            AddMenu(Table.DropDownItems, "&Autocomplete", delegate { Change("Autocomplete", Handler.AutoCompleteSelectedRows); });
+            m_Autocomplete = AddMenu(Table.DropDownItems, "&Autocomplete", delegate { Change("Autocomplete", Handler.AutoCompleteSelectedRows); });
             AddMenu(Table.DropDownItems, "&Validate", delegate { Handler.ValidateSelectedRows(); });
             AddMenu(Table.DropDownItems, "Validation &options...", delegate { Doc.ValidationOptionsDlg(); });
-            m_AutoComplete = AddMenu(Table.DropDownItems, "Autocomplete on edit", delegate { Doc.bAutoCompleteMode = !Doc.bAutoCompleteMode; });
-            m_AutoValidate = AddMenu(Table.DropDownItems, "Validate on edit", delegate { Doc.bAutoValidateMode = !Doc.bAutoValidateMode; });
+            m_AutoCompleteMode = AddMenu(Table.DropDownItems, "Autocomplete on edit", delegate { Doc.bAutoCompleteMode = !Doc.bAutoCompleteMode; });
+            m_AutoValidateMode = AddMenu(Table.DropDownItems, "Validate on edit", delegate { Doc.bAutoValidateMode = !Doc.bAutoValidateMode; });
             m_Allow = AddMenu(Table.DropDownItems, "A&llow", delegate { Change("Allow", delegate { Handler.AllowSelectedCombs(true); }); });
             m_Forbid = AddMenu(Table.DropDownItems, "&Forbid", delegate { Change("Forbid", delegate { Handler.AllowSelectedCombs(false); }); });
             m_Ranges = AddMenu(Table.DropDownItems, "&Steel ranges");
@@ -99,6 +99,9 @@ namespace Bradeto
             Controls.Add(m_View);
             Controls.Add(m_Menu);
             MainMenuStrip = m_Menu;
+            // Without a window manager the keyboard does not come back to the grid by itself
+            // after a dialog closes.
+            Activated += delegate { Handler.SetFocus(); };
             if (Args.Length > 0)
                 OpenDocument(Args[0]);
             if (Doc == null)
@@ -257,8 +260,9 @@ namespace Bradeto
             m_Redo.Enabled = Undo.GetRedoStateCount() > 0;
             m_Redo.Text = m_Redo.Enabled ? "&Redo " + Undo.GetRedoStateName(0) : "&Redo";
             m_AllowEdit.Checked = Doc.bAllowEdit.op_Implicit();
-            m_AutoComplete.Checked = Doc.bAutoCompleteMode;
-            m_AutoValidate.Checked = Doc.bAutoValidateMode;
+            m_Autocomplete.Enabled = Handler.eMode == TableEnum.kProfs;
+            m_AutoCompleteMode.Checked = Doc.bAutoCompleteMode;
+            m_AutoValidateMode.Checked = Doc.bAutoValidateMode;
             m_Allow.Enabled = m_Forbid.Enabled = Handler.eMode == TableEnum.kCombs && Doc.CanCombBeAllowed();
             m_Ranges.Enabled = Doc.AllowChangeMatPropCnt() && Doc.bAllowEdit.op_Implicit();
             m_Custom.Enabled = Doc.SupportConstructorMode();
