@@ -53,7 +53,7 @@ public class DocumentTests
             Assert.Equal(0, Host.Undo.GetRedoStateCount());
             for (int i = 0; i < 4; i++)
                 Host.UndoCmd();
-            Assert.Equal(0, Host.Doc.GetTable(TableEnum.kProfs).Count);
+            Assert.Empty(Host.Doc.GetTable(TableEnum.kProfs));
             Assert.Equal(0, Host.Grid.RowCount);
         }
     }
