@@ -29,7 +29,7 @@ namespace Bradeto
         readonly Panel m_View = new Panel { Dock = DockStyle.Fill };
         readonly MenuStrip m_Menu = new MenuStrip();
         public readonly ContextMenuStrip EditMenu = new ContextMenuStrip();
-        ToolStripMenuItem m_Undo, m_Redo, m_Autocomplete, m_AllowEdit, m_AutoCompleteMode, m_AutoValidateMode, m_Allow, m_Forbid, m_Ranges, m_Custom;
+        ToolStripMenuItem m_Export, m_Undo, m_Redo, m_Autocomplete, m_AllowEdit, m_AutoCompleteMode, m_AutoValidateMode, m_Allow, m_Forbid, m_Ranges, m_Custom;
 
         [STAThread]
         static void Main(string[] Args)
@@ -51,7 +51,7 @@ namespace Bradeto
             AddMenu(File.DropDownItems, "&Open...", delegate { OpenCmd(); });
             AddMenu(File.DropDownItems, "&Save", delegate { SaveCmd(DocPath); });
             AddMenu(File.DropDownItems, "Save &as...", delegate { SaveCmd(null); });
-            AddMenu(File.DropDownItems, "&Export standard file...", delegate { ExportStdFile(); });
+            m_Export = AddMenu(File.DropDownItems, "&Export standard file...", delegate { ExportStdFile(); });
             AddMenu(File.DropDownItems, "&Import standard file...", delegate { ImportStdFile(); });
             AddMenu(File.DropDownItems, "E&xit", delegate { Close(); });
 
@@ -266,6 +266,7 @@ namespace Bradeto
             m_Allow.Enabled = m_Forbid.Enabled = Handler.eMode == TableEnum.kCombs && Doc.CanCombBeAllowed();
             m_Ranges.Enabled = Doc.AllowChangeMatPropCnt() && Doc.bAllowEdit.op_Implicit();
             m_Custom.Enabled = Doc.SupportConstructorMode();
+            m_Export.Enabled = !Doc.SupportConstructorMode();
         }
 
         /// <summary>
