@@ -1,5 +1,14 @@
 using System;
+using System.CodeDom;
+using System.CodeDom.Compiler;
 using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Windows.Forms;
 
 namespace Bradeto
 {
@@ -9,40 +18,446 @@ namespace Bradeto
     /// </summary>
     class BradetoDbCust : BradetoDbBase
     {
-        public override Type GetColumnType(TableEnum eT, String Col) { throw new NotImplementedException(); }
-        public override ViewAttribute GetViewAttributes(TableEnum eT, String Col) { throw new NotImplementedException(); }
-        public override UnitsAttribute GetUnitsAttribute(TableEnum eT, String Col) { throw new NotImplementedException(); }
+        // Source text of each ScriptEnum kind but kAll
+        String[] m_Scripts = { "", "", "", "" };
+        DotNetScripts m_Scr;
+        // The script fields the last good compile declared; null when there was none
+        String m_CompiledFields;
+        // Bounds of the sketches made so far (x-, y-, x+, y+); null before the first
+        double[] m_Rect;
+
+        /// <summary>
+        /// Mono's VB provider starts a compiler named vbnc found on PATH: the build puts Roslyn's vbc
+        /// under that name in the roslyn folder beside the program (and beside the tests).
+        /// </summary>
+        static BradetoDbCust()
+        {
+            String Dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "roslyn");
+            Environment.SetEnvironmentVariable("PATH", Dir + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
+        }
+
+        public BradetoDbCust()
+        {
+            m_Scr = new DotNetScripts();
+            m_Scr.SetDefaultVbScriptOptions();
+        }
+
+        ITableCust Tbl(TableEnum eT) { return (ITableCust)GetTable(eT); }
+
+        int BaseCount(TableEnum eT) { return Tbl(eT).GetElemBasePropertyCount(); }
+
+        public override Type GetColumnType(TableEnum eT, String Col)
+        {
+            PropertyListItemDescriptor D = Tbl(eT).GetPropertyData(Col);
+            if (D != null)
+                return D.GetValueType();
+            PropertyInfo Info = GetRowType(eT).GetProperty(Col);
+            return Info != null ? Info.PropertyType : null;
+        }
+
+        /// <summary>
+        /// A user column shows at its position with its own name and description.
+        /// </summary>
+        public override ViewAttribute GetViewAttributes(TableEnum eT, String Col)
+        {
+            PropertyListItemDescriptor D = Tbl(eT).GetPropertyData(Col);
+            if (D != null)
+                return new ViewAttribute(D.m_Data.iOrd, D.m_Data.Name, D.m_Data.Descr);
+            PropertyInfo Info = GetRowType(eT).GetProperty(Col);
+            return Info != null ? ViewAttribute.Find(Info.GetCustomAttributes(false)) : null;
+        }
+
+        public override UnitsAttribute GetUnitsAttribute(TableEnum eT, String Col)
+        {
+            PropertyListItemDescriptor D = Tbl(eT).GetPropertyData(Col);
+            return D != null ? D.m_Data.XData as UnitsAttribute : null;
+        }
+
         public override bool AllowChangeMatPropCnt() { return false; }
-        public override System.Drawing.Image GetPicture(TableEnum eT) { throw new NotImplementedException(); }
+
+        public override System.Drawing.Image GetPicture(TableEnum eT) { return m_Img[(int)eT]; }
+
         public override System.Drawing.Image CreateDefIcon() { return Module1.LoadArt("Icon14"); }
-        public override List<List<BradetoPoint>> GetSketch(Object Prof) { throw new NotImplementedException(); }
-        public override unsafe void GetSketchMaxRect(double* pXneg, double* pYneg, double* pXpos, double* pYpos) { throw new NotImplementedException(); }
-        public override void AutocompleteProf(int iRow) { throw new NotImplementedException(); }
+
+        /// <summary>
+        /// The contours script's points, a new contour at each NewContour; the bounds of every sketch
+        /// made so far grow to hold them.
+        /// </summary>
+        public override List<List<BradetoPoint>> GetSketch(Object Prof)
+        {
+            List<List<BradetoPoint>> Sketch = new List<List<BradetoPoint>>();
+            if (RunScript(TableEnum.kProfs, Prof, ScriptEnum.kContours) != null)
+                return Sketch;
+            List<BradetoPoint> Contour = null;
+            foreach (double[] Pt in (List<double[]>)m_Scr.GetFieldValue("PointList"))
+            {
+                if (Pt == null || Contour == null)
+                    Sketch.Add(Contour = new List<BradetoPoint>());
+                if (Pt == null)
+                    continue;
+                Contour.Add(new BradetoPoint { x = Pt[0], y = Pt[1] });
+                if (m_Rect == null)
+                    m_Rect = new double[] { Pt[0], Pt[1], Pt[0], Pt[1] };
+                m_Rect[0] = Math.Min(m_Rect[0], Pt[0]);
+                m_Rect[1] = Math.Min(m_Rect[1], Pt[1]);
+                m_Rect[2] = Math.Max(m_Rect[2], Pt[0]);
+                m_Rect[3] = Math.Max(m_Rect[3], Pt[1]);
+            }
+            return Sketch;
+        }
+
+        /// <summary>
+        /// A unit square about the origin until a sketch has points.
+        /// </summary>
+        public override unsafe void GetSketchMaxRect(double* pXneg, double* pYneg, double* pXpos, double* pYpos)
+        {
+            double[] R = m_Rect ?? new double[] { -0.5, -0.5, 0.5, 0.5 };
+            *pXneg = R[0];
+            *pYneg = R[1];
+            *pXpos = R[2];
+            *pYpos = R[3];
+        }
+
+        /// <summary>
+        /// The autofill script sets the section's values; a script that cannot run says why.
+        /// </summary>
+        public override void AutocompleteProf(int iRow)
+        {
+            Object Row = m_Profs[iRow];
+            String Err = RunScript(TableEnum.kProfs, Row, ScriptEnum.kAutofill);
+            if (Err != null)
+            {
+                MessageBox.Show(Err);
+                return;
+            }
+            foreach (PropertyDescriptor Pd in TypeDescriptor.GetProperties(Row))
+            {
+                Object Val = ScriptField(Pd.Name) != null ? m_Scr.GetFieldValue(Pd.Name) : null;
+                if (Val != null)
+                    Pd.SetValue(Row, Convert.ChangeType(Val, Pd.PropertyType, CultureInfo.InvariantCulture));
+            }
+        }
+
         public override void SetNewSteelPropCount(int iNewCnt) { throw new InvalidOperationException(); }
         public override bool CanCombBeAllowed() { return false; }
         public override void AllowComb(int iRow, bool bAllow) { throw new InvalidOperationException(); }
         public override bool SupportConstructorMode() { return true; }
-        public override void InsertColumn(TableEnum eT, String Title, String Descr, ColumnEnum eType, int iOrder, UnitsAttribute Atrs) { throw new NotImplementedException(); }
-        public override bool CanEditCol(TableEnum eT, int iOrder) { throw new NotImplementedException(); }
-        public override unsafe void GetColumnData(TableEnum eT, int iCol, ref String Title, ref String Descr, ColumnEnum* eCol, ref UnitsAttribute Atrs) { throw new NotImplementedException(); }
-        public override void SetColumnData(TableEnum eT, int iCol, String Title, String Descr, ColumnEnum eCol, UnitsAttribute Atrs) { throw new NotImplementedException(); }
-        public override void DeleteColumn(TableEnum eT, int iCol) { throw new NotImplementedException(); }
-        public override bool SetPictureFromClipboard(TableEnum eT) { throw new NotImplementedException(); }
-        public override String GetScript(ScriptEnum eScr) { throw new NotImplementedException(); }
-        public override void SetScript(ScriptEnum eScr, String Scr) { throw new NotImplementedException(); }
-        public override void ScriptsCompile(ref String CompileErrors) { throw new NotImplementedException(); }
-        public override void ScriptOptionsDlg() { throw new NotImplementedException(); }
-        public override unsafe void OnFontChanged(tagLOGFONTW* NewFont) { throw new NotImplementedException(); }
-        public override void Validate(TableEnum eT, int iRow, List<Error> Errs) { throw new NotImplementedException(); }
-        public override void ValidationOptionsDlg() { throw new NotImplementedException(); }
+
+        /// <summary>
+        /// iOrder is the column's place among all the table's columns, so it is past the fixed
+        /// ones; units are kept for a decimal column only.
+        /// </summary>
+        public override void InsertColumn(TableEnum eT, String Title, String Descr, ColumnEnum eType, int iOrder, UnitsAttribute Atrs)
+        {
+            int iBase = BaseCount(eT);
+            Tbl(eT).InsertProperty(new PropertyData(Title, Descr, eType, iOrder - iBase, iOrder, eType == ColumnEnum.kDouble ? Atrs : null));
+        }
+
+        public override bool CanEditCol(TableEnum eT, int iOrder)
+        {
+            return iOrder >= BaseCount(eT) && iOrder < Tbl(eT).GetNames().Count;
+        }
+
+        public override unsafe void GetColumnData(TableEnum eT, int iCol, ref String Title, ref String Descr, ColumnEnum* eCol, ref UnitsAttribute Atrs)
+        {
+            PropertyData D = Tbl(eT).GetPropertyData(iCol).m_Data;
+            Title = D.Name;
+            Descr = D.Descr;
+            *eCol = D.eType;
+            Atrs = D.XData as UnitsAttribute;
+        }
+
+        /// <summary>
+        /// A new name must not be taken; a new type converts the values of the column.
+        /// </summary>
+        public override void SetColumnData(TableEnum eT, int iCol, String Title, String Descr, ColumnEnum eCol, UnitsAttribute Atrs)
+        {
+            PropertyData D = new PropertyData(Tbl(eT).GetPropertyData(iCol).m_Data);
+            if (Title != D.Name && Tbl(eT).GetNames().Contains(Title))
+                throw new Exception(Module1.Format(172, Title));
+            D.Name = Title;
+            D.Descr = Descr;
+            D.eType = eCol;
+            D.XData = eCol == ColumnEnum.kDouble ? Atrs : null;
+            Tbl(eT).SetPropertyData(D);
+        }
+
+        public override void DeleteColumn(TableEnum eT, int iCol)
+        {
+            if (!CanEditCol(eT, iCol))
+                throw new InvalidOperationException(Module1.Str(503));
+            Tbl(eT).DeleteProperty(iCol - BaseCount(eT));
+        }
+
+        /// <summary>
+        /// Mono's X11 clipboard hands out text only, so there an image the program put on it is read
+        /// from the driver's own clipboard data.
+        /// </summary>
+        public override bool SetPictureFromClipboard(TableEnum eT)
+        {
+            System.Drawing.Image Img = Clipboard.ContainsImage() ? Clipboard.GetImage() : null;
+            Type X11 = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11");
+            Object Data = X11 != null ? X11.GetField("Clipboard", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null) : null;
+            if (Img == null && Data != null && (bool)Data.GetType().GetProperty("IsSourceImage").GetValue(Data, null))
+                Img = (System.Drawing.Image)Data.GetType().GetMethod("GetImage").Invoke(Data, null);
+            if (Img == null)
+                return false;
+            m_Img[(int)eT] = Img;
+            return true;
+        }
+
+        /// <summary>
+        /// kAll gives the whole source that Compile scripts compiles.
+        /// </summary>
+        public override String GetScript(ScriptEnum eScr)
+        {
+            return eScr == ScriptEnum.kAll ? Source() : m_Scripts[(int)eScr];
+        }
+
+        public override void SetScript(ScriptEnum eScr, String Scr) { m_Scripts[(int)eScr] = Scr ?? ""; }
+
+        /// <summary>
+        /// The errors, one per line, name the script and the line in it; none when the compile
+        /// succeeded.
+        /// </summary>
+        public override void ScriptsCompile(ref String CompileErrors)
+        {
+            String Fields = ScriptFields();
+            CompileErrors = m_Scr.Compile(Source());
+            m_CompiledFields = CompileErrors.Length == 0 ? Fields : null;
+        }
+
+        public override void ScriptOptionsDlg()
+        {
+            using (ScriptOptionsForm Dlg = new ScriptOptionsForm(GetScriptOptions()))
+                if (Dlg.ShowDialog() == DialogResult.OK)
+                    SetScriptOptions(Dlg.Options);
+        }
+
+        /// <summary>
+        /// The language, the references separated by commas, and the compiler options.
+        /// </summary>
+        public String[] GetScriptOptions()
+        {
+            String[] Refs = new String[m_Scr.GetRefs().Count];
+            m_Scr.GetRefs().CopyTo(Refs, 0);
+            return new String[] { m_Scr.GetLanguage(), String.Join(", ", Refs), m_Scr.GetCompilerOptions() };
+        }
+
+        public void SetScriptOptions(String[] Ops)
+        {
+            if (Ops[0] != m_Scr.GetLanguage())
+                m_Scr.SetLanguage(Ops[0]);
+            StringCollection Refs = new StringCollection();
+            Refs.AddRange(Ops[1].Split(','));
+            m_Scr.SetRefs(Refs);
+            m_Scr.SetCompilerOptions(Ops[2]);
+        }
+
+        public override unsafe void OnFontChanged(tagLOGFONTW* NewFont)
+        {
+            // Mono's Font.FromLogFont takes its own LOGFONT type only: the font is made from the fields.
+            System.Drawing.FontStyle Style = (NewFont->lfWeight >= 700 ? System.Drawing.FontStyle.Bold : 0)
+                | (NewFont->lfItalic != 0 ? System.Drawing.FontStyle.Italic : 0)
+                | (NewFont->lfUnderline != 0 ? System.Drawing.FontStyle.Underline : 0)
+                | (NewFont->lfStrikeOut != 0 ? System.Drawing.FontStyle.Strikeout : 0);
+            // Mono's Font.ToLogFont writes the face name in bytes, two to a character
+            String Face = new String(NewFont->lfFaceName);
+            if (Face.Length > 0 && Face[0] > 0xFF)
+                Face = new String((sbyte*)NewFont->lfFaceName);
+            Notes.Font = new System.Drawing.Font(Face, Math.Abs(NewFont->lfHeight), Style,
+                System.Drawing.GraphicsUnit.Pixel, NewFont->lfCharSet);
+        }
+
+        /// <summary>
+        /// The validate script's errors; an error on a field the table lacks, or what kept the
+        /// script from running or ending, marks the whole row.
+        /// </summary>
+        public override void Validate(TableEnum eT, int iRow, List<Error> Errs)
+        {
+            String Err = RunScript(eT, GetTable(eT)[iRow], ScriptEnum.kValidate);
+            if (Err != Module1.Str(500))
+                foreach (String[] E in (List<String[]>)m_Scr.GetFieldValue("ErrorList"))
+                    Errs.Add(new Error { Field = Tbl(eT).GetNames().Contains(E[0]) ? E[0] : null, Text = E[1] });
+            if (Err != null)
+                Errs.Add(new Error { Text = Err });
+        }
+
+        public override void ValidationOptionsDlg() { }
         public override unsafe void SaveToFile(char* szPath) { throw new InvalidOperationException(); }
 
-        protected override void CreateNewProfContainer() { m_Profs = new SortableBindingListCust<BradetoProfileCust>(bAllowEdit.Ref); }
-        protected override void CreateNewMatContainer() { m_Mats = new SortableBindingListCust<BradetoMaterialCust>(bAllowEdit.Ref); }
-        protected override void CreateNewCombContainer() { m_Combs = new SortableBindingListCust<BradetoCombinationCust>(bAllowEdit.Ref); }
-        protected override Object CreateCombObj(int iProf, int iMat) { throw new NotImplementedException(); }
+        /// <summary>
+        /// After the tables: the pictures, the scripts and the script options.
+        /// </summary>
+        public override void SaveState(Stream Name, BinaryFormatter Formatter, BinaryWriter Writer)
+        {
+            base.SaveState(Name, Formatter, Writer);
+            Formatter.Serialize(Name, m_Img);
+            Formatter.Serialize(Name, m_Scripts);
+            Formatter.Serialize(Name, GetScriptOptions());
+        }
+
+        public override void LoadState(Stream Name, BinaryFormatter Formatter, BinaryReader Reader)
+        {
+            base.LoadState(Name, Formatter, Reader);
+            ((SortableBindingListCust<BradetoProfileCust>)m_Profs).RestoreDescriptions();
+            ((SortableBindingListCust<BradetoMaterialCust>)m_Mats).RestoreDescriptions();
+            ((SortableBindingListCust<BradetoCombinationCust>)m_Combs).RestoreDescriptions();
+            m_Img = (System.Drawing.Image[])Formatter.Deserialize(Name);
+            m_Scripts = (String[])Formatter.Deserialize(Name);
+            SetScriptOptions((String[])Formatter.Deserialize(Name));
+        }
+
+        protected override void CreateNewProfContainer() { m_Profs = new BradetoTableCust<BradetoProfileCust>(bAllowEdit.Ref); }
+        protected override void CreateNewMatContainer() { m_Mats = new BradetoTableCust<BradetoMaterialCust>(bAllowEdit.Ref); }
+        protected override void CreateNewCombContainer() { m_Combs = new BradetoTableCust<BradetoCombinationCust>(bAllowEdit.Ref); }
+
+        protected override Object CreateCombObj(int iProf, int iMat)
+        {
+            BradetoCombinationCust Comb = ((SortableBindingListCust<BradetoCombinationCust>)m_Combs).NewElem();
+            Comb.m_Prof = (BradetoProfileBase)m_Profs[iProf];
+            Comb.m_Mat = (BradetoMaterialBase)m_Mats[iMat];
+            return Comb;
+        }
+
         protected override Type GetProfType() { return typeof(BradetoProfileCust); }
         protected override Type GetMatType() { return typeof(BradetoMaterialCust); }
         protected override Type GetCombType() { return typeof(BradetoCombinationCust); }
+
+        // Scripts
+
+        static readonly String[] s_TableNames = { "Sections", "Grades", "Combinations" };
+
+        static String ScriptName(ScriptEnum eScr) { return eScr.ToString().Substring(1); }
+
+        /// <summary>
+        /// The script's field for a column: text, integer and decimal columns keep their type,
+        /// others (a combination's section and grade) are text; a name that two tables give
+        /// different types is an Object; a name that is no identifier has no field.
+        /// </summary>
+        Dictionary<String, Type> ScriptFieldTypes()
+        {
+            Dictionary<String, Type> Fields = new Dictionary<String, Type>();
+            for (TableEnum eT = TableEnum.kProfs; eT <= TableEnum.kCombs; ++eT)
+            {
+                StringCollection Names = Tbl(eT).GetNames();
+                List<Type> Types = Tbl(eT).GetTypes();
+                for (int i = 0; i < Names.Count; ++i)
+                {
+                    Type T = Types[i] == typeof(int) || Types[i] == typeof(double) ? Types[i] : typeof(String);
+                    if (CodeGenerator.IsValidLanguageIndependentIdentifier(Names[i]))
+                        Fields[Names[i]] = Fields.ContainsKey(Names[i]) && Fields[Names[i]] != T ? typeof(Object) : T;
+                }
+            }
+            return Fields;
+        }
+
+        String ScriptFields()
+        {
+            String Res = "";
+            foreach (KeyValuePair<String, Type> F in ScriptFieldTypes())
+                Res += F.Key + " " + F.Value + ";";
+            return Res;
+        }
+
+        Type ScriptField(String Name)
+        {
+            Type T;
+            return ScriptFieldTypes().TryGetValue(Name, out T) ? T : null;
+        }
+
+        /// <summary>
+        /// One class Row in the scripts' language: Table, a field per column, the lists that
+        /// AddError, AddPoint and NewContour fill, the user data script as members, and a method per
+        /// script, each script's lines marked as its own.
+        /// </summary>
+        String Source()
+        {
+            CodeTypeDeclaration Row = new CodeTypeDeclaration("Row");
+            Row.Members.Add(new CodeMemberField(typeof(String), "Table") { Attributes = MemberAttributes.Public });
+            foreach (KeyValuePair<String, Type> F in ScriptFieldTypes())
+                Row.Members.Add(new CodeMemberField(F.Value, F.Key) { Attributes = MemberAttributes.Public });
+            AddList(Row, "ErrorList", typeof(String[]), "AddError", "Field", "Text");
+            AddList(Row, "PointList", typeof(double[]), "AddPoint", "X", "Y");
+            CodeMemberMethod NewContour = new CodeMemberMethod { Name = "NewContour", Attributes = MemberAttributes.Public | MemberAttributes.Final };
+            NewContour.Statements.Add(new CodeMethodInvokeExpression(new CodeFieldReferenceExpression(null, "PointList"), "Add", new CodePrimitiveExpression(null)));
+            Row.Members.Add(NewContour);
+            Row.Members.Add(new CodeSnippetTypeMember(m_Scripts[(int)ScriptEnum.kUserData]) { LinePragma = new CodeLinePragma(ScriptName(ScriptEnum.kUserData), 1) });
+            for (ScriptEnum eScr = ScriptEnum.kValidate; eScr <= ScriptEnum.kContours; ++eScr)
+            {
+                CodeMemberMethod Sub = new CodeMemberMethod { Name = ScriptName(eScr), Attributes = MemberAttributes.Public | MemberAttributes.Final };
+                Sub.Statements.Add(new CodeSnippetStatement(m_Scripts[(int)eScr]) { LinePragma = new CodeLinePragma(ScriptName(eScr), 1) });
+                Row.Members.Add(Sub);
+            }
+            CodeNamespace Ns = new CodeNamespace();
+            Ns.Types.Add(Row);
+            CodeCompileUnit Unit = new CodeCompileUnit();
+            // VB source states Option Explicit: as the compiler options say
+            Unit.UserData["RequireVariableDeclaration"] = !m_Scr.GetCompilerOptions().Contains("/optionexplicit-");
+            Unit.Namespaces.Add(Ns);
+            StringWriter Src = new StringWriter();
+            CodeDomProvider.CreateProvider(m_Scr.GetLanguage()).GenerateCodeFromCompileUnit(Unit, Src, new CodeGeneratorOptions());
+            return Src.ToString();
+        }
+
+        /// <summary>
+        /// A public list of T, and a method adding a T made of its two parameters.
+        /// </summary>
+        static void AddList(CodeTypeDeclaration Row, String List, Type T, String Add, String P1, String P2)
+        {
+            CodeTypeReference ListT = new CodeTypeReference(typeof(List<>).FullName, new CodeTypeReference(T));
+            Row.Members.Add(new CodeMemberField(ListT, List) { Attributes = MemberAttributes.Public, InitExpression = new CodeObjectCreateExpression(ListT) });
+            CodeMemberMethod M = new CodeMemberMethod { Name = Add, Attributes = MemberAttributes.Public | MemberAttributes.Final };
+            M.Parameters.Add(new CodeParameterDeclarationExpression(T.GetElementType(), P1));
+            M.Parameters.Add(new CodeParameterDeclarationExpression(T.GetElementType(), P2));
+            M.Statements.Add(new CodeMethodInvokeExpression(new CodeFieldReferenceExpression(null, List), "Add",
+                new CodeArrayCreateExpression(T, new CodeArgumentReferenceExpression(P1), new CodeArgumentReferenceExpression(P2))));
+            Row.Members.Add(M);
+        }
+
+        /// <summary>
+        /// Gives a new script object Row's values and runs one script on it; the text of what kept
+        /// it from running, or null.
+        /// </summary>
+        String RunScript(TableEnum eT, Object Row, ScriptEnum eScr)
+        {
+            if (m_CompiledFields == null || m_CompiledFields != ScriptFields())
+                return Module1.Str(500);
+            m_Scr.CreateInstance("Row");
+            m_Scr.SetFieldValue("Table", s_TableNames[(int)eT]);
+            foreach (PropertyDescriptor Pd in TypeDescriptor.GetProperties(Row))
+            {
+                Type T = ScriptField(Pd.Name);
+                Object Val = Pd.GetValue(Row);
+                if (T != null)
+                    m_Scr.SetFieldValue(Pd.Name, T == typeof(String) ? Convert.ToString(Val) : Val);
+            }
+            try
+            {
+                m_Scr.CallFunction(ScriptName(eScr), null);
+            }
+            catch (TargetInvocationException Ex)
+            {
+                return Module1.Format(501, ScriptName(eScr), Ex.InnerException.Message);
+            }
+            return null;
+        }
+    }
+
+    /// <summary>
+    /// A custom table gives the grid its columns, user columns too, as a row of its own has them:
+    /// Mono's binding takes a list's columns from its item type unless the list is an ITypedList.
+    /// </summary>
+    [Serializable]
+    class BradetoTableCust<Telem> : SortableBindingListCust<Telem>, ITypedList where Telem : class, IPropertyList, new()
+    {
+        public BradetoTableCust(ValueRef<bool> AllowBradeto) : base(AllowBradeto) { }
+
+        public PropertyDescriptorCollection GetItemProperties(PropertyDescriptor[] listAccessors)
+        {
+            return ((ICustomTypeDescriptor)NewElem()).GetProperties();
+        }
+
+        public String GetListName(PropertyDescriptor[] listAccessors) { return typeof(Telem).Name; }
     }
 }

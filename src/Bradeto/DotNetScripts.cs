@@ -110,7 +110,10 @@ namespace Bradeto
                 int iCount = m_ClRes.Errors.Count;
                 for (iEr=0;iEr<iCount;iEr++)
                 {
-                    Err.Append(m_ClRes.Errors[iEr].ToString());
+                    // Mono's CompilerError.ToString doubles the level ("error error BC30451") and
+                    // puts a script's name in the temporary folder: the name, line and text plainly.
+                    CompilerError E = m_ClRes.Errors[iEr];
+                    Err.Append(E.FileName.Length > 0 ? System.IO.Path.GetFileName(E.FileName) + "(" + E.Line + "): " + E.ErrorText : E.ErrorText);
                     Err.Append("\r\n");
                 }
             }
