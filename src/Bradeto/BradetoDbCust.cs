@@ -119,23 +119,40 @@ namespace Bradeto
         }
 
         /// <summary>
-        /// The autofill script sets the section's values; a script that cannot run says why.
+        /// The autofill script sets the section's values; a script that cannot run says why, once
+        /// for the rows of one command (until the program is idle again).
         /// </summary>
         public override void AutocompleteProf(int iRow)
         {
             Object Row = m_Profs[iRow];
             String Err = RunScript(TableEnum.kProfs, Row, ScriptEnum.kAutofill);
-            if (Err != null)
+            try
+            {
+                foreach (PropertyDescriptor Pd in Err == null ? TypeDescriptor.GetProperties(Row) : PropertyDescriptorCollection.Empty)
+                {
+                    Object Val = ScriptField(Pd.Name) != null ? m_Scr.GetFieldValue(Pd.Name) : null;
+                    if (Val != null)
+                        Pd.SetValue(Row, Convert.ChangeType(Val, Pd.PropertyType, CultureInfo.InvariantCulture));
+                }
+            }
+            catch (Exception Ex)
+            {
+                Err = Module1.Format(501, ScriptName(ScriptEnum.kAutofill), Ex.Message);
+            }
+            if (Err != null && !m_bSaid)
             {
                 MessageBox.Show(Err);
-                return;
+                m_bSaid = true;
+                Application.Idle += OnIdle;
             }
-            foreach (PropertyDescriptor Pd in TypeDescriptor.GetProperties(Row))
-            {
-                Object Val = ScriptField(Pd.Name) != null ? m_Scr.GetFieldValue(Pd.Name) : null;
-                if (Val != null)
-                    Pd.SetValue(Row, Convert.ChangeType(Val, Pd.PropertyType, CultureInfo.InvariantCulture));
-            }
+        }
+
+        bool m_bSaid;
+
+        void OnIdle(Object Sender, EventArgs e)
+        {
+            m_bSaid = false;
+            Application.Idle -= OnIdle;
         }
 
         public override void SetNewSteelPropCount(int iNewCnt) { throw new InvalidOperationException(); }

@@ -141,14 +141,17 @@ namespace Bradeto
             if (!Handler.EndEdit())
                 return null;
             System.Drawing.Point Cur = Grid.CurrentCellAddress;
+            // Not through Change: its refresh would paint the old columns over the new properties
             try
             {
-                Change(Name, Cmd);
+                using (SwitchOffBool HandleMod = new SwitchOffBool(Doc.bHandleModified))
+                    Cmd();
             }
             catch (Exception Ex)
             {
                 return Ex.Message;
             }
+            RecordState(Name);
             Handler.UpdateHeaderFont();
             Handler.SetMode(Handler.eMode);
             // The rebind moved to the first cell: back to the cell the command was given on

@@ -48,8 +48,9 @@ namespace Bradeto
             Text = Title;
             ClientSize = new Size(320, 225);
             FormBorderStyle = FormBorderStyle.FixedDialog;
+            StartPosition = FormStartPosition.CenterParent;
             string[] Labels = { "Name", "Description", "Type", "Units category", "Units", "Position" };
-            for (int i = 0; i < Labels.Length; i++)
+            for (int i = 0; i < (iMaxPos >= iMinPos ? 6 : 5); i++)
                 Controls.Add(new Label { Left = 10, Top = 13 + 30 * i, Width = 100, Text = Labels[i] });
             Button Ok = new Button { Text = "OK", Left = 150, Top = 190, DialogResult = DialogResult.OK, Enabled = false };
             Button Cancel = new Button { Text = "Cancel", Left = 235, Top = 190, DialogResult = DialogResult.Cancel };

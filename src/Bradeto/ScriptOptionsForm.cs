@@ -20,6 +20,7 @@ namespace Bradeto
             Text = "Script options";
             ClientSize = new Size(520, 135);
             FormBorderStyle = FormBorderStyle.FixedDialog;
+            StartPosition = FormStartPosition.CenterParent;
             string[] Labels = { "Language", "References", "Compiler options" };
             for (int i = 0; i < Labels.Length; i++)
                 Controls.Add(new Label { Left = 10, Top = 13 + 30 * i, Width = 115, Text = Labels[i] });

@@ -20,6 +20,7 @@ namespace Bradeto
         {
             Text = "Scripts";
             ClientSize = new Size(640, 440);
+            StartPosition = FormStartPosition.CenterParent;
             TabControl Pages = new TabControl { Dock = DockStyle.Fill };
             for (int i = 0; i < m_Edits.Length; i++)
             {

@@ -35,6 +35,7 @@ public class CustomCatalogueTests
     {
         using (BradetoHost Host = EditingTests.NewHost(0))
         {
+            Host.Show();
             Assert.Null(Host.InsertColumn("Mass", "Mass of a metre", ColumnEnum.kDouble, 1, new UnitsAttribute("", "kg")));
             Assert.Null(Host.InsertColumn("Code", "", ColumnEnum.kString, 2, null));
             Assert.Equal(new[] { "Name", "Mass, kg", "Code" }, Headers(Host));
