@@ -117,8 +117,9 @@ public class CustomCatalogueTests
             Host.Change("New line", Host.Handler.NewLine);
             Assert.Equal("2.5", Host.Grid["A", 0].Value);
             Assert.Equal("", Host.Grid["C", 1].Value);
-            Type(Host, 1, "C", "x");
-            Assert.Equal("x", ((IPropertyList)Host.Doc.GetTable(TableEnum.kProfs)[1]).GetPropertyList(1));
+            IPropertyList Row = (IPropertyList)Host.Doc.GetTable(TableEnum.kProfs)[0];
+            Row.SetPropertyList(1, "x");
+            Assert.Equal("x", Host.Grid["C", 0].Value);
         }
     }
 
