@@ -7,6 +7,7 @@ using System.ComponentModel;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 
@@ -206,22 +207,58 @@ namespace Bradeto
             Tbl(eT).DeleteProperty(iCol - BaseCount(eT));
         }
 
-        /// <summary>
-        /// Mono's X11 clipboard hands out text only, so there an image the program put on it is read
-        /// from the driver's own clipboard data.
-        /// </summary>
         public override bool SetPictureFromClipboard(TableEnum eT)
         {
-            System.Drawing.Image Img = Clipboard.ContainsImage() ? Clipboard.GetImage() : null;
             Type X11 = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11");
-            Object Data = X11 != null ? X11.GetField("Clipboard", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null) : null;
-            if (Img == null && Data != null && (bool)Data.GetType().GetProperty("IsSourceImage").GetValue(Data, null))
-                Img = (System.Drawing.Image)Data.GetType().GetMethod("GetImage").Invoke(Data, null);
+            System.Drawing.Image Img = X11 != null ? X11ClipboardImage(X11) : Clipboard.ContainsImage() ? Clipboard.GetImage() : null;
             if (Img == null)
                 return false;
             m_Img[(int)eT] = Img;
             return true;
         }
+
+        /// <summary>
+        /// Mono's X11 clipboard hands out text only (its Clipboard.GetImage fails on another program's
+        /// image and ends the process). An image the program put there is taken from
+        /// the driver's own clipboard data; one that another program holds is read through GTK (a
+        /// library Mono's Windows Forms depends on), as PNG.
+        /// </summary>
+        static System.Drawing.Image X11ClipboardImage(Type X11)
+        {
+            Func<String, Object> Field = Name => X11.GetField(Name, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            if (XGetSelectionOwner((IntPtr)Field("DisplayHandle"), (IntPtr)Field("CLIPBOARD")) == (IntPtr)Field("FosterParent"))
+            {
+                Object Data = Field("Clipboard");
+                return (bool)Data.GetType().GetProperty("IsSourceImage").GetValue(Data, null)
+                    ? (System.Drawing.Image)Data.GetType().GetMethod("GetImage").Invoke(Data, null) : null;
+            }
+            int iArgs = 0;
+            IntPtr Args = IntPtr.Zero, Buf, Err;
+            UIntPtr Size;
+            if (!gtk_init_check(ref iArgs, ref Args))
+                return null;
+            IntPtr Pixbuf = gtk_clipboard_wait_for_image(gtk_clipboard_get(gdk_atom_intern("CLIPBOARD", false)));
+            if (Pixbuf == IntPtr.Zero)
+                return null;
+            byte[] Png = new byte[0];
+            if (gdk_pixbuf_save_to_bufferv(Pixbuf, out Buf, out Size, "png", IntPtr.Zero, IntPtr.Zero, out Err))
+            {
+                Png = new byte[(int)Size];
+                System.Runtime.InteropServices.Marshal.Copy(Buf, Png, 0, Png.Length);
+                g_free(Buf);
+            }
+            g_object_unref(Pixbuf);
+            return Png.Length > 0 ? new System.Drawing.Bitmap(new MemoryStream(Png)) : null;
+        }
+
+        [DllImport("libX11")] static extern IntPtr XGetSelectionOwner(IntPtr Display, IntPtr Selection);
+        [DllImport("libgtk-x11-2.0.so.0")] static extern bool gtk_init_check(ref int Argc, ref IntPtr Argv);
+        [DllImport("libgdk-x11-2.0.so.0")] static extern IntPtr gdk_atom_intern(String Name, bool bOnlyIfExists);
+        [DllImport("libgtk-x11-2.0.so.0")] static extern IntPtr gtk_clipboard_get(IntPtr Selection);
+        [DllImport("libgtk-x11-2.0.so.0")] static extern IntPtr gtk_clipboard_wait_for_image(IntPtr Clipboard);
+        [DllImport("libgdk_pixbuf-2.0.so.0")] static extern bool gdk_pixbuf_save_to_bufferv(IntPtr Pixbuf, out IntPtr Buf, out UIntPtr Size, String Type, IntPtr Keys, IntPtr Values, out IntPtr Error);
+        [DllImport("libglib-2.0.so.0")] static extern void g_free(IntPtr Mem);
+        [DllImport("libgobject-2.0.so.0")] static extern void g_object_unref(IntPtr Obj);
 
         /// <summary>
         /// kAll gives the whole source that Compile scripts compiles.
