@@ -235,8 +235,15 @@ namespace Bradeto
             int iArgs = 0;
             IntPtr Args = IntPtr.Zero, Buf, Err;
             UIntPtr Size;
-            if (!gtk_init_check(ref iArgs, ref Args))
+            try
+            {
+                if (!gtk_init_check(ref iArgs, ref Args))
+                    return null;
+            }
+            catch (DllNotFoundException)
+            {
                 return null;
+            }
             IntPtr Pixbuf = gtk_clipboard_wait_for_image(gtk_clipboard_get(gdk_atom_intern("CLIPBOARD", false)));
             if (Pixbuf == IntPtr.Zero)
                 return null;
@@ -310,17 +317,7 @@ namespace Bradeto
 
         public override unsafe void OnFontChanged(tagLOGFONTW* NewFont)
         {
-            // Mono's Font.FromLogFont takes its own LOGFONT type only: the font is made from the fields.
-            System.Drawing.FontStyle Style = (NewFont->lfWeight >= 700 ? System.Drawing.FontStyle.Bold : 0)
-                | (NewFont->lfItalic != 0 ? System.Drawing.FontStyle.Italic : 0)
-                | (NewFont->lfUnderline != 0 ? System.Drawing.FontStyle.Underline : 0)
-                | (NewFont->lfStrikeOut != 0 ? System.Drawing.FontStyle.Strikeout : 0);
-            // Mono's Font.ToLogFont writes the face name in bytes, two to a character
-            String Face = new String(NewFont->lfFaceName);
-            if (Face.Length > 0 && Face[0] > 0xFF)
-                Face = new String((sbyte*)NewFont->lfFaceName);
-            Notes.Font = new System.Drawing.Font(Face, Math.Abs(NewFont->lfHeight), Style,
-                System.Drawing.GraphicsUnit.Pixel, NewFont->lfCharSet);
+            Notes.Font = Module1.FontFromLogFont(NewFont);
         }
 
         /// <summary>
