@@ -38,14 +38,7 @@ namespace Bradeto
                 if (Prof is BradetoCombinationBase)
                     Prof = ((BradetoCombinationBase)Prof).m_Prof;
             }
-            try
-            {
-                m_Sketch.SetSketch(Doc, Prof);
-            }
-            catch (NotImplementedException)
-            {
-                m_Sketch.SetSketch(Doc, null);
-            }
+            m_Sketch.SetSketch(Doc, Prof);
         }
     }
 }
