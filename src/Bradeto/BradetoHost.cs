@@ -108,6 +108,20 @@ namespace Bradeto
                 NewDocument(s_Kinds[0]);
         }
 
+        /// <summary>
+        /// The undo history's temporary file goes with the window.
+        /// </summary>
+        protected override void Dispose(bool bDisposing)
+        {
+            if (bDisposing && Undo != null)
+            {
+                Undo.Dispose();
+                Doc.Dispose();
+                Undo = null;
+            }
+            base.Dispose(bDisposing);
+        }
+
         static ToolStripMenuItem AddMenu(ToolStripItemCollection Items, string Text, EventHandler OnClick = null)
         {
             ToolStripMenuItem Item = new ToolStripMenuItem(Text, null, OnClick);
