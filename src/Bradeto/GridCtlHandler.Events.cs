@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
+using System.Text;
 using System.Windows.Forms;
 
 namespace Bradeto
@@ -15,6 +16,66 @@ namespace Bradeto
         {
             m_Ctl.ColumnHeadersDefaultCellStyle.Font = Doc.Notes.Font;
             m_Ctl.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+        }
+
+        /// <summary>
+        /// Shows the descriptions that SetMode puts in the columns' ToolTipText over their headers;
+        /// Mono's grid shows only error texts as tooltips. m_iTipCol is the column whose header
+        /// the pointer is over, or -1.
+        /// </summary>
+        readonly ToolTip m_HeaderTip = new ToolTip();
+        int m_iTipCol = -1;
+
+        void Grid_MouseMove(Object sender, MouseEventArgs e)
+        {
+            DataGridView.HitTestInfo Hit = m_Ctl.HitTest(e.X, e.Y);
+            int iCol = Hit.Type == DataGridViewHitTestType.ColumnHeader ? Hit.ColumnIndex : -1;
+            if (iCol == m_iTipCol)
+                return;
+            m_iTipCol = iCol;
+            if (iCol >= 0 && m_Ctl.Columns[iCol].ToolTipText.Length > 0)
+                m_HeaderTip.Show(m_Ctl.Columns[iCol].ToolTipText, m_Ctl, e.X, e.Y + 20);
+            else
+                m_HeaderTip.Hide(m_Ctl);
+        }
+
+        void Grid_MouseLeave(Object sender, EventArgs e)
+        {
+            m_iTipCol = -1;
+            m_HeaderTip.Hide(m_Ctl);
+        }
+
+        /// <summary>
+        /// The selected cells as .NET's GetClipboardContent gives them as text: the smallest block
+        /// of rows and of columns in the order shown that holds them, a tab between cells, a line
+        /// per row, and empty text for the cells of the block that are not selected.
+        /// </summary>
+        String GetClipboardText()
+        {
+            int iTop = int.MaxValue, iBottom = -1, iLeft = int.MaxValue, iRight = -1;
+            foreach (DataGridViewCell Cell in m_Ctl.SelectedCells)
+            {
+                iTop = Math.Min(iTop, Cell.RowIndex);
+                iBottom = Math.Max(iBottom, Cell.RowIndex);
+                iLeft = Math.Min(iLeft, Cell.OwningColumn.DisplayIndex);
+                iRight = Math.Max(iRight, Cell.OwningColumn.DisplayIndex);
+            }
+            StringBuilder Text = new StringBuilder();
+            for (int iRow = iTop; iRow <= iBottom; ++iRow)
+            {
+                if (iRow > iTop)
+                    Text.Append("\r\n");
+                for (DataGridViewColumn Col = GetNextColumn(null); Col != null; Col = GetNextColumn(Col))
+                {
+                    if (Col.DisplayIndex < iLeft || Col.DisplayIndex > iRight)
+                        continue;
+                    if (Col.DisplayIndex > iLeft)
+                        Text.Append('\t');
+                    if (m_Ctl[Col.Index, iRow].Selected)
+                        Text.Append(m_Ctl[Col.Index, iRow].FormattedValue);
+                }
+            }
+            return Text.ToString();
         }
 
         /// <summary>

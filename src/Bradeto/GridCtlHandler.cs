@@ -5,6 +5,8 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 
 namespace Bradeto
 {
@@ -47,6 +49,9 @@ namespace Bradeto
         {
             m_Ctl = Ctl;
             Ctl.Font = Doc.Notes.Font;
+            // Mono's grid takes its font into the cells' style once, and sizes rows for the first.
+            Ctl.DefaultCellStyle.Font = Doc.Notes.Font;
+            Ctl.RowTemplate.Height = Doc.Notes.Font.Height + 9;
             m_Ctl.CellParsing += new
 DataGridViewCellParsingEventHandler(this.Grid_CellParsing);
             m_Ctl.CellFormatting += new
@@ -67,6 +72,10 @@ DataGridViewCellEventHandler(this.Grid_CellValueChanged);
 System.Windows.Forms.MouseEventHandler(this.Grid_MouseClick);
             m_Ctl.KeyDown += new
 System.Windows.Forms.KeyEventHandler(this.Grid_KeyDown);
+            m_Ctl.MouseMove += new
+System.Windows.Forms.MouseEventHandler(this.Grid_MouseMove);
+            m_Ctl.MouseLeave += new
+System.EventHandler(this.Grid_MouseLeave);
             // Copied cells carry no header text.
             m_Ctl.ClipboardCopyMode =
 DataGridViewClipboardCopyMode.EnableWithoutHeaderText;
@@ -96,6 +105,10 @@ SwitchOffBool(Doc.bHandleModified))
                         // restored only when that same table is bound again.
                         bool SaveSelection = eMode == eNewMode;
                         eMode = eNewMode;
+                        // Mono's grid keeps its scroll through a rebind, past the new table's columns.
+                        foreach (HScrollBar Bar in m_Ctl.Controls.OfType<HScrollBar>())
+                            Bar.Value = 0;
+                        typeof(DataGridView).GetField("first_col_index", BindingFlags.Instance | BindingFlags.NonPublic)?.SetValue(m_Ctl, 0);
                         // Clearing first forces a full rebind; assigning the same table again
                         // would not regenerate the columns.
                         m_Ctl.DataSource = null;
@@ -213,9 +226,8 @@ FieldType == typeof(bool))
                 ((TextBox)m_Ctl.EditingControl).Copy(); // copy text
             else
             {
-                // GetClipboardContent gives null when no cells are selected and SetDataObject
-                // rejects null, so CanCopy should be checked first.
-                Clipboard.SetDataObject(m_Ctl.GetClipboardContent());
+                // With no cells selected the text is empty, so CanCopy should be checked first.
+                Clipboard.SetDataObject(GetClipboardText()); // Mono's GetClipboardContent takes the columns by index
             }
         }
         public bool CanPaste()
@@ -373,6 +385,9 @@ SwitchOffBool(Doc.bHandleModified))
         {
             m_Ctl.EndEdit();
             m_Ctl.Font = Doc.Notes.Font;
+            // Mono's grid takes its font into the cells' style once, and sizes rows for the first.
+            m_Ctl.DefaultCellStyle.Font = Doc.Notes.Font;
+            m_Ctl.RowTemplate.Height = Doc.Notes.Font.Height + 9;
             m_Ctl.Refresh();
         }
         public void Refresh()

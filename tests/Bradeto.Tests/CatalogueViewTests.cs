@@ -42,6 +42,22 @@ public class CatalogueViewTests
     }
 
     [Fact]
+    public void ATableScrolledToItsLastColumnLeavesTheNextShownFromItsFirst()
+    {
+        using (BradetoHost Host = EditingTests.NewHost(300))
+        {
+            Host.Show();
+            EditingTests.AddLines(Host, "I 20");
+            EditingTests.Show(Host, TableEnum.kMats);
+            EditingTests.AddLines(Host, "C245");
+            Host.Grid.CurrentCell = Host.Grid["Run4", 0];
+            Assert.Equal(0, Host.Grid.GetColumnDisplayRectangle(Host.Grid.Columns["Name"].Index, true).Width);
+            EditingTests.Show(Host, TableEnum.kCombs);
+            Assert.NotEqual(0, Host.Grid.GetColumnDisplayRectangle(Host.Grid.Columns["Profile"].Index, true).Width);
+        }
+    }
+
+    [Fact]
     public void StringTableAndUnitsRules()
     {
         Assert.Null(Module1.Str(99999));

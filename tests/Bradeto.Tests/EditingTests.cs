@@ -82,9 +82,10 @@ public class EditingTests
             unsafe { bool bErrs; Host.Handler.ClearSelectedCells(&bErrs); Assert.False(bErrs); }
             Assert.Equal(new[] { 7.25, 0, 0 }, Table(Host, TableEnum.kProfs).Cast<BradetoProfileLeq>().Select(p => p.Bf));
             Assert.Equal("", ((BradetoProfileLeq)Table(Host, TableEnum.kProfs)[2]).Name);
-            Select(Host, "Name", 1);
+            Select(Host, "Name", 0, 1);
+            Host.Grid["Bf", 1].Selected = true;
             Host.Handler.Copy();
-            Assert.Equal("L 63", Clipboard.GetText());
+            Assert.Equal("L 50\t\r\nL 63\t0", Clipboard.GetText());
         }
     }
 

@@ -26,13 +26,15 @@ public class ViewTests
         string Path = System.IO.Path.GetTempFileName();
         using (BradetoHost Host = EditingTests.NewHost(100))
         {
+            EditingTests.AddLines(Host, "L 50");
             Host.SetFont(new Font(FontFamily.GenericSansSerif, 14, FontStyle.Bold));
-            Assert.Equal(19, (int)Host.Grid.Font.Size);
+            Assert.True(Host.Grid["Name", 0].InheritedStyle.Font.Bold);
+            Assert.Equal(Host.Doc.Notes.Font.Height + 9, Host.Grid.Rows[0].Height);
             Assert.True(Host.Grid.ColumnHeadersDefaultCellStyle.Font.Bold);
             Host.SaveDocument(Path);
         }
         using (BradetoHost Host = new BradetoHost(new[] { Path }))
-            Assert.Equal(19, (int)Host.Grid.Font.Size);
+            Assert.Equal(19, (int)Host.Grid["Name", 0].InheritedStyle.Font.Size);
         File.Delete(Path);
     }
 
