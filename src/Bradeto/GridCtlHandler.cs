@@ -49,9 +49,7 @@ namespace Bradeto
         {
             m_Ctl = Ctl;
             Ctl.Font = Doc.Notes.Font;
-            // Mono's grid takes its font into the cells' style once, and sizes rows for the first.
-            Ctl.DefaultCellStyle.Font = Doc.Notes.Font;
-            Ctl.RowTemplate.Height = Doc.Notes.Font.Height + 9;
+            UpdateFont(); // Mono's grid needs the cells' font and the rows' height set too
             m_Ctl.CellParsing += new
 DataGridViewCellParsingEventHandler(this.Grid_CellParsing);
             m_Ctl.CellFormatting += new
