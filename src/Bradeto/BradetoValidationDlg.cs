@@ -49,6 +49,13 @@ namespace Bradeto
             CancelButton = Cancel;
         }
 
+        // Mono's NumericUpDown can leave a typed text out of its Value: the text shown is read by the field's own rule
+        static double Typed(NumericUpDown N)
+        {
+            decimal d;
+            return (double)(decimal.TryParse(N.Text, out d) ? Math.Max(N.Minimum, Math.Min(N.Maximum, d)) : N.Value);
+        }
+
         void UpdateButtons()
         {
             m_Only.Enabled = m_Check[1].Checked;
@@ -68,8 +75,8 @@ namespace Bradeto
             UpdateButtons();
             if (ShowDialog() != DialogResult.OK)
                 return;
-            fTolerance = (double)m_Tol.Value;
-            fThinTolerance = (double)m_Thin.Value;
+            fTolerance = Typed(m_Tol);
+            fThinTolerance = Typed(m_Thin);
             iCheck = Array.FindIndex(m_Check, delegate (RadioButton B) { return B.Checked; });
             Only = m_Only.Text;
             Except = m_Except.Text;

@@ -119,9 +119,12 @@ public class GeometryTests
                 Click.Start();
                 Menu(Host, "&Table", "Validation &options...");
             };
-            Set(delegate { Dlg.m_Tol.Value = 5; });
+            // A tolerance typed over the field's text, as the keyboard puts it, each time.
+            Action<string> Typed = delegate (string Text) { Dlg.m_Tol.Controls.OfType<TextBox>().Single().Text = Text; };
+            Set(delegate { Typed("5"); });
             Assert.Empty(Errors(Host));
-            Set(delegate { Dlg.m_Tol.Value = 1; Dlg.m_Check[2].Checked = true; Dlg.m_Except.Text = "Z, A"; });
+            Set(delegate { Typed("1"); Dlg.m_Check[2].Checked = true; Dlg.m_Except.Text = "Z, A"; });
+            Assert.Equal(1, Dlg.fTolerance);
             Assert.True(Dlg.m_Except.Enabled && !Dlg.m_Only.Enabled);
             Assert.Empty(Errors(Host));
             Set(delegate { Dlg.m_Check[1].Checked = true; Dlg.m_Only.Text = "a"; });
