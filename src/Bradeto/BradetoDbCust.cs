@@ -82,13 +82,14 @@ namespace Bradeto
 
         /// <summary>
         /// The contours script's points, a new contour at each NewContour; the bounds of every sketch
-        /// made so far grow to hold them.
+        /// made so far grow to hold them. What kept the script from running or ending is thrown.
         /// </summary>
         public override List<List<BradetoPoint>> GetSketch(Object Prof)
         {
             List<List<BradetoPoint>> Sketch = new List<List<BradetoPoint>>();
-            if (RunScript(TableEnum.kProfs, Prof, ScriptEnum.kContours) != null)
-                return Sketch;
+            String Err = RunScript(TableEnum.kProfs, Prof, ScriptEnum.kContours);
+            if (Err != null)
+                throw new InvalidOperationException(Err);
             List<BradetoPoint> Contour = null;
             foreach (double[] Pt in (List<double[]>)m_Scr.GetFieldValue("PointList"))
             {

@@ -99,7 +99,18 @@ namespace Bradeto
             // The previous instance is dropped so it can't be used with the new assembly.
             m_ScriptObjT = null;
             m_ScriptObj = null;
-            m_ClRes=m_Cl.CompileAssemblyFromSource(m_ClParams, new string[] { SrcCode });
+            // Mono's providers keep their output file in the parameters, and load an earlier compile's file when a compiler writes none
+            m_ClParams.OutputAssembly = null;
+            try
+            {
+                m_ClRes=m_Cl.CompileAssemblyFromSource(m_ClParams, new string[] { SrcCode });
+            }
+            catch (Exception Ex)
+            {
+                // Mono's providers throw when the compiler produced no assembly: that is the compile's error
+                m_ClRes = null;
+                return Ex.Message + "\r\n";
+            }
 
             StringBuilder Err = new StringBuilder();
              // An empty string means success. Otherwise there is one error per line, ending in
@@ -125,7 +136,7 @@ namespace Bradeto
 
         public bool IsCompiled()
         {
-            // True after any Compile call, even one that failed.
+            // True after a Compile call whose compiler ran, even one with errors.
             return m_ClRes != null;
         }
 

@@ -12,6 +12,8 @@ namespace Bradeto
     class SketchView : Form
     {
         internal List<List<BradetoPoint>> Contours = new List<List<BradetoPoint>>();
+        // Why the document gave no sketch, shown in its place
+        internal String Message;
         double m_X0 = -0.5, m_Y0 = -0.5, m_X1 = 0.5, m_Y1 = 0.5;
 
         public SketchView()
@@ -23,11 +25,21 @@ namespace Bradeto
         }
 
         /// <summary>
-        /// Shows the sketch of the section Prof of Doc; none for no section.
+        /// Shows the sketch of the section Prof of Doc; none for no section, the message of one that
+        /// cannot be drawn.
         /// </summary>
         public unsafe void SetSketch(BradetoDbBase Doc, object Prof)
         {
-            Contours = Prof != null ? Doc.GetSketch(Prof) : new List<List<BradetoPoint>>();
+            Message = null;
+            try
+            {
+                Contours = Prof != null ? Doc.GetSketch(Prof) : new List<List<BradetoPoint>>();
+            }
+            catch (InvalidOperationException Ex)
+            {
+                Contours = new List<List<BradetoPoint>>();
+                Message = Ex.Message;
+            }
             double x0 = -0.5, y0 = -0.5, x1 = 0.5, y1 = 0.5;
             if (Prof != null)
                 Doc.GetSketchMaxRect(&x0, &y0, &x1, &y1);
@@ -42,6 +54,8 @@ namespace Bradeto
                 (ClientSize.Height - 2 * Margin) / Math.Max(m_Y1 - m_Y0, 1e-9));
             double cx = ClientSize.Width / 2.0, cy = ClientSize.Height / 2.0;
             e.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
+            if (Message != null)
+                e.Graphics.DrawString(Message, Font, Brushes.Black, new RectangleF(Margin, Margin, ClientSize.Width - 2 * Margin, ClientSize.Height - 2 * Margin));
             foreach (List<BradetoPoint> Path in Contours)
             {
                 if (Path.Count < 2)

@@ -64,9 +64,15 @@ public class ScriptTests
             Assert.All(Errs, e => Assert.Null(e.Field));
 
             // A missing script does nothing; an error on another table's column marks the row;
-            // a script that throws says so; changed columns need a new compile
-            Host.SetScripts(Scripts("AddError(\"Total\", Table)\nIf Mass = 0 Then Throw New Exception(\"zero\")"));
+            // a script that throws says so, the Contours script in the sketch window; changed columns
+            // need a new compile
+            Host.SetScripts(Scripts("AddError(\"Total\", Table)\nIf Mass = 0 Then Throw New Exception(\"zero\")", "", "Dim a(2)\nAddPoint(a(5), 0)"));
             Assert.Equal("", Host.CompileScripts());
+            Host.Grid.CurrentCell = Host.Grid["Mass", 0];
+            GeometryTests.Menu(Host, "&View", "&Sketch");
+            SketchView View = Host.OwnedForms.OfType<SketchView>().Single();
+            Assert.StartsWith("The Contours script stopped: ", View.Message);
+            Assert.Empty(View.Contours);
             Host.Handler.AutoCompleteSelectedRows();
             Errs.Clear();
             Host.Doc.Validate(TableEnum.kProfs, 0, Errs);
@@ -77,6 +83,15 @@ public class ScriptTests
             Host.Doc.Validate(TableEnum.kMats, 0, Errs);
             Assert.Equal(new[] { ": Grades", ": The Validate script stopped: zero" }, Errs.Select(e => e.Field + ": " + e.Text));
             Host.InsertColumn("Norm", "", ColumnEnum.kString, 1, null);
+            Errs.Clear();
+            Host.Doc.Validate(TableEnum.kMats, 0, Errs);
+            Assert.Equal(Module1.Str(500), Errs.Single().Text);
+
+            // A compiler that writes no assembly (C# knows no VB options) fails the compile, even after
+            // a good one, and nothing runs
+            Assert.Equal("", Host.CompileScripts());
+            ((BradetoDbCust)Host.Doc).SetScriptOptions(new[] { "CSharp", "System.dll", "/optionexplicit-" });
+            Assert.StartsWith("Compiler failed to produce the assembly", Host.CompileScripts());
             Errs.Clear();
             Host.Doc.Validate(TableEnum.kMats, 0, Errs);
             Assert.Equal(Module1.Str(500), Errs.Single().Text);
