@@ -16,6 +16,7 @@ namespace Bradeto
         {
             m_Ctl.ColumnHeadersDefaultCellStyle.Font = Doc.Notes.Font;
             m_Ctl.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            m_Ctl.ColumnHeadersHeight = Doc.Notes.Font.Height + 9; // Mono's AutoSize keeps the height, and a header's text that doesn't fit is not drawn
         }
 
         /// <summary>

@@ -31,10 +31,14 @@ public class ViewTests
             Assert.True(Host.Grid["Name", 0].InheritedStyle.Font.Bold);
             Assert.Equal(Host.Doc.Notes.Font.Height + 9, Host.Grid.Rows[0].Height);
             Assert.True(Host.Grid.ColumnHeadersDefaultCellStyle.Font.Bold);
+            Assert.Equal(Host.Doc.Notes.Font.Height + 9, Host.Grid.ColumnHeadersHeight);
             Host.SaveDocument(Path);
         }
         using (BradetoHost Host = new BradetoHost(new[] { Path }))
+        {
             Assert.Equal(19, (int)Host.Grid["Name", 0].InheritedStyle.Font.Size);
+            Assert.Equal(Host.Doc.Notes.Font.Height + 9, Host.Grid.ColumnHeadersHeight);
+        }
         File.Delete(Path);
     }
 
