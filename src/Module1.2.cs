@@ -63,11 +63,11 @@ internal partial class Module1
         int result;
         if (StringCompare(str1, GetStringPointer((ConstCharBuffer*)str2)) == 0)
         {
-            result = 0;
+            result = 1;
         }
         else
         {
-            result = 1;
+            result = 0;
         }
 
         return (byte)result != 0;
@@ -103,7 +103,7 @@ internal partial class Module1
 
     internal static unsafe int GetComboItemLength(CComboBox* a, uint nIndex)
     {
-        return SendMessageW(*(int*)((nint)a + 32), 324u, nIndex, 0);
+        return SendMessageW(*(int*)((nint)a + 32), 329u, nIndex, 0);
     }
 
     internal static unsafe int FindComboString(CComboBox* a, int nIndexStart, char* lpszFind)
@@ -987,7 +987,7 @@ internal partial class Module1
 
     internal static unsafe _TREEITEM* GetTreeLastVisibleItem(CTreeCtrl* a)
     {
-        return (_TREEITEM*)SendMessageW(*(int*)((nint)a + 32), 4362u, 9u, 0);
+        return (_TREEITEM*)SendMessageW(*(int*)((nint)a + 32), 4362u, 10u, 0);
     }
 
     internal static unsafe int SelectTreeItem(CTreeCtrl* a, _TREEITEM* hItem)
@@ -1002,7 +1002,7 @@ internal partial class Module1
 
     internal static unsafe int GetTreeItemHeight(CTreeCtrl* a)
     {
-        return SendMessageW(*(int*)((nint)a + 32), 4353u, 0u, -65536);
+        return SendMessageW(*(int*)((nint)a + 32), 4380u, 0u, 0);
     }
 
     internal static unsafe int AddImageListBitmap(CImageList* a, CBitmap* pbmImage, uint crMask)
@@ -1033,7 +1033,7 @@ internal partial class Module1
 
     internal static unsafe _TREEITEM* GetTreeChildItem(CTreeCtrl* a, _TREEITEM* hItem)
     {
-        return (_TREEITEM*)SendMessageW(*(int*)((nint)a + 32), 4362u, 1u, hItem);
+        return (_TREEITEM*)SendMessageW(*(int*)((nint)a + 32), 4362u, 4u, hItem);
     }
 
     internal static unsafe _TREEITEM* GetTreeNextItem(CTreeCtrl* a, _TREEITEM* hItem, uint nCode)

@@ -33,7 +33,7 @@ internal unsafe partial class Module1
         // Both helper lookups read the handle slot at this fixed byte offset into the site, so the
         // offset must match the native layout.
         CWinFormsControlSite* ptr = (CWinFormsControlSite*)((byte*)a + 240);
-        result = GetEventsHelper((hn*)ptr).m_pControl;
+        result = GetEventsHelper((hn*)ptr)?.m_pControl;
         // A missing helper or control is reported by throwing through AfxThrowInvalidArgException
         // rather than by returning null.
         if (GetEventsHelper2((hn*)ptr) == null || result == null)

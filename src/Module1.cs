@@ -674,12 +674,12 @@ internal partial class Module1
 
 	internal unsafe static void CutEditSelection(CEdit* edit)
 	{
-		SendMessageW(*(IntPtr*)((byte*)edit + 32), 769u, UIntPtr.Zero, 0);
+		SendMessageW(*(IntPtr*)((byte*)edit + 32), 768u, UIntPtr.Zero, 0);
 	}
 
 	internal unsafe static void ClearEditSelection(CEdit* edit)
 	{
-		SendMessageW(*(IntPtr*)((byte*)edit + 32), 768u, UIntPtr.Zero, 0);
+		SendMessageW(*(IntPtr*)((byte*)edit + 32), 771u, UIntPtr.Zero, 0);
 	}
 
 	internal unsafe static CWnd* GetFocusedWindow()
@@ -718,7 +718,7 @@ internal partial class Module1
 
 	internal unsafe static int GetComboItemCount(CComboBox* combo)
 	{
-		return SendMessageW(*(IntPtr*)((byte*)combo + 32), 327u, UIntPtr.Zero, 0);
+		return SendMessageW(*(IntPtr*)((byte*)combo + 32), 326u, UIntPtr.Zero, 0);
 	}
 
 	internal unsafe static int GetButtonCheck(CButton* button)
@@ -896,7 +896,7 @@ internal partial class Module1
 
 	internal unsafe static int GetComboCurSel(CComboBox* combo)
 	{
-		return SendMessageW(*(IntPtr*)((byte*)combo + 32), 326u, UIntPtr.Zero, 0);
+		return SendMessageW(*(IntPtr*)((byte*)combo + 32), 327u, UIntPtr.Zero, 0);
 	}
 
 	internal unsafe static CRuntimeClass* GetValidationOptionsRuntimeClass()

@@ -200,24 +200,53 @@ namespace Bradeto
             Formatter.Serialize(Name, m_Combs);
 
             BinaryWriter wo = Writer;
+            // Rows by their index, which LoadState maps back; two rows may share a hash code
             foreach(Object prof in m_Profs) {
-                int iColVal = prof.GetHashCode();
+                int iColVal = m_Profs.IndexOf(prof);
                 wo.Write(iColVal);
             }
             foreach(Object mat in m_Mats) {
-                int iColVal = mat.GetHashCode();
+                int iColVal = m_Mats.IndexOf(mat);
                 wo.Write(iColVal);
             }
             foreach(BradetoCombinationBase comb in m_Combs) {
-                int iColProf = comb.m_Prof.GetHashCode();
-                int iColMat = comb.m_Mat.GetHashCode();
+                int iColProf = m_Profs.IndexOf(comb.m_Prof);
+                int iColMat = m_Mats.IndexOf(comb.m_Mat);
                 wo.Write(iColProf);
                 wo.Write(iColMat);
             }
         }
 
+        /// <summary>
+        /// A document's stream binds only the types a catalogue holds: this program's own, values,
+        /// and the lists, pictures and font of its tables and notes. Any other type refuses the file.
+        /// </summary>
+        class DocumentBinder : System.Runtime.Serialization.SerializationBinder
+        {
+            static readonly Type[] s_Known = { typeof(Object), typeof(String), typeof(List<>), typeof(System.Drawing.Image),
+                typeof(System.Drawing.Bitmap), typeof(System.Drawing.Font), typeof(System.Drawing.FontStyle), typeof(System.Drawing.GraphicsUnit) };
+
+            static bool Known(Type T)
+            {
+                if(T.HasElementType)
+                    return Known(T.GetElementType());
+                if(T.IsGenericType && !T.IsGenericTypeDefinition)
+                    return Known(T.GetGenericTypeDefinition()) && Array.TrueForAll(T.GetGenericArguments(), Known);
+                return T.Assembly == typeof(BradetoDbBase).Assembly || T.IsPrimitive || Array.IndexOf(s_Known, T) >= 0;
+            }
+
+            public override Type BindToType(String AssemblyName, String TypeName)
+            {
+                Type T = Type.GetType(TypeName + ", " + AssemblyName);
+                if(T == null || !Known(T))
+                    throw new System.Runtime.Serialization.SerializationException(TypeName);
+                return T;
+            }
+        }
+
         public virtual void LoadState(Stream Name, BinaryFormatter Formatter,  BinaryReader Reader)
         {
+            Formatter.Binder = new DocumentBinder();
             Notes = (BradetoDocNotes) Formatter.Deserialize(Name);
             m_Profs = (IBindingList) Formatter.Deserialize(Name);
             m_Mats = (IBindingList) Formatter.Deserialize(Name);

@@ -56,9 +56,9 @@ namespace cliext
 		{	// test for iterator equality
 			if (_Myiter.container() == null || _Myiter.container() != _Right.container())
 				throw new ArgumentException();
-			// Compares the node in front of _Myiter, not _Myiter itself, against the other
-			// iterator's node.
-			return 0 == _Right.get_bias() && get_node() == _Right.get_node();
+			// Compares _Myiter's own node, as equal_to(ref) does, and through the interface another
+			// reverse iterator gives its _Myiter's node too, so the reverse end needs no step back.
+			return 0 == _Right.get_bias() && _Myiter.get_node() == _Right.get_node();
 		}
 
 		/// <summary>
@@ -97,7 +97,7 @@ namespace cliext
 
 		object IBaseIterator<int>.get_node()
 		{
-			return get_node();
+			return _Myiter.get_node();
 		}
 
 		bool IBaseIterator<int>.valid()

@@ -2,6 +2,8 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Bradeto;
 using Xunit;
@@ -91,6 +93,24 @@ public class DocumentTests
         string Path = System.IO.Path.GetTempFileName();
         File.WriteAllText(Path, "not a catalogue, just text");
         Assert.ThrowsAny<Exception>(() => BradetoHost.ReadDocument(Path));
+
+        // An object of a type no catalogue holds is refused before it is made
+        using (FileStream Stream = File.Create(Path))
+        {
+            new BinaryWriter(Stream).Write(300);
+            new BinaryFormatter().Serialize(Stream, new Foreign());
+        }
+        Assert.Throws<SerializationException>(() => BradetoHost.ReadDocument(Path));
+        Assert.False(Foreign.bMade);
         File.Delete(Path);
+    }
+
+    [Serializable]
+    class Foreign
+    {
+        public static bool bMade;
+
+        [OnDeserialized]
+        void Made(StreamingContext Context) { bMade = true; }
     }
 }

@@ -141,6 +141,17 @@ public class EditingTests
             Host.Grid["Bf", 0].Selected = true;
             Host.Handler.DeleteSelectedRows();
             Assert.Equal("L 63", ((BradetoProfileBase)Table(Host, TableEnum.kProfs).Cast<object>().Single()).Name);
+
+            // The rows' reverse walk ends at rend(), which compares through the iterator interface too
+            using (cliext.IntTreeSet Rows = new cliext.IntTreeSet())
+            {
+                Select(Host, "Name", 0);
+                Module1.InsertSelectedCellRows(Host.Grid, Rows);
+                Microsoft.VisualC.StlClr.Generic.IInputIterator<int> It = Rows.rbegin();
+                Assert.False(It.equal_to(Rows.rend()));
+                It.next();
+                Assert.True(It.equal_to(Rows.rend()));
+            }
         }
     }
 }
