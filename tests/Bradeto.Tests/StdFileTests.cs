@@ -165,7 +165,7 @@ public class StdFileTests
                 Assert.Same(Shown, Host.Doc);
             }
 
-            // A custom catalogue, not shown: its grid columns are another issue's.
+            // A custom catalogue, which no standard file can hold, is refused.
             Host.Doc = BradetoDbBase.CreateNew(0, true);
             Assert.True(ShowsMessage(() => Host.ExportStdFile(Path.Combine(Dir, "custom.std"))));
             Assert.False(File.Exists(Path.Combine(Dir, "custom.std")));
