@@ -60,23 +60,13 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool StringEquals(StringBuffer* str1, StringBuffer* str2)
     {
-        int result;
-        if (StringCompare(str1, GetStringPointer((ConstCharBuffer*)str2)) == 0)
-        {
-            result = 1;
-        }
-        else
-        {
-            result = 0;
-        }
-
-        return (byte)result != 0;
+        return StringCompare(str1, GetStringPointer((ConstCharBuffer*)str2)) == 0;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsLessThan(int _Left, int _Right)
     {
-        return (byte)((_Left < _Right) ? 1u : 0u) != 0;
+        return _Left < _Right;
     }
 
     internal static unsafe CRuntimeClass* GetFindDlgRuntimeClass()
@@ -121,18 +111,8 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool PointsEqual(Point2D* Pt1, Point2D* Pt2)
     {
-        int result;
         // Each axis must differ by less than 1E-10 for the points to count as equal.
-        if (System.Math.Abs(*(double*)Pt1 - *(double*)Pt2) < 1E-10 && System.Math.Abs(*(double*)((nint)Pt1 + 8) - *(double*)((nint)Pt2 + 8)) < 1E-10)
-        {
-            result = 1;
-        }
-        else
-        {
-            result = 0;
-        }
-
-        return (byte)result != 0;
+        return System.Math.Abs(*(double*)Pt1 - *(double*)Pt2) < 1E-10 && System.Math.Abs(*(double*)((nint)Pt1 + 8) - *(double*)((nint)Pt2 + 8)) < 1E-10;
     }
 
     internal static double ComputeApproxAngStep(double R, double precision)
@@ -229,7 +209,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ListIteratorNotEquals(ListImpl.ListIterator* a, ListImpl.ListIterator* _Right)
     {
-        return (byte)((!ListIteratorEquals(a, _Right)) ? 1u : 0u) != 0;
+        return !ListIteratorEquals(a, _Right);
     }
 
     internal static unsafe double* GetDoubleVectorAt(DoubleVector* a, uint _Pos)
@@ -468,7 +448,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool VectorIteratorNotEquals(PointIterator* a, PointIterator* _Right)
     {
-        return (byte)((!VectorIteratorEquals(a, _Right)) ? 1u : 0u) != 0;
+        return !VectorIteratorEquals(a, _Right);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -492,7 +472,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool StringEqualsLiteral(StringBuffer* str1, char* psz2)
     {
-        return (byte)((StringCompare(str1, psz2) == 0) ? 1u : 0u) != 0;
+        return StringCompare(str1, psz2) == 0;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -568,7 +548,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ConstIteratorNotEquals(FileItemList.const_iterator* a, FileItemList.const_iterator* _Right)
     {
-        return (byte)((!ConstIteratorEquals(a, _Right)) ? 1u : 0u) != 0;
+        return !ConstIteratorEquals(a, _Right);
     }
 
     internal static unsafe void DestroyKaContainer(KaContainer* a)
@@ -814,7 +794,7 @@ internal partial class Module1
 
     internal static unsafe CSize* GetPaneMinSize(CPane* a, CSize* b, int bVertDock)
     {
-        *(CSize*)b = default(CSize);
+        *b = default(CSize);
         return b;
     }
 
@@ -868,7 +848,7 @@ internal partial class Module1
 
     internal static unsafe CSize* GetPaneDockSize(CBasePane* a, CSize* b, int nLength, int bVert)
     {
-        *(CSize*)b = default(CSize);
+        *b = default(CSize);
         return b;
     }
 
