@@ -103,9 +103,9 @@ internal partial class Module1
 
     internal static unsafe double VectorMagnitude(Vector2D* V)
     {
-        double num = *(double*)((nint)V + 8);
-        double num2 = *(double*)V;
-        return System.Math.Sqrt((num2 * num2) + (num * num));
+        double y = *(double*)((nint)V + 8);
+        double x = *(double*)V;
+        return System.Math.Sqrt((x * x) + (y * y));
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -117,24 +117,22 @@ internal partial class Module1
 
     internal static double ComputeApproxAngStep(double R, double precision)
     {
-        double num = precision / R;
+        double ratio = precision / R;
         // The ratio precision/R picks a fixed step of 90, 60, 45 or 30 degrees. Below 0.034 the
         // step is 2*acos(1 - ratio) in degrees. For example, R = 100 and precision = 1 give a
         // ratio of 0.01 and a step of about 16.2 degrees. A radius of zero makes the ratio
         // infinite, so a positive precision then yields 90.
-        double result = ((num > 0.28) ? 90.0 : ((num > 0.133) ? 60.0 : ((!(num > 0.076)) ? ((!(num > 0.034)) ? (System.Math.Acos(1.0 - num) * 2.0 * 180.0 / Math.PI) : 30.0) : 45.0)));
-        return result;
+        return ((ratio > 0.28) ? 90.0 : ((ratio > 0.133) ? 60.0 : ((!(ratio > 0.076)) ? ((!(ratio > 0.034)) ? (System.Math.Acos(1.0 - ratio) * 2.0 * 180.0 / Math.PI) : 30.0) : 45.0)));
     }
 
     internal static double ComputeCircleRadius(double angle, double ChordLen)
     {
-        double num = ChordLen * 0.5;
-        double num2 = System.Math.Sin(angle / 180.0 * Math.PI);
+        double halfChord = ChordLen * 0.5;
+        double sine = System.Math.Sin(angle / 180.0 * Math.PI);
         // This is half the chord divided by the sine of the angle. An angle of 30 with a chord of
         // 10 gives 5 / 0.5 = 10. When the sine is within 1E-10 of zero, as at 0 or 180 degrees,
         // the half chord is returned instead of dividing.
-        double result = ((!(System.Math.Abs(num2) > 1E-10)) ? num : (num / num2));
-        return result;
+        return (!(System.Math.Abs(sine) > 1E-10)) ? halfChord : (halfChord / sine);
     }
 
     internal static unsafe void SetScaleFactors(Ucs2D* a, double fKx, double fKy)
@@ -156,14 +154,14 @@ internal partial class Module1
     {
         // The rectangle holds min x at +0, min y at +8, max x at +16 and max y at +24. Each is
         // widened just enough to take in the point.
-        double num = *(double*)P;
-        double num2 = (*(double*)R < num) ? (*(double*)R) : num;
-        double num4 = *(double*)((nint)P + 8);
-        *(double*)R = num2;
-        *(double*)((nint)R + 16) = ((*(double*)((nint)R + 16) > num) ? (*(double*)((nint)R + 16)) : num);
-        *(double*)((nint)R + 8) = ((*(double*)((nint)R + 8) < num4) ? (*(double*)((nint)R + 8)) : num4);
-        double num5 = *(double*)((nint)R + 24);
-        *(double*)((nint)R + 24) = ((num5 > num4) ? num5 : num4);
+        double x = *(double*)P;
+        double minX = (*(double*)R < x) ? (*(double*)R) : x;
+        double y = *(double*)((nint)P + 8);
+        *(double*)R = minX;
+        *(double*)((nint)R + 16) = ((*(double*)((nint)R + 16) > x) ? (*(double*)((nint)R + 16)) : x);
+        *(double*)((nint)R + 8) = ((*(double*)((nint)R + 8) < y) ? (*(double*)((nint)R + 8)) : y);
+        double maxY = *(double*)((nint)R + 24);
+        *(double*)((nint)R + 24) = ((maxY > y) ? maxY : y);
     }
 
     internal static unsafe uint GetVectorSize(PointVector* a)
@@ -174,15 +172,15 @@ internal partial class Module1
 
     internal static unsafe Point2D* GetVectorElementAt(PointVector* a, uint _Pos)
     {
-        int num = *(int*)((nint)a + 12);
+        int begin = *(int*)((nint)a + 12);
         // The position is checked against the current size, and it is unsigned, so a negative
         // index cast in also fails.
-        if (_Pos >= (uint)(*(int*)((nint)a + 16) - num >> 4))
+        if (_Pos >= (uint)(*(int*)((nint)a + 16) - begin >> 4))
         {
             ThrowVectorOutOfRange();
         }
 
-        return (Point2D*)(num + (int)(_Pos * 16));
+        return (Point2D*)(begin + (int)(_Pos * 16));
     }
 
     internal static unsafe ListImpl.ListNodeRef* InitListIteratorFromHead(ListImpl* a, ListImpl.ListNodeRef* b)
@@ -194,10 +192,10 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ListIteratorEquals(ListImpl.ListIterator* a, ListImpl.ListIterator* _Right)
     {
-        int num = *(int*)a;
+        int owner = *(int*)a;
         // Both iterators must belong to the same nonzero owner. Otherwise the invalid-iterator
         // report runs and false is returned.
-        if (num != 0 && num == *(int*)_Right)
+        if (owner != 0 && owner == *(int*)_Right)
         {
             return *(int*)((nint)a + 4) == *(int*)((nint)_Right + 4);
         }
@@ -214,14 +212,14 @@ internal partial class Module1
 
     internal static unsafe double* GetDoubleVectorAt(DoubleVector* a, uint _Pos)
     {
-        int num = *(int*)((nint)a + 12);
+        int begin = *(int*)((nint)a + 12);
         // Elements here are 8-byte doubles, so the byte span is shifted by 3.
-        if (_Pos >= (uint)(*(int*)((nint)a + 16) - num >> 3))
+        if (_Pos >= (uint)(*(int*)((nint)a + 16) - begin >> 3))
         {
             ThrowDoubleVectorOutOfRange();
         }
 
-        return (double*)(num + (int)(_Pos * 8));
+        return (double*)(begin + (int)(_Pos * 8));
     }
 
     internal static unsafe void DestroyContainerA(ContainerA* a)
@@ -243,10 +241,10 @@ internal partial class Module1
     {
         // The block is freed only when one exists. All pointers are then zeroed so a second clear
         // does nothing.
-        uint num = (uint)(*(int*)((nint)a + 12));
-        if (num != 0)
+        uint begin = (uint)(*(int*)((nint)a + 12));
+        if (begin != 0)
         {
-            delete(num);
+            delete(begin);
         }
 
         *(int*)((nint)a + 12) = 0;
@@ -270,15 +268,15 @@ internal partial class Module1
             ReportInvalidListIterator();
         }
 
-        uint num3 = (uint)(*(int*)((nint)a + 4));
+        uint node = (uint)(*(int*)((nint)a + 4));
         // The head node at +20 serves as the end position and cannot be dereferenced.
-        if ((int)num3 == *(int*)((nint)GetIteratorContainer((_Iterator_base_aux*)a) + 20))
+        if ((int)node == *(int*)((nint)GetIteratorContainer((_Iterator_base_aux*)a) + 20))
         {
             ReportListIteratorEnd();
         }
 
         // The point value follows the two 4-byte links of the node.
-        return (Point2D*)(num3 + 8);
+        return (Point2D*)(node + 8);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -396,14 +394,14 @@ internal partial class Module1
             ReportInvalidVectorIterator();
         }
 
-        uint num3 = (uint)(*(int*)((nint)a + 4));
+        uint current = (uint)(*(int*)((nint)a + 4));
         // Last and beyond cannot be dereferenced.
-        if (num3 >= (uint)(*(int*)((nint)GetIteratorContainer((_Iterator_base_aux*)a) + 16)))
+        if (current >= (uint)(*(int*)((nint)GetIteratorContainer((_Iterator_base_aux*)a) + 16)))
         {
             ReportVectorIteratorOutOfRange();
         }
 
-        return (Point2D*)num3;
+        return (Point2D*)current;
     }
 
     internal static unsafe PointIterator* AdvanceVectorIterator(PointIterator* a, int _Off)
@@ -414,12 +412,12 @@ internal partial class Module1
         }
 
         // The offset counts elements, so it is scaled by 16 bytes.
-        uint num3 = (uint)(*(int*)((nint)a + 4) + _Off * 16);
+        uint position = (uint)(*(int*)((nint)a + 4) + _Off * 16);
         // The moved position must stay within first..last. On failure the stored pointer is left
         // unchanged.
-        if (num3 <= (uint)(*(int*)((nint)GetIteratorContainer((_Iterator_base_aux*)a) + 16)) && num3 >= (uint)(*(int*)((nint)GetIteratorContainer((_Iterator_base_aux*)a) + 12)))
+        if (position <= (uint)(*(int*)((nint)GetIteratorContainer((_Iterator_base_aux*)a) + 16)) && position >= (uint)(*(int*)((nint)GetIteratorContainer((_Iterator_base_aux*)a) + 12)))
         {
-            *(int*)((nint)a + 4) = (int)num3;
+            *(int*)((nint)a + 4) = (int)position;
             return a;
         }
 
@@ -429,13 +427,13 @@ internal partial class Module1
 
     internal static unsafe uint GetVectorCount(PointVector* a)
     {
-        int num = *(int*)((nint)a + 12);
+        int begin = *(int*)((nint)a + 12);
         int result;
-        if (num != 0)
+        if (begin != 0)
         {
             // This measures up to the end-of-storage pointer at +20, not the last pointer at +16.
             // It returns 0 when no block is allocated.
-            result = *(int*)((nint)a + 20) - num >> 4;
+            result = *(int*)((nint)a + 20) - begin >> 4;
         }
         else
         {
@@ -454,8 +452,8 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool VectorIteratorEquals(PointIterator* a, PointIterator* _Right)
     {
-        int num = *(int*)a;
-        if (num != 0 && num == *(int*)_Right)
+        int owner = *(int*)a;
+        if (owner != 0 && owner == *(int*)_Right)
         {
             return *(int*)((nint)a + 4) == *(int*)((nint)_Right + 4);
         }
@@ -478,11 +476,11 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool CompareFileItems(CFileView.FileItem* a, CFileView.FileItem* F)
     {
-        int num = *(int*)a;
-        int num2 = *(int*)F;
+        int key = *(int*)a;
+        int otherKey = *(int*)F;
         // Items are ordered by the integer at their start, and equal integers fall back to the
         // string comparison.
-        return (num != num2) ? ((byte)((num < num2) ? 1u : 0u) != 0) : StringLess((StringBuffer*)((nint)a + 4), (StringBuffer*)((nint)F + 4));
+        return (key != otherKey) ? (key < otherKey) : StringLess((StringBuffer*)((nint)a + 4), (StringBuffer*)((nint)F + 4));
     }
 
     internal static unsafe AFX_MSGMAP* GetFileViewMessageMap(CFileView* a)
@@ -600,22 +598,22 @@ internal partial class Module1
             ReportInvalidFileItemIterator();
         }
 
-        uint num3 = (uint)(*(int*)((nint)a + 4));
+        uint node = (uint)(*(int*)((nint)a + 4));
         // The head node at +24 is the end position.
-        if ((int)num3 == *(int*)((nint)GetIteratorContainer((_Iterator_base_aux*)a) + 24))
+        if ((int)node == *(int*)((nint)GetIteratorContainer((_Iterator_base_aux*)a) + 24))
         {
             ReportFileItemIteratorEnd();
         }
 
         // The file item begins 12 bytes into the node.
-        return (CFileView.FileItem*)(num3 + 12);
+        return (CFileView.FileItem*)(node + 12);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ConstIteratorEquals(FileItemList.const_iterator* a, FileItemList.const_iterator* _Right)
     {
-        int num = *(int*)a;
-        if (num != 0 && num == *(int*)_Right)
+        int owner = *(int*)a;
+        if (owner != 0 && owner == *(int*)_Right)
         {
             return *(int*)((nint)a + 4) == *(int*)((nint)_Right + 4);
         }
