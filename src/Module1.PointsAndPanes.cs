@@ -297,10 +297,10 @@ internal partial class Module1
             ThrowVectorTooLong();
         }
 
-        Point2D* ptr = AllocatePoints(_Capacity, 0);
-        *(int*)((nint)a + 12) = (int)ptr;
-        *(int*)((nint)a + 16) = (int)ptr;
-        *(int*)((nint)a + 20) = (int)_Capacity * 16 + (int)ptr;
+        Point2D* storage = AllocatePoints(_Capacity, 0);
+        *(int*)((nint)a + 12) = (int)storage;
+        *(int*)((nint)a + 16) = (int)storage;
+        *(int*)((nint)a + 20) = (int)_Capacity * 16 + (int)storage;
         return true;
     }
 
@@ -314,23 +314,23 @@ internal partial class Module1
 
     internal static unsafe AuxContainerPtr* AllocateAuxContainer(AuxContainerPtr* a, NativeOrderOps* _Al)
     {
-        void* ptr = (void*)AllocateAuxCont(1u, 0);
-        _Aux_cont* ptr2;
-        _Aux_cont* ptr3 = (_Aux_cont*)ptr;
+        void* storage = (void*)AllocateAuxCont(1u, 0);
+        _Aux_cont* container;
+        _Aux_cont* pending = (_Aux_cont*)storage;
         bool constructed = false;
         try
         {
             // The new block is linked back to its owner. A null allocation is stored as a null
             // container.
-            if (ptr != null)
+            if (storage != null)
             {
-                *(int*)ptr = (int)a;
-                ptr2 = (_Aux_cont*)ptr;
+                *(int*)storage = (int)a;
+                container = (_Aux_cont*)storage;
                 constructed = true;
             }
             else
             {
-                ptr2 = null;
+                container = null;
                 constructed = true;
             }
         }
@@ -338,11 +338,11 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                delete(ptr3, ptr);
+                delete(pending, storage);
             }
         }
 
-        *(int*)a = (int)ptr2;
+        *(int*)a = (int)container;
         return a;
     }
 
@@ -497,16 +497,16 @@ internal partial class Module1
 
     internal static unsafe void RemoveAllTreeChildren(CFileView* a, _TREEITEM* hFolder)
     {
-        CFileView* ptr = (CFileView*)((nint)a + 816);
-        _TREEITEM* ptr2 = GetTreeNextItem((CTreeCtrl*)ptr, hFolder, 4u);
-        if (ptr2 != null)
+        CTreeCtrl* tree = (CTreeCtrl*)((nint)a + 816);
+        _TREEITEM* child = GetTreeNextItem(tree, hFolder, 4u);
+        if (child != null)
         {
             do
             {
-                DeleteTreeItem((CTreeCtrl*)ptr, ptr2);
-                ptr2 = GetTreeNextItem((CTreeCtrl*)ptr, hFolder, 4u);
+                DeleteTreeItem(tree, child);
+                child = GetTreeNextItem(tree, hFolder, 4u);
             }
-            while (ptr2 != null);
+            while (child != null);
         }
     }
 
@@ -528,18 +528,18 @@ internal partial class Module1
 
     internal static unsafe void SelectFirstTreeItem(CFileView* a)
     {
-        CFileView* ptr = (CFileView*)((nint)a + 816);
-        _TREEITEM* ptr2 = GetTreeNextItem((CTreeCtrl*)ptr, null, 0u);
+        CTreeCtrl* tree = (CTreeCtrl*)((nint)a + 816);
+        _TREEITEM* root = GetTreeNextItem(tree, null, 0u);
         // An empty tree is filled from scratch. Otherwise the first root is filled and updated
         // only when it reports children.
-        if (ptr2 == null)
+        if (root == null)
         {
             FillFileView(a);
         }
-        else if (TreeItemHasChildren((CTreeCtrl*)ptr, ptr2) == 1)
+        else if (TreeItemHasChildren(tree, root) == 1)
         {
-            FillFolderTree(a, ptr2);
-            SetTreeItemState((CTreeCtrl*)ptr, ptr2, 2u);
+            FillFolderTree(a, root);
+            SetTreeItemState(tree, root, 2u);
         }
     }
 
@@ -682,21 +682,21 @@ internal partial class Module1
 
     internal static unsafe SortedBuffer* AllocateSortedBuffer(SortedBuffer* a, NativeCopyOps* _Al)
     {
-        void* ptr = (void*)AllocateAuxCont(1u, 0);
-        _Aux_cont* ptr2;
-        _Aux_cont* ptr3 = (_Aux_cont*)ptr;
+        void* storage = (void*)AllocateAuxCont(1u, 0);
+        _Aux_cont* container;
+        _Aux_cont* pending = (_Aux_cont*)storage;
         bool constructed = false;
         try
         {
-            if (ptr != null)
+            if (storage != null)
             {
-                *(int*)ptr = (int)a;
-                ptr2 = (_Aux_cont*)ptr;
+                *(int*)storage = (int)a;
+                container = (_Aux_cont*)storage;
                 constructed = true;
             }
             else
             {
-                ptr2 = null;
+                container = null;
                 constructed = true;
             }
         }
@@ -704,11 +704,11 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                delete(ptr3, ptr);
+                delete(pending, storage);
             }
         }
 
-        *(int*)a = (int)ptr2;
+        *(int*)a = (int)container;
         return a;
     }
 
@@ -1130,9 +1130,9 @@ internal partial class Module1
 
     internal static unsafe void SetCurvesCount(CCurvesView* a, uint nNewCnt)
     {
-        CCurvesView* ptr = (CCurvesView*)((nint)a + 88);
+        ContourVector* contours = (ContourVector*)((nint)a + 88);
         // Existing contours are cleared first, so after the resize every entry starts fresh.
-        ClearContours((ContourVector*)ptr);
-        ResizeContours((ContourVector*)ptr, nNewCnt);
+        ClearContours(contours);
+        ResizeContours(contours, nNewCnt);
     }
 }
