@@ -57,12 +57,12 @@ internal partial class Module1
 	/// </summary>
 	internal static void PushHeap(SequenceIterator _First, int _Hole, int _Top, PropertySorter.PosPtr _Val, PropertySorter _Pred)
 	{
-		int num = (_Hole - 1) / 2;
+		int parentIndex = (_Hole - 1) / 2;
 		if (_Top < _Hole)
 		{
 			do
 			{
-				SequenceIterator parent = SequenceIterator.op_Addition(ref _First, num);
+				SequenceIterator parent = SequenceIterator.op_Addition(ref _First, parentIndex);
 				ref PropertySorter.PosPtr parentValue = ref parent.get_ref();
 				// Stop once the parent is no longer less than _Val. Equal keys stop the climb, so
 				// equal elements are not swapped needlessly.
@@ -70,12 +70,12 @@ internal partial class Module1
 				{
 					break;
 				}
-				SequenceIterator source = SequenceIterator.op_Addition(ref _First, num);
+				SequenceIterator source = SequenceIterator.op_Addition(ref _First, parentIndex);
 				SequenceIterator target = SequenceIterator.op_Addition(ref _First, _Hole);
 				ref PropertySorter.PosPtr sourceValue = ref source.get_ref();
 				target.get_ref() = sourceValue;
-				_Hole = num;
-				num = (num - 1) / 2;
+				_Hole = parentIndex;
+				parentIndex = (parentIndex - 1) / 2;
 			}
 			while (_Top < _Hole);
 		}
@@ -96,8 +96,8 @@ internal partial class Module1
 		IRandomAccessIterator<PropertySorter.PosPtr> start = (IRandomAccessIterator<PropertySorter.PosPtr>)(object)_First;
 		// Distance from _First to _Last gives the heap size, for example 8 for an eight-element
 		// range.
-		int num = _Last.distance(start);
-		SiftDownHole(_First, 0, num, _Val, other);
+		int count = _Last.distance(start);
+		SiftDownHole(_First, 0, count, _Val, other);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -114,12 +114,12 @@ internal partial class Module1
 	internal unsafe static _variant_t* CopyVariant(_variant_t* variant, _variant_t* varSrc)
 	{
 		VariantInit((tagVARIANT*)variant);
-		int num = VariantCopy((tagVARIANT*)variant, (tagVARIANT*)varSrc);
+		int hr = VariantCopy((tagVARIANT*)variant, (tagVARIANT*)varSrc);
 		// Any negative HRESULT is treated as a failure and raised through _com_issue_error, so
 		// callers never receive a half-copied variant.
-		if (num < 0)
+		if (hr < 0)
 		{
-			_com_issue_error(num);
+			_com_issue_error(hr);
 		}
 		return variant;
 	}
@@ -643,15 +643,15 @@ internal partial class Module1
 	internal unsafe static void UpdateNotesViewControls(CNotesView* view)
 	{
 		DocumentData* data = (DocumentData*)(*(byte**)((byte*)view + 84) + 84);
-		int num = GetHandleTarget(data).bAllowEdit.op_Implicit() ? 1 : 0;
-		int num2 = ((num == 0) ? 1 : 0);
-		SetEditReadOnly((CEdit*)((byte*)view + 240), num2);
-		EnableControl((CWnd*)((byte*)view + 408), num);
-		SetEditReadOnly((CEdit*)((byte*)view + 492), num2);
-		SetEditReadOnly((CEdit*)((byte*)view + 576), num2);
-		SetEditReadOnly((CEdit*)((byte*)view + 660), num2);
+		int allowEdit = GetHandleTarget(data).bAllowEdit.op_Implicit() ? 1 : 0;
+		int readOnly = ((allowEdit == 0) ? 1 : 0);
+		SetEditReadOnly((CEdit*)((byte*)view + 240), readOnly);
+		EnableControl((CWnd*)((byte*)view + 408), allowEdit);
+		SetEditReadOnly((CEdit*)((byte*)view + 492), readOnly);
+		SetEditReadOnly((CEdit*)((byte*)view + 576), readOnly);
+		SetEditReadOnly((CEdit*)((byte*)view + 660), readOnly);
 		int bEnable;
-		if (num != 0 && GetHandleTarget(data).AllowChangeMatPropCnt())
+		if (allowEdit != 0 && GetHandleTarget(data).AllowChangeMatPropCnt())
 		{
 			bEnable = 1;
 		}
@@ -660,11 +660,11 @@ internal partial class Module1
 			bEnable = 0;
 		}
 		EnableControl((CWnd*)((byte*)view + 828), bEnable);
-		SetEditReadOnly((CEdit*)((byte*)view + 912), num2);
-		SetEditReadOnly((CEdit*)((byte*)view + 996), num2);
-		SetEditReadOnly((CEdit*)((byte*)view + 1080), num2);
-		SetEditReadOnly((CEdit*)((byte*)view + 1164), num2);
-		EnableControl((CWnd*)((byte*)view + 324), num);
+		SetEditReadOnly((CEdit*)((byte*)view + 912), readOnly);
+		SetEditReadOnly((CEdit*)((byte*)view + 996), readOnly);
+		SetEditReadOnly((CEdit*)((byte*)view + 1080), readOnly);
+		SetEditReadOnly((CEdit*)((byte*)view + 1164), readOnly);
+		EnableControl((CWnd*)((byte*)view + 324), allowEdit);
 	}
 
 	internal unsafe static void PasteIntoEdit(CEdit* edit)
@@ -842,12 +842,12 @@ internal partial class Module1
 		{
 			ReportInvalidIterator();
 		}
-		uint num = *(uint*)((byte*)iterator + 4L);
-		if ((int)num == *(int*)((byte*)GetIteratorContainer((_Iterator_base_aux*)iterator) + 24L))
+		uint node = *(uint*)((byte*)iterator + 4L);
+		if ((int)node == *(int*)((byte*)GetIteratorContainer((_Iterator_base_aux*)iterator) + 24L))
 		{
 			ReportIteratorAtEnd();
 		}
-		return (StringBuffer*)(num + 12u);
+		return (StringBuffer*)(node + 12u);
 	}
 
 	/// <summary>
@@ -1023,52 +1023,52 @@ internal partial class Module1
 		// Flag bit 1 selects the read path. Otherwise the elements are written.
 		if ((*(int*)((byte*)ar + 24L) & 1) == 0)
 		{
-			uint num = (uint)nCount;
+			uint remaining = (uint)nCount;
 			uint* ptr = pElements;
 			if ((uint)nCount > 0u)
 			{
 				do
 				{
-					uint num3;
-					if (num < 536870911u)
+					uint chunk;
+					if (remaining < 536870911u)
 					{
-						num3 = num;
+						chunk = remaining;
 					}
 					else
 					{
-						num3 = 536870911u;
+						chunk = 536870911u;
 					}
-					uint num4 = num3 * 4;
-					WriteArchive(ar, ptr, num4);
-					num -= num3;
-					ptr = (uint*)((byte*)ptr + num4);
+					uint bytes = chunk * 4;
+					WriteArchive(ar, ptr, bytes);
+					remaining -= chunk;
+					ptr = (uint*)((byte*)ptr + bytes);
 				}
-				while (num > 0u);
+				while (remaining > 0u);
 			}
 		}
 		else
 		{
-			uint num5 = (uint)nCount;
+			uint remaining = (uint)nCount;
 			uint* ptr2 = pElements;
 			if ((uint)nCount > 0u)
 			{
 				do
 				{
-					uint num6;
-					if (num5 < 536870911u)
+					uint chunk;
+					if (remaining < 536870911u)
 					{
-						num6 = num5;
+						chunk = remaining;
 					}
 					else
 					{
-						num6 = 536870911u;
+						chunk = 536870911u;
 					}
-					uint num4 = num6 * 4;
-					WriteArchiveBytes(ar, ptr2, num4);
-					num5 -= num6;
-					ptr2 = (uint*)((byte*)ptr2 + num4);
+					uint bytes = chunk * 4;
+					WriteArchiveBytes(ar, ptr2, bytes);
+					remaining -= chunk;
+					ptr2 = (uint*)((byte*)ptr2 + bytes);
 				}
-				while (num5 > 0u);
+				while (remaining > 0u);
 			}
 		}
 	}
@@ -1101,21 +1101,21 @@ internal partial class Module1
 	internal unsafe static void ActivateLink(CHyperLink* link)
 	{
 		*(int*)((byte*)link + 96) = 0;
-		int num = OpenLink(link, GetStringPointer((ConstCharBuffer*)((byte*)link + 112)), 5);
-		int num2;
-		if (num > 32)
+		int result = OpenLink(link, GetStringPointer((ConstCharBuffer*)((byte*)link + 112)), 5);
+		int succeeded;
+		if (result > 32)
 		{
-			num2 = 1;
+			succeeded = 1;
 		}
 		else
 		{
-			num2 = 0;
+			succeeded = 0;
 		}
-		*(int*)((byte*)link + 100) = num2;
-		if (num2 == 0)
+		*(int*)((byte*)link + 100) = succeeded;
+		if (succeeded == 0)
 		{
 			MessageBeep(48u);
-			ReportLinkError(link, num);
+			ReportLinkError(link, result);
 		}
 		else
 		{
@@ -1145,10 +1145,10 @@ internal partial class Module1
 
 	internal unsafe static int ApplyLinkCursor(CHyperLink* link, CWnd* pWnd, uint nHitTest, uint message)
 	{
-		IntPtr ptr = (IntPtr)(*(int*)((byte*)link + 140));
-		if (ptr != IntPtr.Zero)
+		IntPtr cursor = (IntPtr)(*(int*)((byte*)link + 140));
+		if (cursor != IntPtr.Zero)
 		{
-			SetCursor(ptr);
+			SetCursor(cursor);
 			return 1;
 		}
 		return 0;
@@ -1169,10 +1169,10 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void SetLinkCursor(CHyperLink* link, HICON__* hCursor)
 	{
-		IntPtr ptr = (IntPtr)(*(int*)((byte*)link + 140));
-		if (IntPtr.Zero != ptr)
+		IntPtr cursor = (IntPtr)(*(int*)((byte*)link + 140));
+		if (IntPtr.Zero != cursor)
 		{
-			DestroyCursor(ptr);
+			DestroyCursor(cursor);
 			*(int*)((byte*)link + 140) = 0;
 		}
 		*(HICON__**)((byte*)link + 140) = hCursor;
@@ -1214,10 +1214,10 @@ internal partial class Module1
 	{
 		if (*(int*)((byte*)link + 140) == 0)
 		{
-			HICON__* ptr = LoadCursorW(null, 32649);
-			if (ptr != null)
+			HICON__* handCursor = LoadCursorW(null, 32649);
+			if (handCursor != null)
 			{
-				*(HICON__**)((byte*)link + 140) = CopyIcon(ptr);
+				*(HICON__**)((byte*)link + 140) = CopyIcon(handCursor);
 			}
 		}
 	}
