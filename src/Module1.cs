@@ -426,19 +426,19 @@ internal partial class Module1
 	{
 		if (*(byte*)((byte*)holder + 5L) != 0)
 		{
-			uint num = *(uint*)holder;
-			if (num != 0)
+			uint array = *(uint*)holder;
+			if (array != 0)
 			{
-				SafeArrayUnaccessData(num);
+				SafeArrayUnaccessData(array);
 			}
 			*(sbyte*)((byte*)holder + 5L) = 0;
 		}
 		if (*(byte*)((byte*)holder + 4L) != 0)
 		{
-			uint num = *(uint*)holder;
-			if (num != 0)
+			uint array = *(uint*)holder;
+			if (array != 0)
 			{
-				SafeArrayDestroyData(num);
+				SafeArrayDestroyData(array);
 				SafeArrayDestroyDescriptor(*(void**)holder);
 			}
 		}
@@ -448,19 +448,19 @@ internal partial class Module1
 	{
 		if (*(byte*)((byte*)holder + 5L) != 0)
 		{
-			uint num = *(uint*)holder;
-			if (num != 0)
+			uint array = *(uint*)holder;
+			if (array != 0)
 			{
-				SafeArrayUnaccessData(num);
+				SafeArrayUnaccessData(array);
 			}
 			*(sbyte*)((byte*)holder + 5L) = 0;
 		}
 		if (*(byte*)((byte*)holder + 4L) != 0)
 		{
-			uint num = *(uint*)holder;
-			if (num != 0)
+			uint array = *(uint*)holder;
+			if (array != 0)
 			{
-				SafeArrayDestroyData(num);
+				SafeArrayDestroyData(array);
 				SafeArrayDestroyDescriptor(*(void**)holder);
 			}
 		}
@@ -470,19 +470,19 @@ internal partial class Module1
 	{
 		if (*(byte*)((byte*)wrapper + 5L) != 0)
 		{
-			uint num = *(uint*)wrapper;
-			if (num != 0)
+			uint array = *(uint*)wrapper;
+			if (array != 0)
 			{
-				SafeArrayUnaccessData(num);
+				SafeArrayUnaccessData(array);
 			}
 			*(sbyte*)((byte*)wrapper + 5L) = 0;
 		}
 		if (*(byte*)((byte*)wrapper + 4L) != 0)
 		{
-			uint num = *(uint*)wrapper;
-			if (num != 0)
+			uint array = *(uint*)wrapper;
+			if (array != 0)
 			{
-				SafeArrayDestroyData(num);
+				SafeArrayDestroyData(array);
 				SafeArrayDestroyDescriptor(*(void**)wrapper);
 			}
 		}
@@ -567,8 +567,8 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static int LoadBitmapFromResource(CBitmap* bitmap, uint nIDResource)
 	{
-		ushort num = (ushort)nIDResource;
-		return AttachGdiObject((CGdiObject*)bitmap, (void*)LoadBitmapW(AfxFindResourceHandle(num, (ushort*)2), num));
+		ushort resourceId = (ushort)nIDResource;
+		return AttachGdiObject((CGdiObject*)bitmap, (void*)LoadBitmapW(AfxFindResourceHandle(resourceId, (ushort*)2), resourceId));
 	}
 
 	/// <summary>
