@@ -10,9 +10,9 @@ namespace cliext
 		/// Holds the same node link as TreeIterator2, but writable access through IOutputIterator
 		/// is refused.
 		/// </summary>
-		internal impl.TreeNode2 _Mynode;
+		internal impl.IntTreeNode _Mynode;
 
-		public TreeConstIterator2(impl.TreeNode2 _Node)
+		public TreeConstIterator2(impl.IntTreeNode _Node)
 		{	// construct iterator from pointer
 			_Mynode = _Node;
 		}

@@ -10,14 +10,14 @@ namespace cliext
 		/// A null node makes the iterator invalid; next, prev and value access then throw
 		/// NullReferenceException.
 		/// </summary>
-		internal impl.TreeNode2 _Mynode;
+		internal impl.IntTreeNode _Mynode;
 
 		public TreeIterator2(ContainerBidirectionalIterator<int> _Right)
 		{	// construct from container iterator
-			_Mynode = (impl.TreeNode2)_Right.get_node();
+			_Mynode = (impl.IntTreeNode)_Right.get_node();
 		}
 
-		public TreeIterator2(impl.TreeNode2 _Node)
+		public TreeIterator2(impl.IntTreeNode _Node)
 		{	// construct iterator from pointer
 			_Mynode = _Node;
 		}

@@ -24,7 +24,7 @@ namespace cliext
 		public object get_node()
 		{	// return pointer to node
 			_Myiter.prev();
-			impl.TreeNode2 node = _Myiter._Mynode;
+			impl.IntTreeNode node = _Myiter._Mynode;
 			_Myiter.next();
 			return node;
 		}

@@ -6,7 +6,7 @@ namespace cliext
 namespace impl
 {
 	// comparator traits for {set}
-internal abstract class TreeTraits : Tree<TreeNode2, int, int>
+internal abstract class TreeTraits : Tree<IntTreeNode, int, int>
 	{	// functions and comparator for {set}
 	/// <summary>
 	/// The comparator works on int keys, not strings.

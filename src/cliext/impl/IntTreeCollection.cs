@@ -33,7 +33,7 @@ namespace cliext.impl
 		/// </summary>
 		void ICollection<int>.CopyTo(int[] _Dest, int _First)
 		{	// copy data from this to argument
-			TreeNode2 node = _Myhead;
+			IntTreeNode node = _Myhead;
 			for (int index = _Mysize - 1; index >= 0; index--)
 			{
 				node = node.prev_node();
@@ -53,7 +53,7 @@ namespace cliext.impl
 		{	// add single value
 			// The insert result is discarded, so adding a value already present gives no signal
 			// here.
-			GenericPair<TreeNode2, bool> where = default(GenericPair<TreeNode2, bool>);
+			GenericPair<IntTreeNode, bool> where = default(GenericPair<IntTreeNode, bool>);
 			insert_node(ref where, _Val);
 		}
 
@@ -65,7 +65,7 @@ namespace cliext.impl
 		bool ICollection<int>.Contains(int _Val)
 		{	// find which values match _Val
 			// Linear scan in ascending order: O(n) and not a tree search.
-			for (TreeNode2 node = _Myhead._Left; node != _Myhead; node = node.next_node())
+			for (IntTreeNode node = _Myhead._Left; node != _Myhead; node = node.next_node())
 				if (_Val.Equals(node._Value))
 					return true;
 			return false;
@@ -75,7 +75,7 @@ namespace cliext.impl
 		{	// erase elements that match _Val
 			// Only the first match is erased; returns false when nothing matches, including on an
 			// empty set.
-			for (TreeNode2 node = _Myhead._Left; node != _Myhead; node = node.next_node())
+			for (IntTreeNode node = _Myhead._Left; node != _Myhead; node = node.next_node())
 				if (_Val.Equals(node._Value))
 				{	// erase matching value
 					erase_node(node);

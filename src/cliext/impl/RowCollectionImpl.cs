@@ -42,28 +42,28 @@ namespace cliext.impl
 
 		public void insert(ref GenericPair<TreeIterator2, bool> _Ans, int _Val)
 		{	// insert _Val unless present; _Ans gets its position and whether it is new
-			GenericPair<TreeNode2, bool> _Pr = null;
+			GenericPair<IntTreeNode, bool> _Pr = null;
 			insert_node(ref _Pr, _Val);
 			_Ans = new GenericPair<TreeIterator2, bool>(new TreeIterator2(_Pr.first), _Pr.second);
 		}
 
-		protected override ref TreeNode2 _Left(TreeNode2 _Node) { return ref _Node._Left; }
-		protected override ref TreeNode2 _Parent(TreeNode2 _Node) { return ref _Node._Parent; }
-		protected override ref TreeNode2 _Right(TreeNode2 _Node) { return ref _Node._Right; }
-		protected override ref sbyte _Color(TreeNode2 _Node) { return ref _Node._Color; }
+		protected override ref IntTreeNode _Left(IntTreeNode _Node) { return ref _Node._Left; }
+		protected override ref IntTreeNode _Parent(IntTreeNode _Node) { return ref _Node._Parent; }
+		protected override ref IntTreeNode _Right(IntTreeNode _Node) { return ref _Node._Right; }
+		protected override ref sbyte _Color(IntTreeNode _Node) { return ref _Node._Color; }
 		protected override int _Getkey(ref int _Val) { return get_key(ref _Val); }
 		protected override bool _Less(int _Key1, int _Key2) { return comp(_Key1, _Key2); }
 		protected override bool _Ismulti() { return _Multi; }
-		protected override void _Freenode(TreeNode2 _Node) { _Node._Head = null; }
+		protected override void _Freenode(IntTreeNode _Node) { _Node._Head = null; }
 
-		protected override TreeNode2 _Buynode(int _Val)
+		protected override IntTreeNode _Buynode(int _Val)
 		{	// red node linked to the head
-			return new TreeNode2(_Myhead, _Myhead, _Myhead, _Myhead, _Val, 0);
+			return new IntTreeNode(_Myhead, _Myhead, _Myhead, _Myhead, _Val, 0);
 		}
 
-		protected override TreeNode2 _Buyhead()
+		protected override IntTreeNode _Buyhead()
 		{	// head node owned by this set
-			TreeNode2 _Head = new TreeNode2(null, null, null, null, 0, 1);
+			IntTreeNode _Head = new IntTreeNode(null, null, null, null, 0, 1);
 			_Head._Head = _Head._Left = _Head._Parent = _Head._Right = _Head;
 			_Head._Mycont = this;
 			return _Head;
@@ -82,7 +82,7 @@ namespace cliext
 
 		public ref int get_ref()
 		{	// return reference to the value before _Myiter
-			return ref ((impl.TreeNode2)get_node())._Value;
+			return ref ((impl.IntTreeNode)get_node())._Value;
 		}
 	}
 }

@@ -4,7 +4,7 @@ using Microsoft.VisualC.StlClr.Generic;
 namespace cliext.impl
 {
 	// tree node holding an int value
-	internal class TreeNode2 : INode<int>
+	internal class IntTreeNode : INode<int>
 	{
 		/// <summary>
 		/// Non-null only on the head node; is_head relies on this.
@@ -13,14 +13,14 @@ namespace cliext.impl
 		/// <summary>
 		/// Every node, the head included, points to the head, so container() can reach _Mycont.
 		/// </summary>
-		public TreeNode2 _Head;
-		public TreeNode2 _Left;
-		public TreeNode2 _Parent;
-		public TreeNode2 _Right;
+		public IntTreeNode _Head;
+		public IntTreeNode _Left;
+		public IntTreeNode _Parent;
+		public IntTreeNode _Right;
 		public int _Myval;
 		public sbyte _Color;
 
-		public TreeNode2(TreeNode2 _Larg, TreeNode2 _Parg, TreeNode2 _Rarg, TreeNode2 _Harg, int _Val, sbyte _Carg)
+		public IntTreeNode(IntTreeNode _Larg, IntTreeNode _Parg, IntTreeNode _Rarg, IntTreeNode _Harg, int _Val, sbyte _Carg)
 		{	// construct with specified pointers, value and color
 			_Mycont = null;
 			_Head = _Harg;
@@ -31,7 +31,7 @@ namespace cliext.impl
 			_Color = _Carg;
 		}
 
-		public TreeNode2()
+		public IntTreeNode()
 		{	// construct
 		}
 
@@ -49,17 +49,17 @@ namespace cliext.impl
 		/// Follows right links until a link points to the head; empty children are linked to the
 		/// head, not set to null.
 		/// </summary>
-		public TreeNode2 max_node()
+		public IntTreeNode max_node()
 		{	// get largest node
-			TreeNode2 node = this;
+			IntTreeNode node = this;
 			while (!node._Right.is_head())
 				node = node._Right;	// go right
 			return node;
 		}
 
-		public TreeNode2 min_node()
+		public IntTreeNode min_node()
 		{	// get smallest node
-			TreeNode2 node = this;
+			IntTreeNode node = this;
 			while (!node._Left.is_head())
 				node = node._Left;	// go left
 			return node;
@@ -69,7 +69,7 @@ namespace cliext.impl
 		/// Calling this on the head or on an unattached node throws. The successor of the largest
 		/// node is the head, which serves as end.
 		/// </summary>
-		public TreeNode2 next_node()
+		public IntTreeNode next_node()
 		{	// get next node
 			if (this == _Head || _Head == null)
 				throw new InvalidOperationException();
@@ -77,14 +77,14 @@ namespace cliext.impl
 				return _Right.min_node();
 
 			// node has no right subtree, climb parents to get successor
-			TreeNode2 node = this;
-			TreeNode2 parent;
+			IntTreeNode node = this;
+			IntTreeNode parent;
 			while (!(parent = node._Parent).is_head() && node == parent._Right)
 				node = parent;
 			return parent;
 		}
 
-		public TreeNode2 prev_node()
+		public IntTreeNode prev_node()
 		{	// get previous node
 			if (_Head == null)
 				throw new InvalidOperationException();
@@ -96,8 +96,8 @@ namespace cliext.impl
 				return _Left.max_node();
 
 			// node has no left subtree, climb parents to get predecessor
-			TreeNode2 node = this;
-			TreeNode2 parent;
+			IntTreeNode node = this;
+			IntTreeNode parent;
 			while (!(parent = node._Parent).is_head() && node == parent._Left)
 				node = parent;
 			// Climbing up to the head means this is the smallest node, and stepping before begin
