@@ -4,7 +4,7 @@ using Microsoft.VisualC.StlClr.Generic;
 namespace cliext
 {
 	// iterator for const containers
-	internal struct TreeConstIterator2 : IBidirectionalIterator<int>
+	internal struct IntTreeConstIterator : IBidirectionalIterator<int>
 	{
 		/// <summary>
 		/// Holds the same node link as TreeIterator2, but writable access through IOutputIterator
@@ -12,7 +12,7 @@ namespace cliext
 		/// </summary>
 		internal impl.IntTreeNode _Mynode;
 
-		public TreeConstIterator2(impl.IntTreeNode _Node)
+		public IntTreeConstIterator(impl.IntTreeNode _Node)
 		{	// construct iterator from pointer
 			_Mynode = _Node;
 		}
