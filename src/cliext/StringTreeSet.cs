@@ -45,7 +45,7 @@ internal class StringTreeSet : StringTree,
 		// Copies in sorted order by walking backward from the head: the head's prev_node is the
 		// last node. _Dest must have room for _Mysize items from _First onward.
 		int _Index = _Mysize - 1;
-		for (TreeNode _Pnode = _Myhead; 0 <= _Index; --_Index)
+		for (StringTreeNode _Pnode = _Myhead; 0 <= _Index; --_Index)
 			{	// skip all elements
 			_Pnode = _Pnode.prev_node();
 			_Dest[_Index + _First] = _Pnode._Value;
@@ -64,7 +64,7 @@ internal class StringTreeSet : StringTree,
 	void System.Collections.Generic.ICollection<System.String>.Add(System.String _Val)
 		{	// insert element
 		// Whether the insert happened is thrown away, so adding a duplicate gives no signal.
-		GenericPair<TreeNode, bool> _Ans = default(GenericPair<TreeNode, bool>);
+		GenericPair<StringTreeNode, bool> _Ans = default(GenericPair<StringTreeNode, bool>);
 		insert_node(ref _Ans, _Val);
 		}
 
@@ -79,7 +79,7 @@ internal class StringTreeSet : StringTree,
 		{	// return true if _Val in {set}
 		// Uses a linear scan with string.Equals, not the tree's ordering, so the cost is O(n). A
 		// null _Val throws.
-		for (TreeNode _Pnode = _Myhead._Left; _Pnode != _Myhead;
+		for (StringTreeNode _Pnode = _Myhead._Left; _Pnode != _Myhead;
 			_Pnode = _Pnode.next_node())
 			if (_Val.Equals(_Pnode._Value))
 				return (true);	// found element
@@ -89,7 +89,7 @@ internal class StringTreeSet : StringTree,
 	// ICollection<String>::Remove
 	bool System.Collections.Generic.ICollection<System.String>.Remove(System.String _Val)
 		{	// remove element _Val
-		for (TreeNode _Pnode = _Myhead._Left; _Pnode != _Myhead;
+		for (StringTreeNode _Pnode = _Myhead._Left; _Pnode != _Myhead;
 			_Pnode = _Pnode.next_node())
 			if (_Val.Equals(_Pnode._Value))
 				{	// found element

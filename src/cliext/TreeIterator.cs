@@ -11,15 +11,15 @@ internal struct TreeIterator
 	/// <summary>
 	/// A null node makes the iterator invalid: container() then returns null.
 	/// </summary>
-	internal impl.TreeNode _Mynode;
+	internal impl.StringTreeNode _Mynode;
 
 	public TreeIterator(ContainerBidirectionalIterator<System.String> _Right)
 		{	// construct from _Right
 		// Only the node is copied; the bias of _Right is ignored.
-		_Mynode = (impl.TreeNode)_Right.get_node();
+		_Mynode = (impl.StringTreeNode)_Right.get_node();
 		}
 
-	public TreeIterator(impl.TreeNode _Node)
+	public TreeIterator(impl.StringTreeNode _Node)
 		{	// construct from _Node
 		_Mynode = _Node;
 		}
@@ -57,7 +57,7 @@ internal struct TreeIterator
 
 	public void next()
 		{	// increment
-		// Stepping past the end throws in TreeNode.next_node.
+		// Stepping past the end throws in StringTreeNode.next_node.
 		_Mynode = _Mynode.next_node();
 		}
 
@@ -182,9 +182,9 @@ internal struct TreeIterator
 internal struct TreeConstIterator
 	: Microsoft.VisualC.StlClr.Generic.IBidirectionalIterator<System.String>
 	{	// const iterator over tree nodes
-	internal impl.TreeNode _Mynode;
+	internal impl.StringTreeNode _Mynode;
 
-	public TreeConstIterator(impl.TreeNode _Node)
+	public TreeConstIterator(impl.StringTreeNode _Node)
 		{	// construct from _Node
 		_Mynode = _Node;
 		}

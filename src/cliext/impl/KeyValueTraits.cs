@@ -6,7 +6,7 @@ namespace cliext.impl
 /// <summary>
 /// Traits for a set-like container whose value is its own string key.
 /// </summary>
-internal abstract class KeyValueTraits : Tree<TreeNode, String, String>{
+internal abstract class KeyValueTraits : Tree<StringTreeNode, String, String>{
 internal BinaryDelegate<String,String,bool> comp;
 internal bool _Multi;
 public KeyValueTraits(BinaryDelegate<String,String,bool> _Pred) { this.comp = _Pred; this._Multi = false; }

@@ -7,22 +7,22 @@ namespace cliext
 namespace impl
 {
 	// tree node of a set of strings
-internal class TreeNode
+internal class StringTreeNode
 	: Microsoft.VisualC.StlClr.Generic.INode<System.String>
 	{	// tree node
 	/// <summary>
 	/// A node is the head exactly when _Mycont is not null, and is_head depends on this.
 	/// </summary>
 	public IBidirectionalContainer<System.String> _Mycont;	// owning container, set on the head node only
-	public TreeNode _Head;	// pointer to head node
-	public TreeNode _Left;	// pointer to left subtree
-	public TreeNode _Parent;	// pointer to parent node
-	public TreeNode _Right;	// pointer to right subtree
+	public StringTreeNode _Head;	// pointer to head node
+	public StringTreeNode _Left;	// pointer to left subtree
+	public StringTreeNode _Parent;	// pointer to parent node
+	public StringTreeNode _Right;	// pointer to right subtree
 	public System.String _Myval;	// the stored value
 	public sbyte _Color;	// color of node: red = 0, black = 1
 
-	public TreeNode(TreeNode _Larg, TreeNode _Parg, TreeNode _Rarg,
-		TreeNode _Harg, System.String _Val, sbyte _Carg)
+	public StringTreeNode(StringTreeNode _Larg, StringTreeNode _Parg, StringTreeNode _Rarg,
+		StringTreeNode _Harg, System.String _Val, sbyte _Carg)
 		{	// construct from values
 		_Mycont = null;
 		_Head = _Harg;
@@ -33,7 +33,7 @@ internal class TreeNode
 		_Color = _Carg;
 		}
 
-	public TreeNode()
+	public StringTreeNode()
 		{	// construct empty value
 		}
 
@@ -52,23 +52,23 @@ internal class TreeNode
 	/// <summary>
 	/// Leaf links point to the head rather than to null, so each walk stops at the head.
 	/// </summary>
-	public TreeNode max_node()
+	public StringTreeNode max_node()
 		{	// find end of right spine starting at this
-		TreeNode _Pnode = this;
+		StringTreeNode _Pnode = this;
 		while (!_Pnode._Right.is_head())
 			_Pnode = _Pnode._Right;
 		return (_Pnode);
 		}
 
-	public TreeNode min_node()
+	public StringTreeNode min_node()
 		{	// find end of left spine starting at this
-		TreeNode _Pnode = this;
+		StringTreeNode _Pnode = this;
 		while (!_Pnode._Left.is_head())
 			_Pnode = _Pnode._Left;
 		return (_Pnode);
 		}
 
-	public TreeNode next_node()
+	public StringTreeNode next_node()
 		{	// return next lexical node
 		// Stepping forward from the head, or from a node that is in no tree, throws.
 		if (this == _Head || _Head == null)
@@ -77,8 +77,8 @@ internal class TreeNode
 			return (_Right.min_node());
 		else
 			{	// climb looking for right subtree
-			TreeNode _Pnode;
-			TreeNode _Pnodeh = this;
+			StringTreeNode _Pnode;
+			StringTreeNode _Pnodeh = this;
 			// Climbs while the current node is a right child. The first parent reached from the
 			// left is the successor; reaching the head means this was the last node, and the head,
 			// acting as end, is returned.
@@ -89,7 +89,7 @@ internal class TreeNode
 			}
 		}
 
-	public TreeNode prev_node()
+	public StringTreeNode prev_node()
 		{	// return previous lexical node
 		if (_Head == null)
 			throw (new InvalidOperationException());
@@ -99,8 +99,8 @@ internal class TreeNode
 			return (_Left.max_node());
 		else
 			{	// climb looking for left subtree
-			TreeNode _Pnode;
-			TreeNode _Pnodeh = this;
+			StringTreeNode _Pnode;
+			StringTreeNode _Pnodeh = this;
 			while (!(_Pnode = _Pnodeh._Parent).is_head()
 				&& _Pnodeh == _Pnode._Left)
 				_Pnodeh = _Pnode;
