@@ -5,7 +5,7 @@ using Microsoft.VisualC.StlClr.Generic;
 namespace cliext
 {
 	// iterator
-internal struct TreeIterator
+internal struct StringTreeIterator
 	: Microsoft.VisualC.StlClr.Generic.IBidirectionalIterator<System.String>
 	{	// iterator over tree nodes
 	/// <summary>
@@ -13,18 +13,18 @@ internal struct TreeIterator
 	/// </summary>
 	internal impl.StringTreeNode _Mynode;
 
-	public TreeIterator(ContainerBidirectionalIterator<System.String> _Right)
+	public StringTreeIterator(ContainerBidirectionalIterator<System.String> _Right)
 		{	// construct from _Right
 		// Only the node is copied; the bias of _Right is ignored.
 		_Mynode = (impl.StringTreeNode)_Right.get_node();
 		}
 
-	public TreeIterator(impl.StringTreeNode _Node)
+	public StringTreeIterator(impl.StringTreeNode _Node)
 		{	// construct from _Node
 		_Mynode = _Node;
 		}
 
-	public static implicit operator ContainerBidirectionalIterator<System.String>(TreeIterator _Left)
+	public static implicit operator ContainerBidirectionalIterator<System.String>(StringTreeIterator _Left)
 		{	// convert to generic iterator
 		return (new ContainerBidirectionalIterator<System.String>(_Left._Mynode));
 		}
@@ -65,7 +65,7 @@ internal struct TreeIterator
 	/// Iterators from different containers, or ones that are invalid, cannot be compared; such a
 	/// comparison throws rather than returning false.
 	/// </summary>
-	public bool equal_to(ref TreeIterator _Right)
+	public bool equal_to(ref StringTreeIterator _Right)
 		{	// test for iterator equality
 		if (container() != null && container() == _Right.container())
 			return (_Mynode == _Right._Mynode);
@@ -105,12 +105,12 @@ internal struct TreeIterator
 	/// <summary>
 	/// Because this goes through equal_to, == and != throw for iterators from different containers.
 	/// </summary>
-	public static bool operator ==(TreeIterator _Left, TreeIterator _Right)
+	public static bool operator ==(StringTreeIterator _Left, StringTreeIterator _Right)
 		{	// test for iterator equality
 		return (_Left.equal_to(ref _Right));
 		}
 
-	public static bool operator !=(TreeIterator _Left, TreeIterator _Right)
+	public static bool operator !=(StringTreeIterator _Left, StringTreeIterator _Right)
 		{	// test for iterator inequality
 		return (!_Left.equal_to(ref _Right));
 		}
@@ -179,12 +179,12 @@ internal struct TreeIterator
 	}
 
 	// const iterator
-internal struct TreeConstIterator
+internal struct StringTreeConstIterator
 	: Microsoft.VisualC.StlClr.Generic.IBidirectionalIterator<System.String>
 	{	// const iterator over tree nodes
 	internal impl.StringTreeNode _Mynode;
 
-	public TreeConstIterator(impl.StringTreeNode _Node)
+	public StringTreeConstIterator(impl.StringTreeNode _Node)
 		{	// construct from _Node
 		_Mynode = _Node;
 		}
