@@ -50,7 +50,7 @@ namespace cliext
 		{	// test for iterator equality
 			if (container() == null || container() != _Right.container())
 				throw new ArgumentException();
-			return 0 == _Right.get_bias() && (object)_Mynode == _Right.get_node();
+			return 0 == _Right.get_bias() && _Mynode == _Right.get_node();
 		}
 
 		public ref int get_cref()

@@ -73,7 +73,7 @@ namespace cliext
 				throw new ArgumentException();
 			// A nonzero bias on the other iterator makes the result false even when both point at
 			// the same node.
-			return 0 == _Right.get_bias() && (object)_Mynode == _Right.get_node();
+			return 0 == _Right.get_bias() && _Mynode == _Right.get_node();
 		}
 
 		/// <summary>

@@ -4,7 +4,7 @@ namespace cliext
 	internal class IntTreeSet : impl.IntTreeSetBase
 	{
 		public IntTreeSet(IntTreeSet _Right)
-			: base((impl.IntTreeSetBase)_Right)
+			: base(_Right)
 		{	// copy _Right
 		}
 

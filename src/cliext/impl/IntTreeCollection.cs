@@ -9,7 +9,7 @@ namespace cliext.impl
 	internal class IntTreeCollection : RowCollectionImpl, ICollection<int>, IEnumerable<int>
 	{
 		public IntTreeCollection(IntTreeCollection _Right)
-			: base((RowCollectionImpl)_Right)
+			: base(_Right)
 		{	// construct from other
 		}
 

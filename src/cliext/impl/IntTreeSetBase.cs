@@ -6,7 +6,7 @@ namespace cliext.impl
 	internal class IntTreeSetBase : IntTreeCollection
 	{
 		public IntTreeSetBase(IntTreeSetBase _Right)
-			: base((IntTreeCollection)_Right)
+			: base(_Right)
 		{	// construct from other
 		}
 
