@@ -17,9 +17,8 @@ class SwitchOffBool: IDisposable
         }
     }
     private void RestoreValue () {
-        ValueRef<bool> tempg = m_Ref;
-        if(tempg != null) {
-            tempg.Value = true;
+        if(m_Ref != null) {
+            m_Ref.Value = true;
         }
     }
     protected virtual void Dispose(bool bDisposing) 

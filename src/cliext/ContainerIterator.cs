@@ -64,8 +64,7 @@ namespace cliext
 
         public ref Bradeto.PropertySorter.PosPtr get_cref()
         {   // return reference to offset in container
-            int _Bias = _Myoffset;
-            return ref _Mycont.at(_Bias);
+            return ref _Mycont.at(_Myoffset);
         }
 
         ref Bradeto.PropertySorter.PosPtr IOutputIterator<Bradeto.PropertySorter.PosPtr>.get_ref()
