@@ -21,7 +21,7 @@ class ValueRefAuto<T> : IDisposable where T : struct
 
     protected virtual void Dispose(bool disposing) { if (disposing) { clear(); } }
     /// <summary>
-    /// Calls Dispose virtual method with disposing=true, than prevents being called by GC.<b>SuppressFinalize.</b>
+    /// Calls Dispose virtual method with disposing=true, then prevents being called by GC.<b>SuppressFinalize.</b>
     /// </summary>
     public void Dispose() { Dispose(true); GC.SuppressFinalize(this); }
 }
