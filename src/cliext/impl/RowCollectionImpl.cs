@@ -2,8 +2,8 @@ using Microsoft.VisualC.StlClr;
 
 namespace cliext.impl
 {
-	// set of int values (base class), ordered by TreeTraits
-	internal class RowCollectionImpl : TreeTraits
+	// set of int values (base class), ordered by IntTreeTraits
+	internal class RowCollectionImpl : IntTreeTraits
 	{
 		public RowCollectionImpl(RowCollectionImpl _Right)
 			: base(_Right.comp)

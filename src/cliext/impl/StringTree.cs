@@ -1,7 +1,7 @@
 namespace cliext.impl
 {
-	// set of strings (base class), ordered by KeyValueTraits
-	internal class StringTree : KeyValueTraits
+	// set of strings (base class), ordered by StringTreeTraits
+	internal class StringTree : StringTreeTraits
 	{
 		public StringTree(StringTree _Right)
 			: base(_Right.comp)

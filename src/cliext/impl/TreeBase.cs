@@ -4,8 +4,8 @@ using Microsoft.VisualC.StlClr;
 
 namespace cliext.impl
 {
-	// map from ProfileKey to int (base class), ordered by TreeComparer
-	internal class TreeBase : TreeComparer
+	// map from ProfileKey to int (base class), ordered by ProfileMapTraits
+	internal class TreeBase : ProfileMapTraits
 	{
 		public TreeBase(TreeBase _Right)
 			: base(_Right.comp)

@@ -2,18 +2,18 @@ using Microsoft.VisualC.StlClr;
 
 namespace cliext.impl
 {
-    internal abstract class TreeComparer : MapTree<ProfileKey, int>
+    internal abstract class ProfileMapTraits : MapTree<ProfileKey, int>
     {	// function object for std::less<key>
         internal BinaryDelegate<ProfileKey, ProfileKey, bool> comp;
         internal bool _Multi;
 
-        public TreeComparer(BinaryDelegate<ProfileKey, ProfileKey, bool> _Pred)
+        public ProfileMapTraits(BinaryDelegate<ProfileKey, ProfileKey, bool> _Pred)
         {	// construct from predicate
             comp = _Pred;
             _Multi = false;
         }
 
-        public TreeComparer()
+        public ProfileMapTraits()
         {
             // With no predicate given, the order comes from Module1.LessThanLm.
             comp = new BinaryDelegate<ProfileKey, ProfileKey, bool>(Module1.LessThanLm);

@@ -6,12 +6,12 @@ namespace cliext
 namespace impl
 {
 	// comparator traits for {set}
-internal abstract class TreeTraits : Tree<IntTreeNode, int, int>
+internal abstract class IntTreeTraits : Tree<IntTreeNode, int, int>
 	{	// functions and comparator for {set}
 	/// <summary>
 	/// The comparator works on int keys, not strings.
 	/// </summary>
-	public TreeTraits(BinaryDelegate<int, int, bool> _Pred)
+	public IntTreeTraits(BinaryDelegate<int, int, bool> _Pred)
 		{	// construct with comparator
 		comp = _Pred;
 		// _Multi false means duplicates are rejected as a set does, even though subclasses are
@@ -19,7 +19,7 @@ internal abstract class TreeTraits : Tree<IntTreeNode, int, int>
 		_Multi = false;
 		}
 
-	public TreeTraits()
+	public IntTreeTraits()
 		{	// construct with defaults
 		// The default ordering comes from Module1.IsLessThan.
 		comp = new BinaryDelegate<int, int, bool>(Module1.IsLessThan);
