@@ -5,15 +5,15 @@ using Microsoft.VisualC.StlClr.Generic;
 namespace cliext
 {
 	// multiset of strings (wrapper class)
-internal class ClonableStringTreeSet :
+internal class CloneableStringTreeSet :
 	impl.StringTreeSetBase
 {
-	public ClonableStringTreeSet(ClonableStringTreeSet _Right)
+	public CloneableStringTreeSet(CloneableStringTreeSet _Right)
 		: base(_Right)
 		{	// construct from {multiset} _Right
 		}
 
-	public ClonableStringTreeSet()
+	public CloneableStringTreeSet()
 		{	// construct empty {set}
 		}
 
@@ -23,7 +23,7 @@ internal class ClonableStringTreeSet :
 	/// </summary>
 	public override Object Clone()
 		{
-		return (new ClonableStringTreeSet(this));
+		return (new CloneableStringTreeSet(this));
 		}
 	}
 }
