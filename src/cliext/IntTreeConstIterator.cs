@@ -4,15 +4,15 @@ using Microsoft.VisualC.StlClr.Generic;
 namespace cliext
 {
 	// iterator for const containers
-	internal struct TreeConstIterator2 : IBidirectionalIterator<int>
+	internal struct IntTreeConstIterator : IBidirectionalIterator<int>
 	{
 		/// <summary>
 		/// Holds the same node link as TreeIterator2, but writable access through IOutputIterator
 		/// is refused.
 		/// </summary>
-		internal impl.TreeNode2 _Mynode;
+		internal impl.IntTreeNode _Mynode;
 
-		public TreeConstIterator2(impl.TreeNode2 _Node)
+		public IntTreeConstIterator(impl.IntTreeNode _Node)
 		{	// construct iterator from pointer
 			_Mynode = _Node;
 		}
@@ -50,7 +50,7 @@ namespace cliext
 		{	// test for iterator equality
 			if (container() == null || container() != _Right.container())
 				throw new ArgumentException();
-			return 0 == _Right.get_bias() && (object)_Mynode == _Right.get_node();
+			return 0 == _Right.get_bias() && _Mynode == _Right.get_node();
 		}
 
 		public ref int get_cref()

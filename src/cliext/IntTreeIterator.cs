@@ -10,14 +10,14 @@ namespace cliext
 		/// A null node makes the iterator invalid; next, prev and value access then throw
 		/// NullReferenceException.
 		/// </summary>
-		internal impl.TreeNode2 _Mynode;
+		internal impl.IntTreeNode _Mynode;
 
 		public TreeIterator2(ContainerBidirectionalIterator<int> _Right)
 		{	// construct from container iterator
-			_Mynode = (impl.TreeNode2)_Right.get_node();
+			_Mynode = (impl.IntTreeNode)_Right.get_node();
 		}
 
-		public TreeIterator2(impl.TreeNode2 _Node)
+		public TreeIterator2(impl.IntTreeNode _Node)
 		{	// construct iterator from pointer
 			_Mynode = _Node;
 		}
@@ -73,7 +73,7 @@ namespace cliext
 				throw new ArgumentException();
 			// A nonzero bias on the other iterator makes the result false even when both point at
 			// the same node.
-			return 0 == _Right.get_bias() && (object)_Mynode == _Right.get_node();
+			return 0 == _Right.get_bias() && _Mynode == _Right.get_node();
 		}
 
 		/// <summary>
