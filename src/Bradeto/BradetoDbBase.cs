@@ -104,7 +104,7 @@ namespace Bradeto
                 case 300: Db = new BradetoDbStdI(); break;
                 case 400: Db = new BradetoDbStdChannel(); break;
                 case 500: Db = new BradetoDbStdSheet(); break;
-                case 600: Db = new SteelDbStdTee(); break;
+                case 600: Db = new BradetoDbStdTee(); break;
                 case 700: Db = new BradetoDbStdPipe(); break;
                 case 800: Db = new BradetoDbStdTubeSq(); break;
                 case 900: Db = new BradetoDbStdTubeRc(); break;

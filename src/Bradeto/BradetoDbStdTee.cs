@@ -6,9 +6,9 @@ namespace Bradeto;
 /// <summary>
 /// Reader for tee profiles. It uses picture 341 and icon 11.
 /// </summary>
-internal class SteelDbStdTee : BradetoDbStdBaseNoRope
+internal class BradetoDbStdTee : BradetoDbStdBaseNoRope
 {
-	public SteelDbStdTee()
+	public BradetoDbStdTee()
 	{
 		Notes.eProfType = BradetoProfEnum.Tee;
 	}
