@@ -73,9 +73,7 @@ namespace Bradeto
     public override ViewAttribute GetViewAttributes(TableEnum eT, string Col)
     {
       Type rowType = this.GetRowType(eT);
-      Type col1 = rowType;
-      string col2 = Col;
-      System.Reflection.PropertyInfo info = col1.GetProperty(col2);
+      System.Reflection.PropertyInfo info = rowType.GetProperty(Col);
       return ViewAttribute.Find(info.GetCustomAttributes(false));
     }
 
@@ -83,16 +81,13 @@ namespace Bradeto
     {
       UnitsAttribute unitsAttribute;
       Type rowType = this.GetRowType(eT);
-      Type index = rowType;
-      string col = Col;
-      System.Reflection.PropertyInfo info = index.GetProperty(col);
+      System.Reflection.PropertyInfo info = rowType.GetProperty(Col);
       // Attributes on the property come first; only when none is found does the attribute on the
       // property's type apply.
       unitsAttribute = UnitsAttribute.Find(info.GetCustomAttributes(false));
       if (unitsAttribute == null)
       {
-        Type col1 = info.PropertyType;
-        unitsAttribute = UnitsAttribute.Find(col1.GetCustomAttributes(false));
+        unitsAttribute = UnitsAttribute.Find(info.PropertyType.GetCustomAttributes(false));
       }
       return unitsAttribute;
     }
@@ -100,9 +95,7 @@ namespace Bradeto
     public override Type GetColumnType(TableEnum eT, string Col)
     {
       Type rowType = this.GetRowType(eT);
-      Type col1 = rowType;
-      string col2 = Col;
-      System.Reflection.PropertyInfo info = col1.GetProperty(col2);
+      System.Reflection.PropertyInfo info = rowType.GetProperty(Col);
       return info.PropertyType;
     }
 
@@ -247,7 +240,7 @@ namespace Bradeto
       BradetoCombinationBase bradetoCombinationBase = this.CreateNewComb();
       bradetoCombinationBase.m_Prof = (BradetoProfileStdBase)this.m_Profs[iProf];
       bradetoCombinationBase.m_Mat = (BradetoSteelBase)this.m_Mats[iMat];
-      return (object)bradetoCombinationBase;
+      return bradetoCombinationBase;
     }
 
     /// <summary>
@@ -302,10 +295,10 @@ namespace Bradeto
     [return: MarshalAs(UnmanagedType.U1)]
     protected static bool Equal(double A, double B)
     {
-      double num1 = A + B;
-      if (num1 == 0.0)
+      double Sum = A + B;
+      if (Sum == 0.0)
         return A == B;
-      return Math.Abs(A - B) / Math.Abs(num1 * 0.5) < 1E-06;
+      return Math.Abs(A - B) / Math.Abs(Sum * 0.5) < 1E-06;
     }
 
     /// <summary>
@@ -318,7 +311,7 @@ namespace Bradeto
       float* dataB = (float*)b;
       for (int i = 0; i < 24; i++)
       {
-        if (!BradetoDbStdBase.Equal((double)dataA[i], (double)dataB[i]))
+        if (!BradetoDbStdBase.Equal(dataA[i], dataB[i]))
           return false;
       }
       return true;
@@ -335,19 +328,19 @@ namespace Bradeto
       float* dataB = (float*)b;
       for (int i = 0; i < 29; i++)
       {
-        if (!BradetoDbStdBase.Equal((double)dataA[i], (double)dataB[i]))
+        if (!BradetoDbStdBase.Equal(dataA[i], dataB[i]))
           return false;
       }
       for (int i = 30; i < 37; i++)
       {
-        if (!BradetoDbStdBase.Equal((double)dataA[i], (double)dataB[i]))
+        if (!BradetoDbStdBase.Equal(dataA[i], dataB[i]))
           return false;
       }
       if (*(short*)(dataA + 37) != *(short*)(dataB + 37))
         return false;
       for (int i = 38; i < 42; i++)
       {
-        if (!BradetoDbStdBase.Equal((double)dataA[i], (double)dataB[i]))
+        if (!BradetoDbStdBase.Equal(dataA[i], dataB[i]))
           return false;
       }
       return true;
