@@ -43,8 +43,8 @@ namespace Bradeto
       foreach (BradetoSteelBase oldSteel in oldMats)
       {
         BradetoSteelBase newSteel = this.CreateNewSteel();
-        this.m_Mats.Add((object)newSteel);
-        dictionary[(BradetoMaterialBase)oldSteel] = (BradetoMaterialBase)newSteel;
+        this.m_Mats.Add(newSteel);
+        dictionary[oldSteel] = newSteel;
         newSteel.m_Name = oldSteel.m_Name;
         newSteel.m_Norm = oldSteel.m_Norm;
         if (oldSteel is BradetoSteelT1 && newSteel is BradetoSteelT1)
@@ -96,8 +96,7 @@ namespace Bradeto
       // throws.
       foreach (BradetoCombinationBase bradetoCombinationBase in this.m_Combs)
       {
-        BradetoMaterialBase bradetoMaterialBase = dictionary[bradetoCombinationBase.m_Mat];
-        bradetoCombinationBase.m_Mat = bradetoMaterialBase;
+        bradetoCombinationBase.m_Mat = dictionary[bradetoCombinationBase.m_Mat];
       }
     }
 
@@ -136,13 +135,13 @@ namespace Bradeto
       switch (Notes.iSteelPropCount)
       {
         case 1:
-          return (BradetoSteelBase)new BradetoSteelT1();
+          return new BradetoSteelT1();
         case 2:
-          return (BradetoSteelBase)new BradetoSteelT2();
+          return new BradetoSteelT2();
         case 3:
-          return (BradetoSteelBase)new BradetoSteelT3();
+          return new BradetoSteelT3();
         case 4:
-          return (BradetoSteelBase)new BradetoSteelT4();
+          return new BradetoSteelT4();
         default:
           throw new InvalidOperationException();
       }
@@ -150,7 +149,7 @@ namespace Bradeto
 
     protected override BradetoCombinationBase CreateNewComb()
     {
-      return (BradetoCombinationBase)new BradetoCombination();
+      return new BradetoCombination();
     }
 
     protected override void CreateNewMatContainer()
@@ -158,16 +157,16 @@ namespace Bradeto
       switch (Notes.iSteelPropCount)
       {
         case 1:
-          this.m_Mats = (IBindingList)new SortableBindingList<BradetoSteelT1>(this.bAllowEdit.Ref);
+          this.m_Mats = new SortableBindingList<BradetoSteelT1>(this.bAllowEdit.Ref);
           return;
         case 2:
-          this.m_Mats = (IBindingList)new SortableBindingList<BradetoSteelT2>(this.bAllowEdit.Ref);
+          this.m_Mats = new SortableBindingList<BradetoSteelT2>(this.bAllowEdit.Ref);
           return;
         case 3:
-          this.m_Mats = (IBindingList)new SortableBindingList<BradetoSteelT3>(this.bAllowEdit.Ref);
+          this.m_Mats = new SortableBindingList<BradetoSteelT3>(this.bAllowEdit.Ref);
           return;
         case 4:
-          this.m_Mats = (IBindingList)new SortableBindingList<BradetoSteelT4>(this.bAllowEdit.Ref);
+          this.m_Mats = new SortableBindingList<BradetoSteelT4>(this.bAllowEdit.Ref);
           return;
         default:
           throw new InvalidOperationException();
