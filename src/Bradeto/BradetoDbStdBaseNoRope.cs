@@ -49,47 +49,47 @@ namespace Bradeto
         newSteel.m_Norm = oldSteel.m_Norm;
         if (oldSteel is BradetoSteelT1 && newSteel is BradetoSteelT1)
         {
-          BradetoSteelT1 bradetoSteelT1_1 = (BradetoSteelT1)oldSteel;
-          BradetoSteelT1 bradetoSteelT1_2 = (BradetoSteelT1)newSteel;
-          bradetoSteelT1_2.Tmin1 = bradetoSteelT1_1.Tmin1;
-          bradetoSteelT1_2.Tmax1 = bradetoSteelT1_1.Tmax1;
-          bradetoSteelT1_2.Ry1 = bradetoSteelT1_1.Ry1;
-          bradetoSteelT1_2.Ru1 = bradetoSteelT1_1.Ru1;
-          bradetoSteelT1_2.Ryn1 = bradetoSteelT1_1.Ryn1;
-          bradetoSteelT1_2.Run1 = bradetoSteelT1_1.Run1;
+          BradetoSteelT1 Src1 = (BradetoSteelT1)oldSteel;
+          BradetoSteelT1 Dst1 = (BradetoSteelT1)newSteel;
+          Dst1.Tmin1 = Src1.Tmin1;
+          Dst1.Tmax1 = Src1.Tmax1;
+          Dst1.Ry1 = Src1.Ry1;
+          Dst1.Ru1 = Src1.Ru1;
+          Dst1.Ryn1 = Src1.Ryn1;
+          Dst1.Run1 = Src1.Run1;
         }
         if (oldSteel is BradetoSteelT2 && newSteel is BradetoSteelT2)
         {
-          BradetoSteelT2 bradetoSteelT2_1 = (BradetoSteelT2)oldSteel;
-          BradetoSteelT2 bradetoSteelT2_2 = (BradetoSteelT2)newSteel;
-          bradetoSteelT2_2.Tmin2 = bradetoSteelT2_1.Tmin2;
-          bradetoSteelT2_2.Tmax2 = bradetoSteelT2_1.Tmax2;
-          bradetoSteelT2_2.Ry2 = bradetoSteelT2_1.Ry2;
-          bradetoSteelT2_2.Ru2 = bradetoSteelT2_1.Ru2;
-          bradetoSteelT2_2.Ryn2 = bradetoSteelT2_1.Ryn2;
-          bradetoSteelT2_2.Run2 = bradetoSteelT2_1.Run2;
+          BradetoSteelT2 Src2 = (BradetoSteelT2)oldSteel;
+          BradetoSteelT2 Dst2 = (BradetoSteelT2)newSteel;
+          Dst2.Tmin2 = Src2.Tmin2;
+          Dst2.Tmax2 = Src2.Tmax2;
+          Dst2.Ry2 = Src2.Ry2;
+          Dst2.Ru2 = Src2.Ru2;
+          Dst2.Ryn2 = Src2.Ryn2;
+          Dst2.Run2 = Src2.Run2;
         }
         if (oldSteel is BradetoSteelT3 && newSteel is BradetoSteelT3)
         {
-          BradetoSteelT3 bradetoSteelT3_1 = (BradetoSteelT3)oldSteel;
-          BradetoSteelT3 bradetoSteelT3_2 = (BradetoSteelT3)newSteel;
-          bradetoSteelT3_2.Tmin3 = bradetoSteelT3_1.Tmin3;
-          bradetoSteelT3_2.Tmax3 = bradetoSteelT3_1.Tmax3;
-          bradetoSteelT3_2.Ry3 = bradetoSteelT3_1.Ry3;
-          bradetoSteelT3_2.Ru3 = bradetoSteelT3_1.Ru3;
-          bradetoSteelT3_2.Ryn3 = bradetoSteelT3_1.Ryn3;
-          bradetoSteelT3_2.Run3 = bradetoSteelT3_1.Run3;
+          BradetoSteelT3 Src3 = (BradetoSteelT3)oldSteel;
+          BradetoSteelT3 Dst3 = (BradetoSteelT3)newSteel;
+          Dst3.Tmin3 = Src3.Tmin3;
+          Dst3.Tmax3 = Src3.Tmax3;
+          Dst3.Ry3 = Src3.Ry3;
+          Dst3.Ru3 = Src3.Ru3;
+          Dst3.Ryn3 = Src3.Ryn3;
+          Dst3.Run3 = Src3.Run3;
         }
         if (oldSteel is BradetoSteelT4 && newSteel is BradetoSteelT4)
         {
-          BradetoSteelT4 bradetoSteelT4_1 = (BradetoSteelT4)oldSteel;
-          BradetoSteelT4 bradetoSteelT4_2 = (BradetoSteelT4)newSteel;
-          bradetoSteelT4_2.Tmin4 = bradetoSteelT4_1.Tmin4;
-          bradetoSteelT4_2.Tmax4 = bradetoSteelT4_1.Tmax4;
-          bradetoSteelT4_2.Ry4 = bradetoSteelT4_1.Ry4;
-          bradetoSteelT4_2.Ru4 = bradetoSteelT4_1.Ru4;
-          bradetoSteelT4_2.Ryn4 = bradetoSteelT4_1.Ryn4;
-          bradetoSteelT4_2.Run4 = bradetoSteelT4_1.Run4;
+          BradetoSteelT4 Src4 = (BradetoSteelT4)oldSteel;
+          BradetoSteelT4 Dst4 = (BradetoSteelT4)newSteel;
+          Dst4.Tmin4 = Src4.Tmin4;
+          Dst4.Tmax4 = Src4.Tmax4;
+          Dst4.Ry4 = Src4.Ry4;
+          Dst4.Ru4 = Src4.Ru4;
+          Dst4.Ryn4 = Src4.Ryn4;
+          Dst4.Run4 = Src4.Run4;
         }
       }
       // Every pair must refer to a grade from the old list, otherwise the dictionary lookup
