@@ -44,7 +44,7 @@ namespace Bradeto
                 MatTypicalFromMdb = MatTypical;
                 Mat = CreateNewSteel();
                 m_Mats.Add(Mat);
-                map[(BradetoMaterialBase)MatTypicalFromMdb] = (BradetoMaterialBase)Mat;
+                map[MatTypicalFromMdb] = Mat;
                 Mat.m_Name = MatTypicalFromMdb.m_Name;
                 Mat.m_Norm = MatTypicalFromMdb.m_Norm;
                 // Each range block copies only when both source and new steel carry that range, so
@@ -99,8 +99,7 @@ namespace Bradeto
             // material is not in saveMats makes the map lookup throw KeyNotFoundException.
             foreach (BradetoCombinationBase cb in m_Combs)
             {
-                BradetoMaterialBase Mat2 = map[cb.m_Mat];
-                cb.m_Mat = Mat2;
+                cb.m_Mat = map[cb.m_Mat];
             }
         }
 
@@ -121,9 +120,9 @@ namespace Bradeto
         /// </summary>
         protected override unsafe void ConvertToComb(BradetoProfSteelComb* From, BradetoCombinationBase To)
         {
-            ((BradetoCombinationR)To).Cost = (double)Module1.dbi(From->cost);
-            ((BradetoCombinationR)To).N = (double)Module1.dbi(From->Ndop) * kN;
-            ((BradetoCombinationR)To).Nn = (double)Module1.dbi(From->Nn) * kN;
+            ((BradetoCombinationR)To).Cost = Module1.dbi(From->cost);
+            ((BradetoCombinationR)To).N = Module1.dbi(From->Ndop) * kN;
+            ((BradetoCombinationR)To).Nn = Module1.dbi(From->Nn) * kN;
         }
         //---------------------------------
         protected override BradetoSteelBase CreateNewSteel()
