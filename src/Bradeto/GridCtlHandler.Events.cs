@@ -87,11 +87,11 @@ namespace Bradeto
         void ApplyDisplayOrder()
         {
             List<DataGridViewColumn> Cols = new List<DataGridViewColumn>();
-            foreach (DataGridViewColumn iCol in m_Ctl.Columns)
-                Cols.Add(iCol);
+            foreach (DataGridViewColumn Col in m_Ctl.Columns)
+                Cols.Add(Col);
             Cols.Sort(delegate (DataGridViewColumn a, DataGridViewColumn b) { return ColumnOrder(a).CompareTo(ColumnOrder(b)); });
-            foreach (DataGridViewColumn iCol in Cols)
-                iCol.DisplayIndex = Cols.Count;
+            foreach (DataGridViewColumn Col in Cols)
+                Col.DisplayIndex = Cols.Count;
         }
 
         /// <summary>
@@ -110,18 +110,18 @@ namespace Bradeto
         {
             DataGridViewColumn Next = null;
             int iAfter = Col == null ? -1 : Col.DisplayIndex;
-            foreach (DataGridViewColumn iCol in m_Ctl.Columns)
+            foreach (DataGridViewColumn Other in m_Ctl.Columns)
             {
-                if (iCol.DisplayIndex > iAfter && (Next == null || iCol.DisplayIndex < Next.DisplayIndex))
-                    Next = iCol;
+                if (Other.DisplayIndex > iAfter && (Next == null || Other.DisplayIndex < Next.DisplayIndex))
+                    Next = Other;
             }
             return Next;
         }
 
-        int ColumnOrder(DataGridViewColumn iCol)
+        int ColumnOrder(DataGridViewColumn Col)
         {
-            ViewAttribute VA = Doc.GetViewAttributes(eMode, iCol.Name);
-            return VA != null ? VA.GetOrder() : iCol.Index;
+            ViewAttribute VA = Doc.GetViewAttributes(eMode, Col.Name);
+            return VA != null ? VA.GetOrder() : Col.Index;
         }
 
         /// <summary>

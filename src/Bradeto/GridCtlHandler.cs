@@ -123,23 +123,23 @@ m_Ctl.Columns;
 Doc.Notes.Font.Height + 9;
                         for (i = 0; i < Cols.Count; ++i)
                         {
-                            DataGridViewColumn iCol =
+                            DataGridViewColumn Col =
 Cols[i];
                             ViewAttribute VA =
-Doc.GetViewAttributes(eMode, iCol.Name);
+Doc.GetViewAttributes(eMode, Col.Name);
                             UnitsAttribute UA =
-Doc.GetUnitsAttribute(eMode, iCol.Name);
-                            String name = iCol.Name;
+Doc.GetUnitsAttribute(eMode, Col.Name);
+                            String name = Col.Name;
 
                             // Columns without view attributes keep their generated position and
                             // name.
                             if (VA != null)
                             {
-                                iCol.DisplayIndex = VA.GetOrder();
+                                Col.DisplayIndex = VA.GetOrder();
                                 if (VA.GetName() != null)
                                     name = VA.GetName();
                                 if (VA.GetDescr() != null)
-                                    iCol.ToolTipText = VA.GetDescr();
+                                    Col.ToolTipText = VA.GetDescr();
                             }
 
                             if (UA != null)
@@ -149,16 +149,16 @@ Doc.GetUnitsAttribute(eMode, iCol.Name);
                                 name += ", " + Module1.dhc(UA.UnitsCat,
 UA.UnitsVal);
                             }
-                            iCol.HeaderText = name;
+                            Col.HeaderText = name;
 
                             Type FieldType =
-Doc.GetColumnType(eMode, iCol.Name);
+Doc.GetColumnType(eMode, Col.Name);
                             if (FieldType == typeof(Double))
-                                iCol.Width = iDfltWidth << 1;
+                                Col.Width = iDfltWidth << 1;
                             else
                             if (FieldType == typeof(Int16) ||
 FieldType == typeof(bool))
-                                iCol.Width = iDfltWidth;
+                                Col.Width = iDfltWidth;
                         }
                         ApplyDisplayOrder();
 
@@ -336,10 +336,10 @@ SwitchOffBool(Doc.bHandleModified))
         public unsafe void SelectInFirstColumn(char* pszAbbr)
         {
             String wsAbbr = new String(pszAbbr);
-            DataGridViewColumn Ctl = GetFirstColumn();
-            if (Ctl != null)
+            DataGridViewColumn Col = GetFirstColumn();
+            if (Col != null)
             {
-                int iCol = Ctl.Index;
+                int iCol = Col.Index;
                 int iCount = m_Ctl.Rows.Count;
 
                 for (int iRow = 0; iRow < iCount; ++iRow)
@@ -403,9 +403,9 @@ SwitchOffBool(Doc.bHandleModified))
         public String GetSortedCol()
         {
             String strName = null;
-            DataGridViewColumn Ctl = m_Ctl.SortedColumn;
-            if (Ctl != null)
-                strName = Ctl.Name;
+            DataGridViewColumn Col = m_Ctl.SortedColumn;
+            if (Col != null)
+                strName = Col.Name;
             return strName;
         }
         public int GetCurrentRow()
@@ -637,8 +637,7 @@ SwitchOffBool(Doc.bHandleModified))
         public unsafe HWND__* GetHwnd()
         {
             // Reading Handle creates the window if it does not exist yet.
-            HWND__* x = (HWND__*)m_Ctl.Handle.ToPointer();
-            return x;
+            return (HWND__*)m_Ctl.Handle.ToPointer();
         }
         public bool EndEdit()
         {
