@@ -33,9 +33,9 @@ namespace Bradeto {
     {
       ToolStrip1 = new ToolStrip();
       ToolStripDropDownButton1 = new ToolStripDropDownButton("Table");
-      ProfileTableToolStripMenuItem = new ToolStripMenuItem("Sections", null, OnMenu1);
-      MaterialTableToolStripMenuItem = new ToolStripMenuItem("Materials", null, OnMenu2);
-      CombinationTableToolStripMenuItem = new ToolStripMenuItem("Combinations", null, OnMenu3);
+      ProfileTableToolStripMenuItem = new ToolStripMenuItem("Sections", null, OnProfileTable);
+      MaterialTableToolStripMenuItem = new ToolStripMenuItem("Materials", null, OnMaterialTable);
+      CombinationTableToolStripMenuItem = new ToolStripMenuItem("Combinations", null, OnCombinationTable);
       ToolStripDropDownButton1.DropDownItems.AddRange(new ToolStripItem[] {
         ProfileTableToolStripMenuItem, MaterialTableToolStripMenuItem, CombinationTableToolStripMenuItem });
       ToolStrip1.Items.Add(ToolStripDropDownButton1);
@@ -45,8 +45,8 @@ namespace Bradeto {
     /// <summary>
     /// Each handler ignores sender and event args and only switches the table mode.
     /// </summary>
-    void OnMenu1(Object sender, EventArgs e) { GridHandler.SetMode(TableEnum.kProfs); }
-    void OnMenu2(Object sender, EventArgs e) { GridHandler.SetMode(TableEnum.kMats); }
-    void OnMenu3(Object sender, EventArgs e) { GridHandler.SetMode(TableEnum.kCombs); }
+    void OnProfileTable(Object sender, EventArgs e) { GridHandler.SetMode(TableEnum.kProfs); }
+    void OnMaterialTable(Object sender, EventArgs e) { GridHandler.SetMode(TableEnum.kMats); }
+    void OnCombinationTable(Object sender, EventArgs e) { GridHandler.SetMode(TableEnum.kCombs); }
   } // class GridMenu
 } // namespace Bradeto
