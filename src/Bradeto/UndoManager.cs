@@ -162,13 +162,12 @@ namespace Bradeto
                 // After a wrap the new range overwrites the oldest entries. With entries at 0-100,
                 // 100-200 and 200-300, a new one at 0-150 removes the first two and keeps 200-300.
                 while (m_UndoPos.Count > 1) {
-                    var Fill = m_UndoPos[0];
+                    var Oldest = m_UndoPos[0];
                     // An oldest entry that starts before the new one has not been reached by a
                     // wrap.
-                    if ( Fill.Begin < Item.Begin ) break;
+                    if ( Oldest.Begin < Item.Begin ) break;
                     
-                    var Used = m_UndoPos[0];
-                    if ( Used.Begin < Item.iEnd )
+                    if ( Oldest.Begin < Item.iEnd )
                         m_UndoPos.RemoveAt(0);
                     else
                         break;
