@@ -31,9 +31,8 @@ namespace Bradeto
         private PropertyDescriptor m_Prop;
         public static void DoSort(IList Items, PropertyDescriptor SortProperty)
         {
-            using (SequenceContainer Ao = new SequenceContainer(Items.Count))
+            using (SequenceContainer Seq = new SequenceContainer(Items.Count))
             {
-                SequenceContainer Seq = Ao;
                 int iPos = 0;
                 foreach (Object Item in Items)
                 {
@@ -45,13 +44,13 @@ namespace Bradeto
                 }
 
                 PropertySorter Sorter = new PropertySorter(SortProperty);
-                SequenceIterator vit;
-                SequenceIterator vit2;
+                SequenceIterator itEnd;
+                SequenceIterator itBegin;
 
-                vit = Seq.make_iterator(Seq._Mysize);
-                vit2 = Seq.make_iterator(0);
+                itEnd = Seq.make_iterator(Seq._Mysize);
+                itBegin = Seq.make_iterator(0);
                 // SortRange gets a copy of Sorter as the less-than predicate over [0, Count).
-                Module1.SortRange(vit2, vit, new PropertySorter(Sorter));
+                Module1.SortRange(itBegin, itEnd, new PropertySorter(Sorter));
 
                 int iSize = Seq._Mysize;
                 for (iPos = 0; iPos < iSize; iPos++)
