@@ -192,28 +192,27 @@ namespace Bradeto
             }
         }
 
-        public virtual void SaveState(Stream Name, BinaryFormatter Formatter, BinaryWriter Writer)
+        public virtual void SaveState(Stream Strm, BinaryFormatter Formatter, BinaryWriter Writer)
         {
-            Formatter.Serialize(Name, Notes);
-            Formatter.Serialize(Name, m_Profs);
-            Formatter.Serialize(Name, m_Mats);
-            Formatter.Serialize(Name, m_Combs);
+            Formatter.Serialize(Strm, Notes);
+            Formatter.Serialize(Strm, m_Profs);
+            Formatter.Serialize(Strm, m_Mats);
+            Formatter.Serialize(Strm, m_Combs);
 
-            BinaryWriter wo = Writer;
             // Rows by their index, which LoadState maps back; two rows may share a hash code
             foreach(Object prof in m_Profs) {
                 int iColVal = m_Profs.IndexOf(prof);
-                wo.Write(iColVal);
+                Writer.Write(iColVal);
             }
             foreach(Object mat in m_Mats) {
                 int iColVal = m_Mats.IndexOf(mat);
-                wo.Write(iColVal);
+                Writer.Write(iColVal);
             }
             foreach(BradetoCombinationBase comb in m_Combs) {
                 int iColProf = m_Profs.IndexOf(comb.m_Prof);
                 int iColMat = m_Mats.IndexOf(comb.m_Mat);
-                wo.Write(iColProf);
-                wo.Write(iColMat);
+                Writer.Write(iColProf);
+                Writer.Write(iColMat);
             }
         }
 
@@ -244,13 +243,13 @@ namespace Bradeto
             }
         }
 
-        public virtual void LoadState(Stream Name, BinaryFormatter Formatter,  BinaryReader Reader)
+        public virtual void LoadState(Stream Strm, BinaryFormatter Formatter,  BinaryReader Reader)
         {
             Formatter.Binder = new DocumentBinder();
-            Notes = (BradetoDocNotes) Formatter.Deserialize(Name);
-            m_Profs = (IBindingList) Formatter.Deserialize(Name);
-            m_Mats = (IBindingList) Formatter.Deserialize(Name);
-            m_Combs = (IBindingList) Formatter.Deserialize(Name);
+            Notes = (BradetoDocNotes) Formatter.Deserialize(Strm);
+            m_Profs = (IBindingList) Formatter.Deserialize(Strm);
+            m_Mats = (IBindingList) Formatter.Deserialize(Strm);
+            m_Combs = (IBindingList) Formatter.Deserialize(Strm);
             ((ISortAllowable) m_Profs).SetAllowSortRef(bAllowEdit.Ref);
             ((ISortAllowable) m_Mats).SetAllowSortRef(bAllowEdit.Ref);
             ((ISortAllowable) m_Combs).SetAllowSortRef(bAllowEdit.Ref);

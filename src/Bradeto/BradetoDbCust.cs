@@ -341,23 +341,23 @@ namespace Bradeto
         /// <summary>
         /// After the tables: the pictures, the scripts and the script options.
         /// </summary>
-        public override void SaveState(Stream Name, BinaryFormatter Formatter, BinaryWriter Writer)
+        public override void SaveState(Stream Strm, BinaryFormatter Formatter, BinaryWriter Writer)
         {
-            base.SaveState(Name, Formatter, Writer);
-            Formatter.Serialize(Name, m_Img);
-            Formatter.Serialize(Name, m_Scripts);
-            Formatter.Serialize(Name, GetScriptOptions());
+            base.SaveState(Strm, Formatter, Writer);
+            Formatter.Serialize(Strm, m_Img);
+            Formatter.Serialize(Strm, m_Scripts);
+            Formatter.Serialize(Strm, GetScriptOptions());
         }
 
-        public override void LoadState(Stream Name, BinaryFormatter Formatter, BinaryReader Reader)
+        public override void LoadState(Stream Strm, BinaryFormatter Formatter, BinaryReader Reader)
         {
-            base.LoadState(Name, Formatter, Reader);
+            base.LoadState(Strm, Formatter, Reader);
             ((SortableBindingListCust<BradetoProfileCust>)m_Profs).RestoreDescriptions();
             ((SortableBindingListCust<BradetoMaterialCust>)m_Mats).RestoreDescriptions();
             ((SortableBindingListCust<BradetoCombinationCust>)m_Combs).RestoreDescriptions();
-            m_Img = (System.Drawing.Image[])Formatter.Deserialize(Name);
-            m_Scripts = (String[])Formatter.Deserialize(Name);
-            SetScriptOptions((String[])Formatter.Deserialize(Name));
+            m_Img = (System.Drawing.Image[])Formatter.Deserialize(Strm);
+            m_Scripts = (String[])Formatter.Deserialize(Strm);
+            SetScriptOptions((String[])Formatter.Deserialize(Strm));
         }
 
         protected override void CreateNewProfContainer() { m_Profs = new BradetoTableCust<BradetoProfileCust>(bAllowEdit.Ref); }
