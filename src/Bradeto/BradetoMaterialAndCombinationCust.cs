@@ -122,9 +122,7 @@ namespace Bradeto
 		/// </summary>
 		public virtual void ChangePropertyType(int iIndex)
 		{
-		  object val = PropertyList[iIndex];
-		  val = m_PropDescr[iIndex].ConvertValue(val);
-		  PropertyList[iIndex] = val;
+		  PropertyList[iIndex] = m_PropDescr[iIndex].ConvertValue(PropertyList[iIndex]);
 		}
 
 		public virtual void DeleteProperty(int iIndex)
@@ -298,9 +296,7 @@ namespace Bradeto
 		}
 		public virtual void ChangePropertyType(int iIndex)
 		{
-		  object val = PropertyList[iIndex];
-		  val = m_PropDescr[iIndex].ConvertValue(val);
-		  PropertyList[iIndex] = val;
+		  PropertyList[iIndex] = m_PropDescr[iIndex].ConvertValue(PropertyList[iIndex]);
 		}
 
 		public virtual void DeleteProperty(int iIndex)
@@ -380,8 +376,8 @@ namespace Bradeto
 	{
 	  protected List<PropertyListItemDescriptor> m_PropDescrs;
 
-	  public SortableBindingListCust(ValueRef<bool> AllowBradeto)
-		  : base(AllowBradeto)
+	  public SortableBindingListCust(ValueRef<bool> AllowSortRef)
+		  : base(AllowSortRef)
 	  {
 		m_PropDescrs = new List<PropertyListItemDescriptor>();
 	  }
@@ -422,7 +418,6 @@ namespace Bradeto
 		// Names must be unique across built-in properties and user columns.
 		if (GetNames().Contains(D.Name))
 		  throw new Exception(Module1.Format(172, D.Name));
-		GetElemBasePropertyCount();
 		if (D.iInd<0 || D.iInd>m_PropDescrs.Count)
 		  throw new IndexOutOfRangeException();
 		int i;
@@ -516,8 +511,6 @@ namespace Bradeto
 	  {
 		m_PropDescrs[Dat.iInd].SetData(Dat);
 		foreach (Telem item in this)
-		  m_PropDescrs[Dat.iInd].SetData(Dat);
-		foreach (Telem item in this)
 		  item.ChangePropertyType(Dat.iInd);
 	  }
 	  /// <summary>
@@ -541,7 +534,7 @@ namespace Bradeto
 	  public void RestoreDescriptions()
 	  {
 		foreach (Telem item in this)
-		  ((IPropertyList)item).RestorePropertyDescriptions(m_PropDescrs);
+		  item.RestorePropertyDescriptions(m_PropDescrs);
 	  }
 	
 	  /// <summary>

@@ -84,9 +84,7 @@ namespace Bradeto
 		}
 		public virtual void ChangePropertyType(int iIndex)
 		{
-		  object val = PropertyList[iIndex];
-		  val = m_PropDescr[iIndex].ConvertValue(val);
-		  PropertyList[iIndex] = val;
+		  PropertyList[iIndex] = m_PropDescr[iIndex].ConvertValue(PropertyList[iIndex]);
 		}
 
 		public virtual void DeleteProperty(int iIndex)
