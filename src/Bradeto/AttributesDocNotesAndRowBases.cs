@@ -147,10 +147,9 @@ namespace Bradeto
             }
             else
             {
-                int iIdsName = m_iIdsName;
-                if (iIdsName > 0)
+                if (m_iIdsName > 0)
                 {
-                    result = Module1.Str(iIdsName);
+                    result = Module1.Str(m_iIdsName);
                 }
             }
             return result;
@@ -168,10 +167,9 @@ namespace Bradeto
             }
             else
             {
-                int iIdsDescr = m_iIdsDescr;
-                if (iIdsDescr > 0)
+                if (m_iIdsDescr > 0)
                 {
-                    result = Module1.Str(iIdsDescr);
+                    result = Module1.Str(m_iIdsDescr);
                 }
             }
             return result;
@@ -226,8 +224,8 @@ namespace Bradeto
 
         public BradetoDocNotes()
         {
-            // Every string field starts empty rather than null. The local text is not used.
-            string text = ProfType = (ProfNote = (ProfNorms = (Prefix = (MatNote = (MatNorms = (FileNote = (FileNorms = (Sort = ""))))))));
+            // Every string field starts empty rather than null.
+            ProfType = ProfNote = ProfNorms = Prefix = MatNote = MatNorms = FileNote = FileNorms = Sort = "";
 
             bSortCost = false;
             nCodePage = 1251u;
