@@ -10,7 +10,7 @@ namespace Bradeto
 [SerializableAttribute]
 internal class BradetoProfileI : BradetoProfileStdBase
 {
-    [ViewAttribute((Int32)1, (Int32)182)]
+    [ViewAttribute(1, 182)]
     [Units("Cross Section", "Dimensions")]
     public
         Double
@@ -19,7 +19,7 @@ internal class BradetoProfileI : BradetoProfileStdBase
         get { return m_H; }
         set { m_H = value; }
     }
-    [ViewAttribute((Int32)(2), (Int32)(203))]
+    [ViewAttribute(2, 203)]
     [Units("Cross Section", "Dimensions")]
     public
         Double
@@ -28,7 +28,7 @@ internal class BradetoProfileI : BradetoProfileStdBase
         get { return m_Bf; }
         set { m_Bf = value; }
     }
-    [ViewAttribute((Int32)(3), (Int32)(206))]
+    [ViewAttribute(3, 206)]
     [Units("Cross Section", "Dimensions")]
     public
         Double
@@ -37,7 +37,7 @@ internal class BradetoProfileI : BradetoProfileStdBase
         get { return m_Tw; }
         set { m_Tw = value; }
     }
-    [ViewAttribute((Int32)(4), (Int32)(207))]
+    [ViewAttribute(4, 207)]
     [Units("Cross Section", "Dimensions")]
     public
         Double
@@ -46,7 +46,7 @@ internal class BradetoProfileI : BradetoProfileStdBase
         get { return m_Tf; }
         set { m_Tf = value; }
     }
-    [ViewAttribute((Int32)(5), (Int32)(211))]
+    [ViewAttribute(5, 211)]
     [Units("Cross Section", "Dimensions")]
     public
         Double
@@ -55,7 +55,7 @@ internal class BradetoProfileI : BradetoProfileStdBase
         get { return m_R; }
         set { m_R = value; }
     }
-    [ViewAttribute((Int32)(6), (Int32)(212), "r")]
+    [ViewAttribute(6, 212, "r")]
     [Units("Cross Section", "Dimensions")]
     public
         Double
@@ -64,7 +64,7 @@ internal class BradetoProfileI : BradetoProfileStdBase
         get { return m_Rbf; }
         set { m_Rbf = value; }
     }
-    [ViewAttribute((Int32)(7), (Int32)(217))]
+    [ViewAttribute(7, 217)]
     [Units("Cross Section", "Properties2")]
     public
         Double
@@ -73,7 +73,7 @@ internal class BradetoProfileI : BradetoProfileStdBase
         get { return m_A; }
         set { m_A = value; }
     }
-    [ViewAttribute((Int32)(8), (Int32)(200))]
+    [ViewAttribute(8, 200)]
     [Units("Cross Section", "LinearWt")]
     public
         Double
@@ -82,7 +82,7 @@ internal class BradetoProfileI : BradetoProfileStdBase
         get { return m_Wt; }
         set { m_Wt = value; }
     }
-    [ViewAttribute((Int32)(9), (Int32)(218))]
+    [ViewAttribute(9, 218)]
     [Units("Cross Section", "Properties4")]
     public
         Double
@@ -91,7 +91,7 @@ internal class BradetoProfileI : BradetoProfileStdBase
         get { return m_Ix; }
         set { m_Ix = value; }
     }
-    [ViewAttribute((Int32)(10), (Int32)(219))]
+    [ViewAttribute(10, 219)]
     [Units("Cross Section", "Properties4")]
     public
         Double
@@ -100,7 +100,7 @@ internal class BradetoProfileI : BradetoProfileStdBase
         get { return m_Iy; }
         set { m_Iy = value; }
     }
-    [ViewAttribute((Int32)(11), (Int32)(256))]
+    [ViewAttribute(11, 256)]
     [Units("Cross Section", "Properties4")]
     public
         Double
@@ -109,7 +109,7 @@ internal class BradetoProfileI : BradetoProfileStdBase
         get { return m_J; }
         set { m_J = value; }
     }
-    [ViewAttribute((Int32)(12), (Int32)(222))]
+    [ViewAttribute(12, 222)]
     [Units("Cross Section", "Properties3")]
     public
         Double
@@ -118,7 +118,7 @@ internal class BradetoProfileI : BradetoProfileStdBase
         get { return m_S; }
         set { m_S = value; }
     }
-    [ViewAttribute((Int32)(13), (Int32)(223))]
+    [ViewAttribute(13, 223)]
     [Units("Cross Section", "Properties3")]
     public
         Double
@@ -131,7 +131,7 @@ internal class BradetoProfileI : BradetoProfileStdBase
     /// Uses view id 224 and table slot 96, while the angles use 225 and slot 100 for Snp; both pass
     /// "Sf" as the third attribute argument.
     /// </summary>
-    [ViewAttribute((Int32)(14), (Int32)(224), "Sf")]
+    [ViewAttribute(14, 224, "Sf")]
     [Units("Cross Section", "Properties3")]
     public
         Double
@@ -140,7 +140,7 @@ internal class BradetoProfileI : BradetoProfileStdBase
         get { return m_Svp; }
         set { m_Svp = value; }
     }
-    [ViewAttribute((Int32)(15), (Int32)(226))]
+    [ViewAttribute(15, 226)]
     [Units("Cross Section", "Properties3")]
     public
         Double
@@ -149,7 +149,7 @@ internal class BradetoProfileI : BradetoProfileStdBase
         get { return m_Zx; }
         set { m_Zx = value; }
     }
-    [ViewAttribute((Int32)(16), (Int32)(227))]
+    [ViewAttribute(16, 227)]
     [Units("Cross Section", "Properties3")]
     public
         Double
@@ -161,7 +161,7 @@ internal class BradetoProfileI : BradetoProfileStdBase
     /// <summary>
     /// Cw uses the Properties6 unit group, matching the cm6 factor used in conversion.
     /// </summary>
-    [ViewAttribute((Int32)(17), (Int32)(257))]
+    [ViewAttribute(17, 257)]
     [Units("Cross Section", "Properties6")]
     public
         Double
@@ -170,7 +170,7 @@ internal class BradetoProfileI : BradetoProfileStdBase
         get { return m_Cw; }
         set { m_Cw = value; }
     }
-    [ViewAttribute((Int32)(18), (Int32)(0), (Int32)(258))]
+    [ViewAttribute(18, 0, 258)]
     [Units("Cross Section", "Properties1")]
     public
         Double
@@ -179,7 +179,7 @@ internal class BradetoProfileI : BradetoProfileStdBase
         get { return m_Per; }
         set { m_Per = value; }
     }
-    [ViewAttribute((Int32)(19), (Int32)(259), (Int32)(260))]
+    [ViewAttribute(19, 259, 260)]
     public
         Int16
         AstmGrp

@@ -16,7 +16,7 @@ BradetoProfileStdBase
     /// <summary>
     /// Equal legs share one width, so Bf stands for both legs and there is no separate H.
     /// </summary>
-    [ViewAttribute((Int32)(1), (Int32)(203))]
+    [ViewAttribute(1, 203)]
     [Units("Cross Section", "Dimensions")]
     public
         Double
@@ -25,7 +25,7 @@ BradetoProfileStdBase
         get { return m_Bf; }
         set { m_Bf = value; }
     }
-    [ViewAttribute((Int32)(2), (Int32)(207))]
+    [ViewAttribute(2, 207)]
     [Units("Cross Section", "Dimensions")]
     public
         Double
@@ -34,7 +34,7 @@ BradetoProfileStdBase
         get { return m_Tf; }
         set { m_Tf = value; }
     }
-    [ViewAttribute((Int32)(3), (Int32)(211))]
+    [ViewAttribute(3, 211)]
     [Units("Cross Section", "Dimensions")]
     public
         Double
@@ -47,7 +47,7 @@ BradetoProfileStdBase
     /// The third attribute argument is passed as text to the view attribute; here it is "r", while
     /// R keeps its default.
     /// </summary>
-    [ViewAttribute((Int32)(4), (Int32)(212), "r")]
+    [ViewAttribute(4, 212, "r")]
     [Units("Cross Section", "Dimensions")]
     public
         Double
@@ -56,7 +56,7 @@ BradetoProfileStdBase
         get { return m_Rbf; }
         set { m_Rbf = value; }
     }
-    [ViewAttribute((Int32)(5), (Int32)(217))]
+    [ViewAttribute(5, 217)]
     [Units("Cross Section", "Properties2")]
     public
         Double
@@ -65,7 +65,7 @@ BradetoProfileStdBase
         get { return m_A; }
         set { m_A = value; }
     }
-    [ViewAttribute((Int32)(6), (Int32)(200))]
+    [ViewAttribute(6, 200)]
     [Units("Cross Section", "LinearWt")]
     public
         Double
@@ -78,7 +78,7 @@ BradetoProfileStdBase
     /// Zo is read from the same table slot as Xo in the unequal angle and Z-section, scaled as a
     /// length.
     /// </summary>
-    [ViewAttribute((Int32)(7), (Int32)(264))]
+    [ViewAttribute(7, 264)]
     [Units("Cross Section", "Properties1")]
     public
         Double
@@ -87,7 +87,7 @@ BradetoProfileStdBase
         get { return m_Zo; }
         set { m_Zo = value; }
     }
-    [ViewAttribute((Int32)(8), (Int32)(265))]
+    [ViewAttribute(8, 265)]
     [Units("Cross Section", "Properties4")]
     public
         Double
@@ -96,7 +96,7 @@ BradetoProfileStdBase
         get { return m_I; }
         set { m_I = value; }
     }
-    [ViewAttribute((Int32)(9), (Int32)(266))]
+    [ViewAttribute(9, 266)]
     [Units("Cross Section", "Properties4")]
     public
         Double
@@ -105,7 +105,7 @@ BradetoProfileStdBase
         get { return m_Iv; }
         set { m_Iv = value; }
     }
-    [ViewAttribute((Int32)(10), (Int32)(256))]
+    [ViewAttribute(10, 256)]
     [Units("Cross Section", "Properties4")]
     public
         Double
@@ -114,7 +114,7 @@ BradetoProfileStdBase
         get { return m_J; }
         set { m_J = value; }
     }
-    [ViewAttribute((Int32)(11), (Int32)(274))]
+    [ViewAttribute(11, 274)]
     [Units("Cross Section", "Properties3")]
     public
         Double
@@ -123,7 +123,7 @@ BradetoProfileStdBase
         get { return m_S; }
         set { m_S = value; }
     }
-    [ViewAttribute((Int32)(12), (Int32)(225), "Sf")]
+    [ViewAttribute(12, 225, "Sf")]
     [Units("Cross Section", "Properties3")]
     public
         Double
@@ -132,7 +132,7 @@ BradetoProfileStdBase
         get { return m_Snp; }
         set { m_Snp = value; }
     }
-    [ViewAttribute((Int32)(13), (Int32)(267))]
+    [ViewAttribute(13, 267)]
     [Units("Cross Section", "Properties3")]
     public
         Double
@@ -145,7 +145,7 @@ BradetoProfileStdBase
     /// Per and AstmGrp pass three numbers to the view attribute, with a zero in the second place
     /// unlike the other properties.
     /// </summary>
-    [ViewAttribute((Int32)14, (Int32)(0), (Int32)258)]
+    [ViewAttribute(14, 0, 258)]
     [Units("Cross Section","Properties1")]
     public
         Double
@@ -158,7 +158,7 @@ BradetoProfileStdBase
     /// AstmGrp carries no Units attribute, so it stays a plain integer and is never rescaled for
     /// display.
     /// </summary>
-    [ViewAttribute((Int32)15, (Int32)(259), (Int32)(260))]
+    [ViewAttribute(15, 259, 260)]
     public
         Int16
         AstmGrp

@@ -11,7 +11,7 @@ namespace Bradeto
 [SerializableAttribute]
 internal class BradetoProfileLun : BradetoProfileStdBase
 {
-    [ViewAttribute((Int32)1, (Int32)182)]
+    [ViewAttribute(1, 182)]
     [Units("Cross Section", "Dimensions")]
     public
         Double
@@ -20,7 +20,7 @@ internal class BradetoProfileLun : BradetoProfileStdBase
         get { return m_H; }
         set { m_H = value; }
     }
-    [ViewAttribute((Int32)(2), (Int32)(203))]
+    [ViewAttribute(2, 203)]
     [Units("Cross Section", "Dimensions")]
     public
         Double
@@ -33,7 +33,7 @@ internal class BradetoProfileLun : BradetoProfileStdBase
     /// Uses view ids 269 and 270 for its thicknesses, not the 206 and 207 of the I-beam, so the
     /// angle gets its own labels.
     /// </summary>
-    [ViewAttribute((Int32)(3), (Int32)(269))]
+    [ViewAttribute(3, 269)]
     [Units("Cross Section", "Dimensions")]
     public
         Double
@@ -42,7 +42,7 @@ internal class BradetoProfileLun : BradetoProfileStdBase
         get { return m_Tw; }
         set { m_Tw = value; }
     }
-    [ViewAttribute((Int32)(4), (Int32)(270))]
+    [ViewAttribute(4, 270)]
     [Units("Cross Section", "Dimensions")]
     public
         Double
@@ -51,7 +51,7 @@ internal class BradetoProfileLun : BradetoProfileStdBase
         get { return m_Tf; }
         set { m_Tf = value; }
     }
-    [ViewAttribute((Int32)(5), (Int32)(211))]
+    [ViewAttribute(5, 211)]
     [Units("Cross Section", "Dimensions")]
     public
         Double
@@ -60,7 +60,7 @@ internal class BradetoProfileLun : BradetoProfileStdBase
         get { return m_R; }
         set { m_R = value; }
     }
-    [ViewAttribute((Int32)(6), (Int32)(212), "r")]
+    [ViewAttribute(6, 212, "r")]
     [Units("Cross Section", "Dimensions")]
     public
         Double
@@ -69,7 +69,7 @@ internal class BradetoProfileLun : BradetoProfileStdBase
         get { return m_Rbf; }
         set { m_Rbf = value; }
     }
-    [ViewAttribute((Int32)(7), (Int32)(217))]
+    [ViewAttribute(7, 217)]
     [Units("Cross Section", "Properties2")]
     public
         Double
@@ -78,7 +78,7 @@ internal class BradetoProfileLun : BradetoProfileStdBase
         get { return m_A; }
         set { m_A = value; }
     }
-    [ViewAttribute((Int32)(8), (Int32)(200))]
+    [ViewAttribute(8, 200)]
     [Units("Cross Section", "LinearWt")]
     public
         Double
@@ -90,7 +90,7 @@ internal class BradetoProfileLun : BradetoProfileStdBase
     /// <summary>
     /// Xo and Yo locate a point of the section, both scaled as lengths.
     /// </summary>
-    [ViewAttribute((Int32)(9), (Int32)(262))]
+    [ViewAttribute(9, 262)]
     [Units("Cross Section", "Properties1")]
     public
         Double
@@ -99,7 +99,7 @@ internal class BradetoProfileLun : BradetoProfileStdBase
         get { return m_Xo; }
         set { m_Xo = value; }
     }
-    [ViewAttribute((Int32)(10), (Int32)(271))]
+    [ViewAttribute(10, 271)]
     [Units("Cross Section", "Properties1")]
     public
         Double
@@ -108,7 +108,7 @@ internal class BradetoProfileLun : BradetoProfileStdBase
         get { return m_Yo; }
         set { m_Yo = value; }
     }
-    [ViewAttribute((Int32)(11), (Int32)(218))]
+    [ViewAttribute(11, 218)]
     [Units("Cross Section", "Properties4")]
     public
         Double
@@ -117,7 +117,7 @@ internal class BradetoProfileLun : BradetoProfileStdBase
         get { return m_Ix; }
         set { m_Ix = value; }
     }
-    [ViewAttribute((Int32)(12), (Int32)(219))]
+    [ViewAttribute(12, 219)]
     [Units("Cross Section", "Properties4")]
     public
         Double
@@ -130,7 +130,7 @@ internal class BradetoProfileLun : BradetoProfileStdBase
     /// Iv is the inertia about an axis other than x and y, read from the same table slot as in the
     /// equal angle and Z-section.
     /// </summary>
-    [ViewAttribute((Int32)(13), (Int32)(266))]
+    [ViewAttribute(13, 266)]
     [Units("Cross Section", "Properties4")]
     public
         Double
@@ -139,7 +139,7 @@ internal class BradetoProfileLun : BradetoProfileStdBase
         get { return m_Iv; }
         set { m_Iv = value; }
     }
-    [ViewAttribute((Int32)(14), (Int32)(256))]
+    [ViewAttribute(14, 256)]
     [Units("Cross Section", "Properties4")]
     public
         Double
@@ -148,7 +148,7 @@ internal class BradetoProfileLun : BradetoProfileStdBase
         get { return m_J; }
         set { m_J = value; }
     }
-    [ViewAttribute((Int32)(15), (Int32)(222))]
+    [ViewAttribute(15, 222)]
     [Units("Cross Section", "Properties3")]
     public
         Double
@@ -157,7 +157,7 @@ internal class BradetoProfileLun : BradetoProfileStdBase
         get { return m_S; }
         set { m_S = value; }
     }
-    [ViewAttribute((Int32)(16), (Int32)(223))]
+    [ViewAttribute(16, 223)]
     [Units("Cross Section", "Properties3")]
     public
         Double
@@ -166,7 +166,7 @@ internal class BradetoProfileLun : BradetoProfileStdBase
         get { return m_Sy; }
         set { m_Sy = value; }
     }
-    [ViewAttribute((Int32)(17), (Int32)(225), "Sf")]
+    [ViewAttribute(17, 225, "Sf")]
     [Units("Cross Section", "Properties3")]
     public
         Double
@@ -175,7 +175,7 @@ internal class BradetoProfileLun : BradetoProfileStdBase
         get { return m_Snp; }
         set { m_Snp = value; }
     }
-    [ViewAttribute((Int32)(18), (Int32)(226))]
+    [ViewAttribute(18, 226)]
     [Units("Cross Section", "Properties3")]
     public
         Double
@@ -184,7 +184,7 @@ internal class BradetoProfileLun : BradetoProfileStdBase
         get { return m_Zx; }
         set { m_Zx = value; }
     }
-    [ViewAttribute((Int32)(19), (Int32)(227))]
+    [ViewAttribute(19, 227)]
     [Units("Cross Section", "Properties3")]
     public
         Double
@@ -196,7 +196,7 @@ internal class BradetoProfileLun : BradetoProfileStdBase
     /// <summary>
     /// tgA has no Units attribute because it is a ratio; its converter applies no unit factor.
     /// </summary>
-    [ViewAttribute((Int32)(20), (Int32)(272), (Int32)(273))]
+    [ViewAttribute(20, 272, 273)]
     public
         Double
         tgA
@@ -204,7 +204,7 @@ internal class BradetoProfileLun : BradetoProfileStdBase
         get { return m_tgA; }
         set { m_tgA = value; }
     }
-    [ViewAttribute((Int32)(21), (Int32)(0), (Int32)(258))]
+    [ViewAttribute(21, 0, 258)]
     [Units("Cross Section", "Properties1")]
     public
         Double
@@ -216,7 +216,7 @@ internal class BradetoProfileLun : BradetoProfileStdBase
     /// <summary>
     /// AstmGrp stays an unscaled Int16 and is set only from the table's raw group field.
     /// </summary>
-    [ViewAttribute((Int32)(22), (Int32)(259), (Int32)(260))]
+    [ViewAttribute(22, 259, 260)]
     public
         Int16
         AstmGrp

@@ -11,7 +11,7 @@ namespace Bradeto
 [SerializableAttribute]
 internal class BradetoProfileZ : BradetoProfileStdBase
 {
-    [ViewAttribute((Int32)1, (Int32)182)]
+    [ViewAttribute(1, 182)]
     [Units("Cross Section", "Dimensions")]
     public
         Double
@@ -20,7 +20,7 @@ internal class BradetoProfileZ : BradetoProfileStdBase
         get { return m_H; }
         set { m_H = value; }
     }
-    [ViewAttribute((Int32)(2), (Int32)(203))]
+    [ViewAttribute(2, 203)]
     [Units("Cross Section", "Dimensions")]
     public
         Double
@@ -33,7 +33,7 @@ internal class BradetoProfileZ : BradetoProfileStdBase
     /// Bfn shares view id 203 with Bf, and Lt and Lb share 278, so each pair gets the same label
     /// and differs only by order.
     /// </summary>
-    [ViewAttribute((Int32)(3), (Int32)(203))]
+    [ViewAttribute(3, 203)]
     [Units("Cross Section", "Dimensions")]
     public
         Double
@@ -42,7 +42,7 @@ internal class BradetoProfileZ : BradetoProfileStdBase
         get { return m_Bfn; }
         set { m_Bfn = value; }
     }
-    [ViewAttribute((Int32)(4), (Int32)(279))]
+    [ViewAttribute(4, 279)]
     [Units("Cross Section", "Dimensions")]
     public
         Double
@@ -51,7 +51,7 @@ internal class BradetoProfileZ : BradetoProfileStdBase
         get { return m_Tw; }
         set { m_Tw = value; }
     }
-    [ViewAttribute((Int32)(5), (Int32)(278))]
+    [ViewAttribute(5, 278)]
     [Units("Cross Section", "Dimensions")]
     public
         Double
@@ -60,7 +60,7 @@ internal class BradetoProfileZ : BradetoProfileStdBase
         get { return m_Lt; }
         set { m_Lt = value; }
     }
-    [ViewAttribute((Int32)(6), (Int32)(278))]
+    [ViewAttribute(6, 278)]
     [Units("Cross Section", "Dimensions")]
     public
         Double
@@ -69,7 +69,7 @@ internal class BradetoProfileZ : BradetoProfileStdBase
         get { return m_Lb; }
         set { m_Lb = value; }
     }
-    [ViewAttribute((Int32)(7), (Int32)(211))]
+    [ViewAttribute(7, 211)]
     [Units("Cross Section", "Dimensions")]
     public
         Double
@@ -78,7 +78,7 @@ internal class BradetoProfileZ : BradetoProfileStdBase
         get { return m_R; }
         set { m_R = value; }
     }
-    [ViewAttribute((Int32)(8), (Int32)(217))]
+    [ViewAttribute(8, 217)]
     [Units("Cross Section", "Properties2")]
     public
         Double
@@ -87,7 +87,7 @@ internal class BradetoProfileZ : BradetoProfileStdBase
         get { return m_A; }
         set { m_A = value; }
     }
-    [ViewAttribute((Int32)(9), (Int32)(200))]
+    [ViewAttribute(9, 200)]
     [Units("Cross Section", "LinearWt")]
     public
         Double
@@ -96,7 +96,7 @@ internal class BradetoProfileZ : BradetoProfileStdBase
         get { return m_Wt; }
         set { m_Wt = value; }
     }
-    [ViewAttribute((Int32)(10), (Int32)(262))]
+    [ViewAttribute(10, 262)]
     [Units("Cross Section", "Properties1")]
     public
         Double
@@ -105,7 +105,7 @@ internal class BradetoProfileZ : BradetoProfileStdBase
         get { return m_Xo; }
         set { m_Xo = value; }
     }
-    [ViewAttribute((Int32)(11), (Int32)(271))]
+    [ViewAttribute(11, 271)]
     [Units("Cross Section", "Properties1")]
     public
         Double
@@ -114,7 +114,7 @@ internal class BradetoProfileZ : BradetoProfileStdBase
         get { return m_Yo; }
         set { m_Yo = value; }
     }
-    [ViewAttribute((Int32)(12), (Int32)(218))]
+    [ViewAttribute(12, 218)]
     [Units("Cross Section", "Properties4")]
     public
         Double
@@ -123,7 +123,7 @@ internal class BradetoProfileZ : BradetoProfileStdBase
         get { return m_Ix; }
         set { m_Ix = value; }
     }
-    [ViewAttribute((Int32)(13), (Int32)(219))]
+    [ViewAttribute(13, 219)]
     [Units("Cross Section", "Properties4")]
     public
         Double
@@ -132,7 +132,7 @@ internal class BradetoProfileZ : BradetoProfileStdBase
         get { return m_Iy; }
         set { m_Iy = value; }
     }
-    [ViewAttribute((Int32)(14), (Int32)(266))]
+    [ViewAttribute(14, 266)]
     [Units("Cross Section", "Properties4")]
     public
         Double
@@ -141,7 +141,7 @@ internal class BradetoProfileZ : BradetoProfileStdBase
         get { return m_Iv; }
         set { m_Iv = value; }
     }
-    [ViewAttribute((Int32)(15), (Int32)(256))]
+    [ViewAttribute(15, 256)]
     [Units("Cross Section", "Properties4")]
     public
         Double
@@ -150,7 +150,7 @@ internal class BradetoProfileZ : BradetoProfileStdBase
         get { return m_J; }
         set { m_J = value; }
     }
-    [ViewAttribute((Int32)(16), (Int32)(226))]
+    [ViewAttribute(16, 226)]
     [Units("Cross Section", "Properties3")]
     public
         Double
@@ -159,7 +159,7 @@ internal class BradetoProfileZ : BradetoProfileStdBase
         get { return m_Zx; }
         set { m_Zx = value; }
     }
-    [ViewAttribute((Int32)(17), (Int32)(227))]
+    [ViewAttribute(17, 227)]
     [Units("Cross Section", "Properties3")]
     public
         Double
@@ -168,7 +168,7 @@ internal class BradetoProfileZ : BradetoProfileStdBase
         get { return m_Zy; }
         set { m_Zy = value; }
     }
-    [ViewAttribute((Int32)(18), (Int32)(0), (Int32)(258))]
+    [ViewAttribute(18, 0, 258)]
     [Units("Cross Section", "Properties1")]
     public
         Double
@@ -177,7 +177,7 @@ internal class BradetoProfileZ : BradetoProfileStdBase
         get { return m_Per; }
         set { m_Per = value; }
     }
-    [ViewAttribute((Int32)(19), (Int32)(259), (Int32)(260))]
+    [ViewAttribute(19, 259, 260)]
     public
         Int16
         AstmGrp
