@@ -11,7 +11,7 @@ namespace Bradeto
         public int iIndex;
          
 
-        public PropertyListDescriptor(int i,string Name,Type DecrT) : base(Name, DecrT)
+        public PropertyListDescriptor(int i,string Name,Type PropType) : base(Name, PropType)
         {
             iIndex = i;
         }

@@ -25,14 +25,14 @@ namespace Bradeto
             XData = D.XData;
         }
 
-        public PropertyData(string Nm, string Dsc, ColumnEnum eTp, int iI, int iO,object D)
+        public PropertyData(string Name, string Descr, ColumnEnum eType, int iInd, int iOrd, object XData)
         {
-            Name=Nm;
-            Descr=Dsc;
-            eType=eTp;
-            iInd=iI;
-            iOrd=iO;
-            XData=D;
+            this.Name=Name;
+            this.Descr=Descr;
+            this.eType=eType;
+            this.iInd=iInd;
+            this.iOrd=iOrd;
+            this.XData=XData;
         }
     }
 

@@ -11,11 +11,11 @@ namespace Bradeto
     {
         public Type DescribedType;
 
-        public SimplePropertyDescriptor(string Name,Type DecrT) : base(Name,null)
+        public SimplePropertyDescriptor(string Name,Type PropType) : base(Name,null)
         {
-            DescribedType = DecrT;
+            DescribedType = PropType;
         }
-        public override bool CanResetValue(object a)
+        public override bool CanResetValue(object component)
         {
             return false;
         }
@@ -48,13 +48,13 @@ namespace Bradeto
         /// <summary>
         /// Throws on every call. CanResetValue returning false tells callers not to call it.
         /// </summary>
-        public override void ResetValue(object a)
+        public override void ResetValue(object component)
         {
             throw new InvalidOperationException();
 
         }
 
-        public override bool ShouldSerializeValue(object a)
+        public override bool ShouldSerializeValue(object component)
         {
             return true;
         }
