@@ -159,8 +159,7 @@ namespace Bradeto
 		  i = 0;
 		  if (0 < m_PropDescr.Count) do
 			{
-				PropertyListItemDescriptor d = m_PropDescr[i];
-				res.Add(d.m_Descr);
+				res.Add(m_PropDescr[i].m_Descr);
 				++i;
 			}
 			while (i < m_PropDescr.Count);
@@ -329,8 +328,7 @@ namespace Bradeto
 		  i = 0;
 		  if (0 < m_PropDescr.Count) do
 			{
-				PropertyListItemDescriptor d = m_PropDescr[i];
-				res.Add(d.m_Descr);
+				res.Add(m_PropDescr[i].m_Descr);
 				++i;
 			}
 			while (i < m_PropDescr.Count);
@@ -448,8 +446,7 @@ namespace Bradeto
 		i = 0;
 		if (0 < props.Length) do
 		{
-			PropertyInfo info = props[i];
-			res.Add(info.Name);
+			res.Add(props[i].Name);
 			++i;
 		}
 		while (i < props.Length);
@@ -468,8 +465,7 @@ namespace Bradeto
 		i = 0;
 		if (0 < props.Length) do
 		{
-			PropertyInfo info = props[i];
-			res.Add(info.PropertyType);
+			res.Add(props[i].PropertyType);
 			++i;
 		}
 		while (i < props.Length);

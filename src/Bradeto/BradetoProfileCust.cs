@@ -121,8 +121,7 @@ namespace Bradeto
 		i = 0;
 		if (0 < m_PropDescr.Count) do
 		{
-				PropertyListItemDescriptor d = m_PropDescr[i];
-				res.Add(d.m_Descr);
+				res.Add(m_PropDescr[i].m_Descr);
 				++i;
 			}
 			while (i < m_PropDescr.Count);
