@@ -122,9 +122,7 @@ namespace Bradeto
 		/// </summary>
 		public virtual void ChangePropertyType(int iIndex)
 		{
-		  object val = PropertyList[iIndex];
-		  val = m_PropDescr[iIndex].ConvertValue(val);
-		  PropertyList[iIndex] = val;
+		  PropertyList[iIndex] = m_PropDescr[iIndex].ConvertValue(PropertyList[iIndex]);
 		}
 
 		public virtual void DeleteProperty(int iIndex)
@@ -161,8 +159,7 @@ namespace Bradeto
 		  i = 0;
 		  if (0 < m_PropDescr.Count) do
 			{
-				PropertyListItemDescriptor d = m_PropDescr[i];
-				res.Add(d.m_Descr);
+				res.Add(m_PropDescr[i].m_Descr);
 				++i;
 			}
 			while (i < m_PropDescr.Count);
@@ -298,9 +295,7 @@ namespace Bradeto
 		}
 		public virtual void ChangePropertyType(int iIndex)
 		{
-		  object val = PropertyList[iIndex];
-		  val = m_PropDescr[iIndex].ConvertValue(val);
-		  PropertyList[iIndex] = val;
+		  PropertyList[iIndex] = m_PropDescr[iIndex].ConvertValue(PropertyList[iIndex]);
 		}
 
 		public virtual void DeleteProperty(int iIndex)
@@ -333,8 +328,7 @@ namespace Bradeto
 		  i = 0;
 		  if (0 < m_PropDescr.Count) do
 			{
-				PropertyListItemDescriptor d = m_PropDescr[i];
-				res.Add(d.m_Descr);
+				res.Add(m_PropDescr[i].m_Descr);
 				++i;
 			}
 			while (i < m_PropDescr.Count);
@@ -380,8 +374,8 @@ namespace Bradeto
 	{
 	  protected List<PropertyListItemDescriptor> m_PropDescrs;
 
-	  public SortableBindingListCust(ValueRef<bool> AllowBradeto)
-		  : base(AllowBradeto)
+	  public SortableBindingListCust(ValueRef<bool> AllowSortRef)
+		  : base(AllowSortRef)
 	  {
 		m_PropDescrs = new List<PropertyListItemDescriptor>();
 	  }
@@ -422,7 +416,6 @@ namespace Bradeto
 		// Names must be unique across built-in properties and user columns.
 		if (GetNames().Contains(D.Name))
 		  throw new Exception(Module1.Format(172, D.Name));
-		GetElemBasePropertyCount();
 		if (D.iInd<0 || D.iInd>m_PropDescrs.Count)
 		  throw new IndexOutOfRangeException();
 		int i;
@@ -453,8 +446,7 @@ namespace Bradeto
 		i = 0;
 		if (0 < props.Length) do
 		{
-			PropertyInfo info = props[i];
-			res.Add(info.Name);
+			res.Add(props[i].Name);
 			++i;
 		}
 		while (i < props.Length);
@@ -473,8 +465,7 @@ namespace Bradeto
 		i = 0;
 		if (0 < props.Length) do
 		{
-			PropertyInfo info = props[i];
-			res.Add(info.PropertyType);
+			res.Add(props[i].PropertyType);
 			++i;
 		}
 		while (i < props.Length);
@@ -516,8 +507,6 @@ namespace Bradeto
 	  {
 		m_PropDescrs[Dat.iInd].SetData(Dat);
 		foreach (Telem item in this)
-		  m_PropDescrs[Dat.iInd].SetData(Dat);
-		foreach (Telem item in this)
 		  item.ChangePropertyType(Dat.iInd);
 	  }
 	  /// <summary>
@@ -541,7 +530,7 @@ namespace Bradeto
 	  public void RestoreDescriptions()
 	  {
 		foreach (Telem item in this)
-		  ((IPropertyList)item).RestorePropertyDescriptions(m_PropDescrs);
+		  item.RestorePropertyDescriptions(m_PropDescrs);
 	  }
 	
 	  /// <summary>

@@ -84,9 +84,7 @@ namespace Bradeto
 		}
 		public virtual void ChangePropertyType(int iIndex)
 		{
-		  object val = PropertyList[iIndex];
-		  val = m_PropDescr[iIndex].ConvertValue(val);
-		  PropertyList[iIndex] = val;
+		  PropertyList[iIndex] = m_PropDescr[iIndex].ConvertValue(PropertyList[iIndex]);
 		}
 
 		public virtual void DeleteProperty(int iIndex)
@@ -123,8 +121,7 @@ namespace Bradeto
 		i = 0;
 		if (0 < m_PropDescr.Count) do
 		{
-				PropertyListItemDescriptor d = m_PropDescr[i];
-				res.Add(d.m_Descr);
+				res.Add(m_PropDescr[i].m_Descr);
 				++i;
 			}
 			while (i < m_PropDescr.Count);
