@@ -374,8 +374,8 @@ namespace Bradeto
 	{
 	  protected List<PropertyListItemDescriptor> m_PropDescrs;
 
-	  public SortableBindingListCust(ValueRef<bool> AllowSortRef)
-		  : base(AllowSortRef)
+	  public SortableBindingListCust(ValueRef<bool> AllowBradeto)
+		  : base(AllowBradeto)
 	  {
 		m_PropDescrs = new List<PropertyListItemDescriptor>();
 	  }
