@@ -38,7 +38,7 @@ internal partial class Module1
 
     internal static void InsertSelectedCellRows(DataGridView Ctl, IntTreeSet Rows)
     {
-        GenericPair<TreeIterator2, bool> insertResult = default(GenericPair<TreeIterator2, bool>);
+        GenericPair<IntTreeIterator, bool> insertResult = default(GenericPair<IntTreeIterator, bool>);
         IEnumerator enumerator = Ctl.SelectedCells.GetEnumerator();
         try
         {

@@ -197,9 +197,9 @@ FieldType == typeof(bool))
             using (IntTreeSet rows = new IntTreeSet())
             {
                 Module1.InsertSelectedCellRows(m_Ctl, rows);
-                TreeIterator2 i;
-                TreeIterator2 j = ((RowCollectionImpl)rows).end();
-                for (i = ((RowCollectionImpl)rows).begin(); i.op_Inequality(ref j); i = TreeIterator2.op_Increment(ref i))
+                IntTreeIterator i;
+                IntTreeIterator j = rows.end();
+                for (i = rows.begin(); i.op_Inequality(ref j); i = IntTreeIterator.op_Increment(ref i))
                 {
                     Doc.AutocompleteProf(i.get_ref());
                 }
@@ -320,9 +320,9 @@ SwitchOffBool(Doc.bHandleModified))
             {
                 Module1.InsertSelectedCellRows(m_Ctl, rows);
 
-                TreeIterator2 i;
-                TreeIterator2 j = ((RowCollectionImpl)rows).end();
-                for (i = ((RowCollectionImpl)rows).begin(); i.op_Inequality(ref j); i = TreeIterator2.op_Increment(ref i))
+                IntTreeIterator i;
+                IntTreeIterator j = rows.end();
+                for (i = rows.begin(); i.op_Inequality(ref j); i = IntTreeIterator.op_Increment(ref i))
                 {
                     ValidateRow(i.get_ref());
                 }
@@ -369,8 +369,8 @@ SwitchOffBool(Doc.bHandleModified))
                     using (IntTreeSet rows = new IntTreeSet())
                     {
                         Module1.InsertSelectedCellRows(m_Ctl, rows);
-                        TreeIterator2 il = ((RowCollectionImpl)rows).end();
-                        for (TreeIterator2 i = ((RowCollectionImpl)rows).begin(); i.op_Inequality(ref il); i = TreeIterator2.op_Increment(ref i))
+                        IntTreeIterator il = rows.end();
+                        for (IntTreeIterator i = rows.begin(); i.op_Inequality(ref il); i = IntTreeIterator.op_Increment(ref i))
                         {
                             Doc.AllowComb(i.get_ref(), bAllow);
                         }
@@ -462,12 +462,12 @@ SwitchOffBool(Doc.bHandleModified))
                             int i;
                             Module1.InsertSelectedCellRows(m_Ctl, rows);
                             TreeReverseIterator ir;
-                            TreeReverseIterator irl = ((RowCollectionImpl)rows).rend();
+                            TreeReverseIterator irl = rows.rend();
 
                             // Highest index first, so each removal leaves the indexes still to be
                             // removed unshifted. For rows {2, 5}, removing 2 first would move 5 to
                             // 4.
-                            for (ir = ((RowCollectionImpl)rows).rbegin(); ir.op_Inequality(ref irl); ir = TreeReverseIterator.op_Increment(ref ir))
+                            for (ir = rows.rbegin(); ir.op_Inequality(ref irl); ir = TreeReverseIterator.op_Increment(ref ir))
                             {
                                 i = ir.get_ref();
                                 Doc.GetTable(eMode).RemoveAt(i); // Mono's grid leaves its data source alone on Rows.RemoveAt

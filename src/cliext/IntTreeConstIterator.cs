@@ -7,7 +7,7 @@ namespace cliext
 	internal struct IntTreeConstIterator : IBidirectionalIterator<int>
 	{
 		/// <summary>
-		/// Holds the same node link as TreeIterator2, but writable access through IOutputIterator
+		/// Holds the same node link as IntTreeIterator, but writable access through IOutputIterator
 		/// is refused.
 		/// </summary>
 		internal impl.IntTreeNode _Mynode;

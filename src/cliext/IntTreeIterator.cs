@@ -4,7 +4,7 @@ using Microsoft.VisualC.StlClr.Generic;
 namespace cliext
 {
 	// iterator for non-const containers
-	internal struct TreeIterator2 : IBidirectionalIterator<int>
+	internal struct IntTreeIterator : IBidirectionalIterator<int>
 	{
 		/// <summary>
 		/// A null node makes the iterator invalid; next, prev and value access then throw
@@ -12,12 +12,12 @@ namespace cliext
 		/// </summary>
 		internal impl.IntTreeNode _Mynode;
 
-		public TreeIterator2(ContainerBidirectionalIterator<int> _Right)
+		public IntTreeIterator(ContainerBidirectionalIterator<int> _Right)
 		{	// construct from container iterator
 			_Mynode = (impl.IntTreeNode)_Right.get_node();
 		}
 
-		public TreeIterator2(impl.IntTreeNode _Node)
+		public IntTreeIterator(impl.IntTreeNode _Node)
 		{	// construct iterator from pointer
 			_Mynode = _Node;
 		}
@@ -60,7 +60,7 @@ namespace cliext
 		/// Iterators from different containers, or an unattached one, cannot be compared and raise
 		/// ArgumentException instead of returning false.
 		/// </summary>
-		public bool equal_to(ref TreeIterator2 _Right)
+		public bool equal_to(ref IntTreeIterator _Right)
 		{	// test for iterator equality
 			if (container() == null || container() != _Right.container())
 				throw new ArgumentException();
@@ -95,7 +95,7 @@ namespace cliext
 			_Mynode = _Mynode.prev_node();
 		}
 
-		public static ref int op_PointerDereference(ref TreeIterator2 _Left)
+		public static ref int op_PointerDereference(ref IntTreeIterator _Left)
 		{	// return reference to designated value
 			return ref _Left.get_ref();
 		}
@@ -104,18 +104,18 @@ namespace cliext
 		/// Advances the iterator passed in and returns a copy of it, so caller and result agree
 		/// afterward.
 		/// </summary>
-		public static TreeIterator2 op_Increment(ref TreeIterator2 _Left)
+		public static IntTreeIterator op_Increment(ref IntTreeIterator _Left)
 		{	// preincrement
 			_Left.next();
 			return _Left;
 		}
 
-		public bool op_Equality(ref TreeIterator2 _Right)
+		public bool op_Equality(ref IntTreeIterator _Right)
 		{	// test if iterators are equal
 			return equal_to(ref _Right);
 		}
 
-		public bool op_Inequality(ref TreeIterator2 _Right)
+		public bool op_Inequality(ref IntTreeIterator _Right)
 		{	// test if iterators are not equal
 			return !equal_to(ref _Right);
 		}

@@ -10,7 +10,7 @@ namespace cliext
 		/// _Myiter sits one step past the reverse position; the element shown is the one before
 		/// _Myiter.
 		/// </summary>
-		internal TreeIterator2 _Myiter;
+		internal IntTreeIterator _Myiter;
 
 		public int get_bias()
 		{	// return bias

@@ -20,14 +20,14 @@ namespace cliext.impl
 			return new RowCollectionImpl(this);
 		}
 
-		public TreeIterator2 begin()
+		public IntTreeIterator begin()
 		{	// iterator at the smallest value
-			return new TreeIterator2(_Myhead._Left);
+			return new IntTreeIterator(_Myhead._Left);
 		}
 
-		public TreeIterator2 end()
+		public IntTreeIterator end()
 		{	// iterator past the largest value
-			return new TreeIterator2(_Myhead);
+			return new IntTreeIterator(_Myhead);
 		}
 
 		public TreeReverseIterator rbegin()
@@ -40,11 +40,11 @@ namespace cliext.impl
 			return new TreeReverseIterator { _Myiter = begin() };
 		}
 
-		public void insert(ref GenericPair<TreeIterator2, bool> _Ans, int _Val)
+		public void insert(ref GenericPair<IntTreeIterator, bool> _Ans, int _Val)
 		{	// insert _Val unless present; _Ans gets its position and whether it is new
 			GenericPair<IntTreeNode, bool> _Pr = null;
 			insert_node(ref _Pr, _Val);
-			_Ans = new GenericPair<TreeIterator2, bool>(new TreeIterator2(_Pr.first), _Pr.second);
+			_Ans = new GenericPair<IntTreeIterator, bool>(new IntTreeIterator(_Pr.first), _Pr.second);
 		}
 
 		protected override ref IntTreeNode _Left(IntTreeNode _Node) { return ref _Node._Left; }
