@@ -1,5 +1,4 @@
 using cliext;
-using Microsoft.VisualC.StlClr.Generic;
 using Bradeto;
 
 internal partial class Module1
@@ -11,9 +10,9 @@ internal partial class Module1
 	/// </summary>
 	internal static void SortRange(SequenceIterator _First, SequenceIterator _Last, PropertySorter _Pred)
 	{
-		int num = _Last.distance((IRandomAccessIterator<PropertySorter.PosPtr>)(object)_First);
-		SortRange(_First, num, num, _Pred);
-		for (int i = 1; i < num; i++)
+		int count = _Last.distance(_First);
+		SortRange(_First, count, count, _Pred);
+		for (int i = 1; i < count; i++)
 		{
 			SequenceIterator next = SequenceIterator.op_Addition(ref _First, i);
 			PropertySorter.PosPtr val = next.get_ref();
@@ -102,19 +101,19 @@ internal partial class Module1
 	internal static void SiftDownHole(SequenceIterator _First, int _Hole, int _Bottom, PropertySorter.PosPtr _Val, PropertySorter _Pred)
 	{
 		int top = _Hole;
-		int num = 2 * _Hole + 2;
-		for (; num < _Bottom; num = 2 * num + 2)
+		int child = 2 * _Hole + 2;
+		for (; child < _Bottom; child = 2 * child + 2)
 		{
-			SequenceIterator right = SequenceIterator.op_Addition(ref _First, num);
-			SequenceIterator left = SequenceIterator.op_Addition(ref _First, num - 1);
+			SequenceIterator right = SequenceIterator.op_Addition(ref _First, child);
+			SequenceIterator left = SequenceIterator.op_Addition(ref _First, child - 1);
 			if (_Pred.op_FunctionCall(ref right.get_ref(), ref left.get_ref()))
 			{
-				num--;
+				child--;
 			}
-			SequenceIterator.op_Addition(ref _First, _Hole).get_ref() = SequenceIterator.op_Addition(ref _First, num).get_ref();
-			_Hole = num;
+			SequenceIterator.op_Addition(ref _First, _Hole).get_ref() = SequenceIterator.op_Addition(ref _First, child).get_ref();
+			_Hole = child;
 		}
-		if (num == _Bottom)
+		if (child == _Bottom)
 		{
 			// Only a left child is left at the bottom.
 			SequenceIterator.op_Addition(ref _First, _Hole).get_ref() = SequenceIterator.op_Addition(ref _First, _Bottom - 1).get_ref();
