@@ -231,11 +231,11 @@ unsafe partial class Module1
     }
     internal static CRuntimeClass* GetRuntimeClass3()
     {
-        return ery();
+        return GetMainFrameThisClass();
     }
     internal static AFX_MSGMAP* GetMessageMap(CMainFrame* frame)
     {
-        return dbz();
+        return GetMainFrameThisMessageMap();
     }
     internal static void SetFrameIcons(CMainFrame* frame, int bHiColorIcons)
     {
@@ -253,7 +253,7 @@ unsafe partial class Module1
         // give the small-icon size, matching the small-icon slot set next.
         icon = (HICON__*)LoadImageW((HINSTANCE__*)(*(int*)((nint)AfxGetModuleState() + 12)), (char*)(ushort)iconId, 1u, GetSystemMetrics(49), GetSystemMetrics(50), 0u);
         SetWindowIcon((CWnd*)((nint)frame + 10800), icon, 0);
-        eqr((CMDIFrameWndEx*)frame);
+        UpdateMDITabbedBarsIcons((CMDIFrameWndEx*)frame);
     }
     internal static void ResetFrameLayout(CMainFrame* frame)
     {
@@ -295,7 +295,7 @@ unsafe partial class Module1
     }
     internal static int ShowPopupToolbar(CMDIFrameWndEx* frame, CMFCPopupMenu* pMenuPane, uint uiToolbarID)
     {
-        eos((CFrameImpl*)((nint)frame + 788), pMenuPane, uiToolbarID);
+        OnShowCustomizePane((CFrameImpl*)((nint)frame + 788), pMenuPane, uiToolbarID);
         return 1;
     }
     internal static int GetFrameFlags(CMDIFrameWndEx* frame)
@@ -326,7 +326,7 @@ unsafe partial class Module1
         CMenu* subMenu;
         HMENU__* subMenuHandle;
         subMenuHandle = GetSubMenu((HMENU__*)(*(int*)((nint)menu + 4)), nPos);
-        subMenu = epw(subMenuHandle);
+        subMenu = MenuFromHandle(subMenuHandle);
         return subMenu;
     }
     internal static int LoadMenuResource(CMenu* menu, uint nIDResource)
@@ -338,7 +338,7 @@ unsafe partial class Module1
         resourceId = (ushort)nIDResource;
         instance = AfxFindResourceHandle((char*)resourceId, (char*)4);
         loadedMenu = LoadMenuW(instance, (char*)resourceId);
-        attached = epx(menu, loadedMenu);
+        attached = AttachMenu(menu, loadedMenu);
         return attached;
     }
     internal static int RedrawWindowRegion(CWnd* window, tagRECT* lpRectUpdate, CRgn* prgnUpdate, uint flags)
@@ -372,7 +372,7 @@ unsafe partial class Module1
         *(int*)((nint)list + 16) = 0;
         *(int*)((nint)list + 8) = 0;
         *(int*)((nint)list + 4) = 0;
-        ehk(*(int*)((nint)list + 20));
+        FreeDataChain(*(int*)((nint)list + 20));
         *(int*)((nint)list + 20) = 0;
     }
     internal static int TryAddUInt(uint* ptResult, uint tLeft, uint tRight)
@@ -484,7 +484,7 @@ unsafe partial class Module1
     internal static void LoadBitmapFromResource(ATL.CImage* image, HINSTANCE__* hInstance, char* pszResourceName)
     {
         *(int*)((nint)image + 4) = (int)LoadImageW(hInstance, pszResourceName, 0u, 0, 0, 8192u);
-        dek(image, ATL.CImage.DIBOrientation.DIBOR_DEFAULT);
+        UpdateBitmapInfo(image, ATL.CImage.DIBOrientation.DIBOR_DEFAULT);
     }
     internal static HBITMAP__* DetachBitmap(ATL.CImage* image)
     {
@@ -554,7 +554,7 @@ unsafe partial class Module1
     }
     internal static void SetCustomizeOptions(CMDIFrameWndEx* frame, int bEnable, uint uiCustomizeCmd, ATL.StringBuffer* strCustomizeLabel, uint uiViewToolbarsMenuEntryID, int bContextMenuShowsToolbarsOnly, int bViewMenuShowsToolbarsOnly)
     {
-        eqx((CDockingManager*)((nint)frame + 292), bEnable, uiCustomizeCmd, strCustomizeLabel, bContextMenuShowsToolbarsOnly);
+        EnablePaneContextMenu((CDockingManager*)((nint)frame + 292), bEnable, uiCustomizeCmd, strCustomizeLabel, bContextMenuShowsToolbarsOnly);
         *(int*)((nint)frame + 788 + 24) = (int)uiViewToolbarsMenuEntryID;
         *(int*)((nint)frame + 788 + 56) = bViewMenuShowsToolbarsOnly;
     }
@@ -571,7 +571,7 @@ unsafe partial class Module1
         {
             if (memory != null)
             {
-                document = dfa(memory);
+                document = ConstructBradetoDoc(memory);
             }
             else
             {
@@ -583,22 +583,22 @@ unsafe partial class Module1
         {
             if (!constructed)
             {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&bfc), (void*)memory);
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&FreeAllocation), (void*)memory);
             }
         }
         return (CObject*)document;
     }
     internal static CRuntimeClass* GetDocRuntimeClass()
     {
-        return dul();
+        return GetDocThisClass();
     }
     internal static AFX_MSGMAP* GetDocMessageMap(CBradetoDoc* document)
     {
-        return dez();
+        return GetDocThisMessageMap();
     }
-    internal static void InitFontDialog(CFontDialog* dialog)
+    internal static void DestroyFontDialog(CFontDialog* dialog)
     {
-        dgh((CCommonDialog*)dialog);
+        DestroyCommonDialog((CCommonDialog*)dialog);
     }
     /// <summary>
     /// The database must exist before the undo manager, which is built on it. Each failure returns
@@ -609,13 +609,13 @@ unsafe partial class Module1
     {
         DocumentData* data;
         data = (DocumentData*)((nint)document + 84);
-        SetHandleTarget(data, Grid.BradetoDbBase.CreateNew(ayp, true));
+        SetHandleTarget(data, Grid.BradetoDbBase.CreateNew(NewDocumentType, true));
         if (GetHandleTarget(data) == null)
         {
             return 0;
         }
         SetUndoTarget((UndoManagerSlot*)((nint)document + 88), new Grid.UndoManager(GetHandleTarget(data)));
-        if (dqz((CDocument*)document) == 0)
+        if (OnNewDocumentBase((CDocument*)document) == 0)
         {
             return 0;
         }
@@ -710,7 +710,7 @@ unsafe partial class Module1
     }
     internal static void ClearTree(NativeStd.nq* tree)
     {
-        dhi((NativeStd.no*)tree);
+        DestroyTree((NativeStd.no*)tree);
     }
     internal static KmUnits.IKmAppUnits* DetachAppUnits(di* holder)
     {
@@ -731,7 +731,7 @@ unsafe partial class Module1
         uint container;
         bool hasContainer;
         // Two iterators compare equal only when both have the same nonzero container and point at
-        // the same node. Otherwise dhz runs and the result is false.
+        // the same node. Otherwise ReportInvalidTreeIterator runs and the result is false.
         container = (uint)(*(int*)iterator);
         if (container == 0)
         {
@@ -748,7 +748,7 @@ unsafe partial class Module1
                 return *(int*)((nint)iterator + 4) == *(int*)((nint)_Right + 4);
             }
         }
-        dhz();
+        ReportInvalidTreeIterator();
         return false;
     }
     internal static void FreeMapStorage(NativeStd.ns* map)
@@ -774,7 +774,7 @@ unsafe partial class Module1
     internal static NativeStd.no.iterator* FindIterator(NativeStd.no* map, NativeStd.no.iterator* result, ATL.fj* _Keyval)
     {
         NativeStd.nu._Node* node;
-        node = dig(map, _Keyval);
+        node = LowerBoundNode(map, _Keyval);
         InitConstIterator((NativeStd.no.const_iterator*)result, node, map);
         return result;
     }
@@ -797,7 +797,7 @@ unsafe partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool IsStringLess(ATL.fj* str1, ATL.fj* str2)
     {
-        return esi(str1, edq((ATL.fi*)str2)) < 0;
+        return CompareStringT(str1, GetSimpleString((ATL.fi*)str2)) < 0;
     }
     internal static sbyte* GetNodeKeyPtr(NativeStd.nu._Node* _Pnode)
     {
@@ -817,7 +817,7 @@ unsafe partial class Module1
         *(int*)((nint)iterator + 4) = (int)_Pnode;
         if (_Plist == null)
         {
-            dhz();
+            ReportInvalidTreeIterator();
         }
         *(int*)iterator = *(int*)_Plist;
         return iterator;
@@ -856,7 +856,7 @@ unsafe partial class Module1
         NativeStd._Aux_cont* auxiliary;
         NativeStd._Aux_cont* pending;
         bool constructed = false;
-        memory = (void*)buw(1u, 0);
+        memory = (void*)AllocateAuxCont(1u, 0);
         pending = (NativeStd._Aux_cont*)memory;
         try
         {
@@ -883,7 +883,7 @@ unsafe partial class Module1
     }
     internal static void ReleaseKeyString(NativeStd.nu._Node* node)
     {
-        eds((ATL.fj*)((nint)node + 12));
+        DestroyStringT((ATL.fj*)((nint)node + 12));
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool BstrEquals(ATL.CComBSTR* bstr, ATL.CComBSTR* bstrSrc)
@@ -942,13 +942,13 @@ unsafe partial class Module1
         _bstr_t.Data_t* memory;
         bool constructed = false;
         // _com_issue_error runs before target is changed, so a failed allocation leaves target as
-        // it was. The new data is built before bld runs on target.
+        // it was. The new data is built before ReleaseBstr runs on target.
         memory = (_bstr_t.Data_t*)@new(12u);
         try
         {
             if (memory != null)
             {
-                data = bkx(memory, target, s);
+                data = InitDataBstrConcat(memory, target, s);
             }
             else
             {
@@ -967,7 +967,7 @@ unsafe partial class Module1
         {
             _com_issue_error(-2147024882);
         }
-        bld(target);
+        ReleaseBstr(target);
         *(int*)target = (int)data;
         return target;
     }
@@ -977,7 +977,7 @@ unsafe partial class Module1
         // same pointer.
         if (*(int*)((nint)data + 4) == 0)
         {
-            *(int*)((nint)data + 4) = (int)esj((char*)(*(int*)data));
+            *(int*)((nint)data + 4) = (int)ConvertBSTRToString((char*)(*(int*)data));
         }
         return (sbyte*)(*(int*)((nint)data + 4));
     }
@@ -985,7 +985,7 @@ unsafe partial class Module1
     {
         *(int*)((nint)data + 4) = 0;
         *(int*)((nint)data + 8) = 1;
-        *(int*)data = (int)esk(s);
+        *(int*)data = (int)ConvertStringToBSTR(s);
         return data;
     }
     internal static _bstr_t* AssignDataBstr(_bstr_t* target, sbyte* s)
@@ -1030,7 +1030,7 @@ unsafe partial class Module1
         {
             if (memory != null)
             {
-                view = dju(memory);
+                view = ConstructBradetoView(memory);
             }
             else
             {
@@ -1042,25 +1042,25 @@ unsafe partial class Module1
         {
             if (!constructed)
             {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&bfc), (void*)memory);
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&FreeAllocation), (void*)memory);
             }
         }
         return (CObject*)view;
     }
     internal static CRuntimeClass* GetViewRuntimeClass()
     {
-        return esx();
+        return GetViewThisClass();
     }
     internal static AFX_MSGMAP* GetViewMessageMap(CBradetoView* view)
     {
-        return djt();
+        return GetViewThisMessageMap();
     }
     internal static void DoViewDataExchange(CBradetoView* view, CDataExchange* pDX)
     {
     }
     internal static int PreCreateView(CBradetoView* view, tagCREATESTRUCTW* cs)
     {
-        return esr((Microsoft.VisualC.MFC.CWinFormsView*)view, cs);
+        return PreCreateWindowBase((Microsoft.VisualC.MFC.CWinFormsView*)view, cs);
     }
     internal static void OnViewUpdate(CBradetoView* view, CView* sender, int hint, CObject* hintObject)
     {

@@ -7,7 +7,7 @@ internal unsafe partial class Module1
 {
     internal static CWnd* activeTipWindow;
     internal static int* DefaultDockingFlagPtr;
-    internal static int ayp;
+    internal static int NewDocumentType;
     [DllImport("user32.dll", CallingConvention = CallingConvention.StdCall)]
     public static extern int SendMessageW(IntPtr hWnd, uint Msg, UIntPtr wParam, nint lParam);
     [DllImport("user32.dll", CallingConvention = CallingConvention.StdCall)]
@@ -319,8 +319,6 @@ internal unsafe partial class Module1
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.Cdecl)]
     public static extern NativeStd._Aux_cont* AllocateAuxContainer(uint count, int hint);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.Cdecl)]
-    public static extern NativeStd._Aux_cont* buw(uint count, int hint);
-    [DllImport("mfc90u.dll", CallingConvention = CallingConvention.Cdecl)]
     public static extern Point2D* AllocatePoints(uint count, int hint);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.Cdecl)]
     public static extern CCurvesView.Contour* AllocateContours(uint count, int hint);
@@ -423,71 +421,67 @@ internal unsafe partial class Module1
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.Cdecl)]
     public static extern void ThrowInvalidTaggedPointIterator();
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
-    public static extern void dus(ATL.StringBuffer* a, ATL.StringBuffer* b);
+    public static extern void CopyConstructString(ATL.StringBuffer* str, ATL.StringBuffer* source);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
-    public static extern void dur(ATL.StringBuffer* a);
+    public static extern void AddRefBstr(_bstr_t* bstr);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
-    public static extern void bkr(_bstr_t* a);
+    public static extern void ReleaseBstr(_bstr_t* bstr);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
-    public static extern void bld(_bstr_t* a);
-    [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
-    public static extern _bstr_t.Data_t* bkx(_bstr_t.Data_t* data, _bstr_t* s1, _bstr_t* s2);
+    public static extern _bstr_t.Data_t* InitDataBstrConcat(_bstr_t.Data_t* data, _bstr_t* s1, _bstr_t* s2);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.StdCall)]
-    public static extern sbyte* esj(char* pSrc);
+    public static extern sbyte* ConvertBSTRToString(char* pSrc);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.StdCall)]
-    public static extern char* esk(sbyte* pSrc);
+    public static extern char* ConvertStringToBSTR(sbyte* pSrc);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.StdCall)]
-    public static extern CRuntimeClass* ery();
+    public static extern CRuntimeClass* GetMainFrameThisClass();
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.StdCall)]
-    public static extern CRuntimeClass* dul();
+    public static extern CRuntimeClass* GetDocThisClass();
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.StdCall)]
-    public static extern CRuntimeClass* esx();
+    public static extern CRuntimeClass* GetViewThisClass();
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.StdCall)]
-    public static extern AFX_MSGMAP* dbz();
+    public static extern AFX_MSGMAP* GetMainFrameThisMessageMap();
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.StdCall)]
-    public static extern AFX_MSGMAP* dez();
+    public static extern AFX_MSGMAP* GetDocThisMessageMap();
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.StdCall)]
-    public static extern AFX_MSGMAP* djt();
+    public static extern AFX_MSGMAP* GetViewThisMessageMap();
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
     public static extern void eqq(CMDIFrameWndEx* frame);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
-    public static extern void eqr(CMDIFrameWndEx* frame);
+    public static extern void UpdateMDITabbedBarsIcons(CMDIFrameWndEx* frame);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
-    public static extern int eos(CFrameImpl* impl, CMFCPopupMenu* pMenuPane, uint uiToolbarID);
+    public static extern int OnShowCustomizePane(CFrameImpl* impl, CMFCPopupMenu* pMenuPane, uint uiToolbarID);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
-    public static extern void eqx(CDockingManager* manager, int bEnable, uint uiCustomizeCmd, ATL.StringBuffer* strCustomizeLabel, int bContextMenuShowsToolbarsOnly);
+    public static extern void EnablePaneContextMenu(CDockingManager* manager, int bEnable, uint uiCustomizeCmd, ATL.StringBuffer* strCustomizeLabel, int bContextMenuShowsToolbarsOnly);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.StdCall)]
-    public static extern CMenu* epw(HMENU__* hMenu);
+    public static extern CMenu* MenuFromHandle(HMENU__* hMenu);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
-    public static extern int epx(CMenu* menu, HMENU__* hMenu);
+    public static extern int AttachMenu(CMenu* menu, HMENU__* hMenu);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.StdCall)]
-    public static extern void ehk(int pBlocks);
+    public static extern void FreeDataChain(int pBlocks);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
-    public static extern void dek(ATL.CImage* image, ATL.CImage.DIBOrientation eOrientation);
+    public static extern void UpdateBitmapInfo(ATL.CImage* image, ATL.CImage.DIBOrientation eOrientation);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
-    public static extern CBradetoDoc* dfa(CBradetoDoc* document);
-    [DllImport("mfc90u.dll", CallingConvention = CallingConvention.StdCall)]
-    public static extern void bfc(void* p);
+    public static extern CBradetoDoc* ConstructBradetoDoc(CBradetoDoc* document);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
-    public static extern void dgh(CCommonDialog* dialog);
+    public static extern void DestroyCommonDialog(CCommonDialog* dialog);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
-    public static extern int dqz(CDocument* document);
+    public static extern int OnNewDocumentBase(CDocument* document);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
-    public static extern void dhi(NativeStd.no* tree);
+    public static extern void DestroyTree(NativeStd.no* tree);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.Cdecl)]
-    public static extern void dhz();
+    public static extern void ReportInvalidTreeIterator();
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
-    public static extern NativeStd.nu._Node* dig(NativeStd.no* tree, ATL.fj* keyval);
+    public static extern NativeStd.nu._Node* LowerBoundNode(NativeStd.no* tree, ATL.fj* keyval);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
-    public static extern int esi(ATL.fj* str, char* psz);
+    public static extern int CompareStringT(ATL.fj* str, char* psz);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
-    public static extern char* edq(ATL.fi* str);
+    public static extern char* GetSimpleString(ATL.fi* str);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
-    public static extern void eds(ATL.fj* str);
+    public static extern void DestroyStringT(ATL.fj* str);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
-    public static extern CBradetoView* dju(CBradetoView* view);
+    public static extern CBradetoView* ConstructBradetoView(CBradetoView* view);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
-    public static extern int esr(Microsoft.VisualC.MFC.CWinFormsView* view, tagCREATESTRUCTW* cs);
+    public static extern int PreCreateWindowBase(Microsoft.VisualC.MFC.CWinFormsView* view, tagCREATESTRUCTW* cs);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
     public static extern void dki(CBradetoView* view, uint nIDEvent, int bSet);
 }

@@ -17,13 +17,13 @@ namespace ATL
         [SpecialName]
         public unsafe static void CopyFrom(StringBuffer* a, StringBuffer* b)
         {
-            Module1.dus(a, b);
+            Module1.CopyConstructString(a, b);
         }
 
         [SpecialName]
         public unsafe static void Destroy(StringBuffer* a)
         {
-            Module1.dur(a);
+            Module1.DestroyString(a);
         }
     }
 }

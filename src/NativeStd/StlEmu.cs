@@ -12,13 +12,13 @@ internal partial struct _bstr_t
     public unsafe static void CopyFrom(_bstr_t* a, _bstr_t* b)
     {
         *(int*)a = *(int*)b;
-        Module1.bkr(a);
+        Module1.AddRefBstr(a);
     }
 
     [SpecialName]
     public unsafe static void Release(_bstr_t* a)
     {
-        Module1.bld(a);
+        Module1.ReleaseBstr(a);
     }
 }
 
