@@ -7,13 +7,13 @@ unsafe partial class Module1
     /// bytes in or at a heap block. Pointers are stored as 32-bit ints throughout, so this layout
     /// holds only in a 32-bit process.
     /// </summary>
-    internal static ATL.nh* InitFromAnsi(ATL.nh* buffer, sbyte* psz, uint nCodePage)
+    internal static ATL.CA2WEX* InitFromAnsi(ATL.CA2WEX* buffer, sbyte* psz, uint nCodePage)
     {
         *(int*)buffer = unchecked((int)((nint)buffer + 4));
         AssignFromAnsi(buffer, psz, nCodePage);
         return buffer;
     }
-    internal static void FreeAnsiBuffer(ATL.nh* buffer)
+    internal static void FreeAnsiBuffer(ATL.CA2WEX* buffer)
     {
         char* text = (char*)(*(int*)buffer);
         // Only a heap block is freed. The inline storage belongs to the buffer itself and must
@@ -58,7 +58,7 @@ unsafe partial class Module1
             }
         }
     }
-    internal static void AssignFromAnsi(ATL.nh* buffer, sbyte* psz, uint nCodePage)
+    internal static void AssignFromAnsi(ATL.CA2WEX* buffer, sbyte* psz, uint nCodePage)
     {
         int length;
         int converted;
@@ -357,15 +357,15 @@ unsafe partial class Module1
         previous = (HICON__*)SendMessageW((HWND__*)(*(int*)((nint)window + 32)), 128u, (uint)bBigIcon, (int)hIcon);
         return previous;
     }
-    internal static void ClearNodeList(hp* list)
+    internal static void ClearNodeList(CList* list)
     {
-        hp.CNode* node;
-        node = (hp.CNode*)(*(int*)((nint)list + 4));
+        CList.CNode* node;
+        node = (CList.CNode*)(*(int*)((nint)list + 4));
         if (node != null)
         {
             do
             {
-                node = (hp.CNode*)(*(int*)node);
+                node = (CList.CNode*)(*(int*)node);
             } while (node != null);
         }
         *(int*)((nint)list + 12) = 0;
@@ -399,15 +399,15 @@ unsafe partial class Module1
         }
         return sum;
     }
-    internal static void* AllocateFromAlloca(ATL._ATL_SAFE_ALLOCA_IMPL.fz* allocator, uint nRequestedSize)
+    internal static void* AllocateFromAlloca(ATL._ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager* allocator, uint nRequestedSize)
     {
         void* result;
         uint size;
-        ATL._ATL_SAFE_ALLOCA_IMPL.fz.CAtlSafeAllocBufferNode* node;
+        ATL._ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager.CAtlSafeAllocBufferNode* node;
         // Adds an 8-byte header used to chain the block into the allocator's list, checked for
         // overflow. The caller gets the memory just past the header.
         size = CheckedAddUInt(nRequestedSize, 8);
-        node = (ATL._ATL_SAFE_ALLOCA_IMPL.fz.CAtlSafeAllocBufferNode*)malloc(size);
+        node = (ATL._ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager.CAtlSafeAllocBufferNode*)malloc(size);
         if (node == null)
         {
             result = null;
@@ -708,11 +708,11 @@ unsafe partial class Module1
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
         return (Grid.UndoManager)handle.Target;
     }
-    internal static void ClearTree(NativeStd.nq* tree)
+    internal static void ClearTree(NativeStd.set* tree)
     {
-        DestroyTree((NativeStd.no*)tree);
+        DestroyTree((NativeStd._Tree*)tree);
     }
-    internal static KmUnits.IKmAppUnits* DetachAppUnits(di* holder)
+    internal static KmUnits.IKmAppUnits* DetachAppUnits(AppUnitsPtr* holder)
     {
         int units;
         // Moves ownership of the pointer to the caller and leaves the holder empty.
@@ -720,13 +720,13 @@ unsafe partial class Module1
         *(int*)holder = 0;
         return (KmUnits.IKmAppUnits*)units;
     }
-    internal static NativeStd.no.iterator* BeginIterator(NativeStd.no* map, NativeStd.no.iterator* result)
+    internal static NativeStd._Tree.iterator* BeginIterator(NativeStd._Tree* map, NativeStd._Tree.iterator* result)
     {
-        InitConstIterator((NativeStd.no.const_iterator*)result, (NativeStd.nu._Node*)(*(int*)((nint)map + 24)), map);
+        InitConstIterator((NativeStd._Tree.const_iterator*)result, (NativeStd._Tree_nod._Node*)(*(int*)((nint)map + 24)), map);
         return result;
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool IterEquals(NativeStd.no.const_iterator* iterator, NativeStd.no.const_iterator* _Right)
+    internal static bool IterEquals(NativeStd._Tree.const_iterator* iterator, NativeStd._Tree.const_iterator* _Right)
     {
         uint container;
         bool hasContainer;
@@ -751,67 +751,67 @@ unsafe partial class Module1
         ReportInvalidTreeIterator();
         return false;
     }
-    internal static void FreeMapStorage(NativeStd.ns* map)
+    internal static void FreeMapStorage(NativeStd._Tree_ptr* map)
     {
-        DeleteStorage((NativeStd.nu*)map);
+        DeleteStorage((NativeStd._Tree_nod*)map);
     }
-    internal static void DeleteStorage(NativeStd.nu* storage)
+    internal static void DeleteStorage(NativeStd._Tree_nod* storage)
     {
         delete((void*)(*(int*)storage));
     }
-    internal static sbyte* GetNodeValuePtr2(NativeStd.nu._Node* _Pnode)
+    internal static sbyte* GetNodeValuePtr2(NativeStd._Tree_nod._Node* _Pnode)
     {
         return (sbyte*)((nint)_Pnode + 17);
     }
-    internal static NativeStd.nu._Node** GetNodeHead(NativeStd.nu._Node* _Pnode)
+    internal static NativeStd._Tree_nod._Node** GetNodeHead(NativeStd._Tree_nod._Node* _Pnode)
     {
-        return (NativeStd.nu._Node**)_Pnode;
+        return (NativeStd._Tree_nod._Node**)_Pnode;
     }
-    internal static NativeStd.nu._Node** GetNodeRight(NativeStd.nu._Node* _Pnode)
+    internal static NativeStd._Tree_nod._Node** GetNodeRight(NativeStd._Tree_nod._Node* _Pnode)
     {
-        return (NativeStd.nu._Node**)((nint)_Pnode + 8);
+        return (NativeStd._Tree_nod._Node**)((nint)_Pnode + 8);
     }
-    internal static NativeStd.no.iterator* FindIterator(NativeStd.no* map, NativeStd.no.iterator* result, ATL.fj* _Keyval)
+    internal static NativeStd._Tree.iterator* FindIterator(NativeStd._Tree* map, NativeStd._Tree.iterator* result, ATL.CStringT* _Keyval)
     {
-        NativeStd.nu._Node* node;
+        NativeStd._Tree_nod._Node* node;
         node = LowerBoundNode(map, _Keyval);
-        InitConstIterator((NativeStd.no.const_iterator*)result, node, map);
+        InitConstIterator((NativeStd._Tree.const_iterator*)result, node, map);
         return result;
     }
-    internal static NativeStd.nu._Node** GetHeadLink(NativeStd.no* map)
+    internal static NativeStd._Tree_nod._Node** GetHeadLink(NativeStd._Tree* map)
     {
         // Returns the address of the link stored four bytes into the head node that map+24 points
         // to.
-        return (NativeStd.nu._Node**)(*(int*)((nint)map + 24) + 4);
+        return (NativeStd._Tree_nod._Node**)(*(int*)((nint)map + 24) + 4);
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool IsKeyLess(NativeStd.np* comparer, ATL.fj* _Left, ATL.fj* _Right)
+    internal static bool IsKeyLess(NativeStd.less* comparer, ATL.CStringT* _Left, ATL.CStringT* _Right)
     {
         return IsStringLess(_Left, _Right);
     }
-    internal static NativeStd.no.iterator* MakeIterator(NativeStd.no.iterator* iterator, NativeStd.nu._Node* _Pnode, NativeStd.no* _Plist)
+    internal static NativeStd._Tree.iterator* MakeIterator(NativeStd._Tree.iterator* iterator, NativeStd._Tree_nod._Node* _Pnode, NativeStd._Tree* _Plist)
     {
-        InitConstIterator((NativeStd.no.const_iterator*)iterator, _Pnode, _Plist);
+        InitConstIterator((NativeStd._Tree.const_iterator*)iterator, _Pnode, _Plist);
         return iterator;
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool IsStringLess(ATL.fj* str1, ATL.fj* str2)
+    internal static bool IsStringLess(ATL.CStringT* str1, ATL.CStringT* str2)
     {
-        return CompareStringT(str1, GetSimpleString((ATL.fi*)str2)) < 0;
+        return CompareStringT(str1, GetSimpleString((ATL.CSimpleStringT*)str2)) < 0;
     }
-    internal static sbyte* GetNodeKeyPtr(NativeStd.nu._Node* _Pnode)
+    internal static sbyte* GetNodeKeyPtr(NativeStd._Tree_nod._Node* _Pnode)
     {
         return (sbyte*)((nint)_Pnode + 16);
     }
-    internal static NativeStd.nu._Node** GetNodeParent(NativeStd.nu._Node* _Pnode)
+    internal static NativeStd._Tree_nod._Node** GetNodeParent(NativeStd._Tree_nod._Node* _Pnode)
     {
-        return (NativeStd.nu._Node**)((nint)_Pnode + 4);
+        return (NativeStd._Tree_nod._Node**)((nint)_Pnode + 4);
     }
-    internal static void FreeNodeBuffer(NativeStd.nx* allocator, NativeStd.nu._Node* _Ptr, uint __unnamed001)
+    internal static void FreeNodeBuffer(NativeStd.TreeNodeAllocator* allocator, NativeStd._Tree_nod._Node* _Ptr, uint __unnamed001)
     {
         delete((void*)_Ptr);
     }
-    internal static NativeStd.no.const_iterator* InitConstIterator(NativeStd.no.const_iterator* iterator, NativeStd.nu._Node* _Pnode, NativeStd.no* _Plist)
+    internal static NativeStd._Tree.const_iterator* InitConstIterator(NativeStd._Tree.const_iterator* iterator, NativeStd._Tree_nod._Node* _Pnode, NativeStd._Tree* _Plist)
     {
         *(int*)iterator = 0;
         *(int*)((nint)iterator + 4) = (int)_Pnode;
@@ -823,13 +823,13 @@ unsafe partial class Module1
         return iterator;
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool IterNotEquals(NativeStd.no.const_iterator* iterator, NativeStd.no.const_iterator* _Right)
+    internal static bool IterNotEquals(NativeStd._Tree.const_iterator* iterator, NativeStd._Tree.const_iterator* _Right)
     {
         return !IterEquals(iterator, _Right);
     }
-    internal static void ClearSubtree(NativeStd.no* tree, NativeStd.nu._Node* _Rootnode)
+    internal static void ClearSubtree(NativeStd._Tree* tree, NativeStd._Tree_nod._Node* _Rootnode)
     {
-        NativeStd.nu._Node* current;
+        NativeStd._Tree_nod._Node* current;
         current = _Rootnode;
         // Stops at any node whose byte at 17 is nonzero. The branch through the link at 8 is
         // cleared recursively, the walk continues through the link at 0, and each node's key
@@ -838,19 +838,19 @@ unsafe partial class Module1
         {
             do
             {
-                ClearSubtree(tree, (NativeStd.nu._Node*)(*(int*)((nint)current + 8)));
-                current = (NativeStd.nu._Node*)(*(int*)current);
+                ClearSubtree(tree, (NativeStd._Tree_nod._Node*)(*(int*)((nint)current + 8)));
+                current = (NativeStd._Tree_nod._Node*)(*(int*)current);
                 ReleaseKeyString(_Rootnode);
                 delete((void*)_Rootnode);
                 _Rootnode = current;
             } while (*(sbyte*)((nint)current + 17) == 0);
         }
     }
-    internal static void FreeNode(NativeStd.nx* allocator, NativeStd.nu._Node* _Ptr)
+    internal static void FreeNode(NativeStd.TreeNodeAllocator* allocator, NativeStd._Tree_nod._Node* _Ptr)
     {
         ReleaseKeyString(_Ptr);
     }
-    internal static NativeStd.nw* InitAuxContainer(NativeStd.nw* container, NativeStd.NativeValue* _Al)
+    internal static NativeStd._Container_base_aux_alloc_real* InitAuxContainer(NativeStd._Container_base_aux_alloc_real* container, NativeStd.NativeValue* _Al)
     {
         void* memory;
         NativeStd._Aux_cont* auxiliary;
@@ -881,9 +881,9 @@ unsafe partial class Module1
         *(int*)container = (int)auxiliary;
         return container;
     }
-    internal static void ReleaseKeyString(NativeStd.nu._Node* node)
+    internal static void ReleaseKeyString(NativeStd._Tree_nod._Node* node)
     {
-        DestroyStringT((ATL.fj*)((nint)node + 12));
+        DestroyStringT((ATL.CStringT*)((nint)node + 12));
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool BstrEquals(ATL.CComBSTR* bstr, ATL.CComBSTR* bstrSrc)
@@ -1158,7 +1158,7 @@ unsafe partial class Module1
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
         return (Grid.GridCtlHandler)handle.Target;
     }
-    internal static Microsoft.VisualC.MFC.CWinFormsEventsHelper GetEventsHelper(hn* slot)
+    internal static Microsoft.VisualC.MFC.CWinFormsEventsHelper GetEventsHelper(EventsHelperSlot* slot)
     {
         System.IntPtr pointer = new System.IntPtr(*(int*)slot);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;

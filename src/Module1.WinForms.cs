@@ -18,7 +18,7 @@ internal unsafe partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern void AfxThrowInvalidArgException();
 
-    internal unsafe static CWinFormsEventsHelper GetEventsHelper2(hn* a)
+    internal unsafe static CWinFormsEventsHelper GetEventsHelper2(EventsHelperSlot* a)
     {
         // Rebuilds the GCHandle from the int-sized slot at the start of a. The helper stays
         // reachable until that handle is freed.
@@ -33,17 +33,17 @@ internal unsafe partial class Module1
         // Both helper lookups read the handle slot at this fixed byte offset into the site, so the
         // offset must match the native layout.
         CWinFormsControlSite* ptr = (CWinFormsControlSite*)((byte*)a + 240);
-        result = GetEventsHelper((hn*)ptr)?.m_pControl;
+        result = GetEventsHelper((EventsHelperSlot*)ptr)?.m_pControl;
         // A missing helper or control is reported by throwing through AfxThrowInvalidArgException
         // rather than by returning null.
-        if (GetEventsHelper2((hn*)ptr) == null || result == null)
+        if (GetEventsHelper2((EventsHelperSlot*)ptr) == null || result == null)
         {
             AfxThrowInvalidArgException();
         }
         return result;
     }
 
-    internal unsafe static Control GetSiteControl(hl* a)
+    internal unsafe static Control GetSiteControl(CWinFormsControl* a)
     {
         // A zero site pointer at this offset gives null without throwing.
         CWinFormsControlSite* ptr = (CWinFormsControlSite*)*(int*)((byte*)a + 80);
@@ -59,7 +59,7 @@ internal unsafe partial class Module1
     {
     }
 
-    internal unsafe static ho* StoreTypeHandle(ho* a, Type t)
+    internal unsafe static TypeHandleSlot* StoreTypeHandle(TypeHandleSlot* a, Type t)
     {
         // A normal handle keeps t alive until FreeTypeHandle frees it. Pair each allocation with
         // exactly one free.
@@ -69,7 +69,7 @@ internal unsafe partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal unsafe static void FreeTypeHandle(ho* a)
+    internal unsafe static void FreeTypeHandle(TypeHandleSlot* a)
     {
         // The slot is zeroed after Free, so call this only once for each allocation.
         IntPtr intPtr = new IntPtr(*(int*)a);
@@ -78,13 +78,13 @@ internal unsafe partial class Module1
         *(int*)a = 0;
     }
 
-    internal unsafe static void ReleaseCWndSite(hl* a)
+    internal unsafe static void ReleaseCWndSite(CWinFormsControl* a)
     {
         DestroyCWnd((CWnd*)a);
     }
 
     [DebuggerStepThrough]
-    internal unsafe static hm* AllocEmptyHandle(hm* a)
+    internal unsafe static EmptyHandleSlot* AllocEmptyHandle(EmptyHandleSlot* a)
     {
         // A handle with a null target reserves the slot, and its Target can be set later.
         IntPtr nHist = (IntPtr)GCHandle.Alloc(null);
@@ -93,7 +93,7 @@ internal unsafe partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal unsafe static void FreeEmptyHandle(hm* a)
+    internal unsafe static void FreeEmptyHandle(EmptyHandleSlot* a)
     {
         IntPtr intPtr = new IntPtr(*(int*)a);
         GCHandle gCHandle = (GCHandle)intPtr;

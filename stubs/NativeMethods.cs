@@ -467,17 +467,17 @@ internal unsafe partial class Module1
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
     public static extern int OnNewDocumentBase(CDocument* document);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
-    public static extern void DestroyTree(NativeStd.no* tree);
+    public static extern void DestroyTree(NativeStd._Tree* tree);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.Cdecl)]
     public static extern void ReportInvalidTreeIterator();
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
-    public static extern NativeStd.nu._Node* LowerBoundNode(NativeStd.no* tree, ATL.fj* keyval);
+    public static extern NativeStd._Tree_nod._Node* LowerBoundNode(NativeStd._Tree* tree, ATL.CStringT* keyval);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
-    public static extern int CompareStringT(ATL.fj* str, char* psz);
+    public static extern int CompareStringT(ATL.CStringT* str, char* psz);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
-    public static extern char* GetSimpleString(ATL.fi* str);
+    public static extern char* GetSimpleString(ATL.CSimpleStringT* str);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
-    public static extern void DestroyStringT(ATL.fj* str);
+    public static extern void DestroyStringT(ATL.CStringT* str);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
     public static extern CBradetoView* ConstructBradetoView(CBradetoView* view);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]

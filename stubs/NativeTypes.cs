@@ -112,11 +112,10 @@ using System.Runtime.CompilerServices;
 [StructLayout(LayoutKind.Sequential, Size = 24), NativeCppClass] internal struct tagSAFEARRAY { }
 [StructLayout(LayoutKind.Sequential, Size = 48), NativeCppClass] internal struct tagTOOLINFOW { }
 [StructLayout(LayoutKind.Sequential, Size = 68), NativeCppClass] internal struct tagTVINSERTSTRUCTW { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] internal struct di { }
-[StructLayout(LayoutKind.Sequential, Size = 84), NativeCppClass] internal struct hl { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] internal struct hm { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] internal struct hn { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] internal struct ho { }
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] internal struct AppUnitsPtr { }
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] internal struct EmptyHandleSlot { }
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] internal struct EventsHelperSlot { }
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] internal struct TypeHandleSlot { }
 [StructLayout(LayoutKind.Sequential, Size = 132), NativeCppClass] internal struct CCurvesView { [StructLayout(LayoutKind.Sequential, Size = 72), NativeCppClass] internal struct Contour { } }
 [StructLayout(LayoutKind.Sequential, Size = 900), NativeCppClass] internal struct CFileView { [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct FileItem { } }
 [StructLayout(LayoutKind.Sequential, Size = 28), NativeCppClass] internal struct FileItemList { [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct const_iterator { } [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct iterator { } }
@@ -124,7 +123,7 @@ using System.Runtime.CompilerServices;
 [StructLayout(LayoutKind.Sequential, Size = 24), NativeCppClass] internal struct ListImpl { [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct ListIterator { } [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct ListNodeRef { } }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] internal struct ListNodeTraits { [StructLayout(LayoutKind.Sequential, Size = 24), NativeCppClass] internal struct _Node { } }
 [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] internal struct NodeListImpl { [StructLayout(LayoutKind.Sequential, Size = 28), NativeCppClass] internal struct _Node { } }
-[StructLayout(LayoutKind.Sequential, Size = 28), NativeCppClass] internal struct hp { [StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] internal struct CNode { } }
+[StructLayout(LayoutKind.Sequential, Size = 28), NativeCppClass] internal struct CList { [StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] internal struct CNode { } }
 [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] internal struct mi { public unsafe bool op_LessThan(mi b) { mi a = this; return *(int*)&a < *(int*)&b; } }
 internal partial struct _bstr_t { [StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] internal struct Data_t { } }
 [StructLayout(LayoutKind.Sequential, Size = 92, CharSet = CharSet.Unicode), NativeCppClass] internal unsafe struct tagLOGFONTW
@@ -170,24 +169,24 @@ namespace NativeStd
     [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] internal struct _Scalar_ptr_iterator_tag { }
     [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] internal struct forward_iterator_tag { }
     [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] internal struct random_access_iterator_tag { }
-    [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] internal struct np { }
-    [StructLayout(LayoutKind.Sequential, Size = 28), NativeCppClass] internal struct nq { }
-    [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] internal struct ns { }
-    [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] internal struct nw { }
-    [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] internal struct nx { }
-    [StructLayout(LayoutKind.Sequential, Size = 28), NativeCppClass] internal struct no { [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct const_iterator { } [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct iterator { } }
-    [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] internal struct nu { [StructLayout(LayoutKind.Sequential, Size = 20), NativeCppClass] internal struct _Node { } }
+    [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] internal struct less { }
+    [StructLayout(LayoutKind.Sequential, Size = 28), NativeCppClass] internal struct set { }
+    [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] internal struct _Tree_ptr { }
+    [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] internal struct _Container_base_aux_alloc_real { }
+    [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] internal struct TreeNodeAllocator { }
+    [StructLayout(LayoutKind.Sequential, Size = 28), NativeCppClass] internal struct _Tree { [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct const_iterator { } [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct iterator { } }
+    [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] internal struct _Tree_nod { [StructLayout(LayoutKind.Sequential, Size = 20), NativeCppClass] internal struct _Node { } }
 }
 namespace ATL
 {
     [StructLayout(LayoutKind.Sequential, Size = 132), NativeCppClass] internal struct AnsiString { }
     [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] internal struct CComBSTR { }
-    [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] internal struct fi { }
-    [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] internal struct fj { }
-    [StructLayout(LayoutKind.Sequential, Size = 260), NativeCppClass] internal struct nh { }
+    [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] internal struct CSimpleStringT { }
+    [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] internal struct CStringT { }
+    [StructLayout(LayoutKind.Sequential, Size = 260), NativeCppClass] internal struct CA2WEX { }
     [StructLayout(LayoutKind.Sequential, Size = 36), NativeCppClass] internal struct CImage { [StructLayout(LayoutKind.Sequential, Size = 32), NativeCppClass] internal struct CInitGDIPlus { } internal enum DIBOrientation { DIBOR_DEFAULT } }
 }
-namespace ATL._ATL_SAFE_ALLOCA_IMPL { [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] internal struct fz { [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct CAtlSafeAllocBufferNode { } } }
+namespace ATL._ATL_SAFE_ALLOCA_IMPL { [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] internal struct CAtlSafeAllocBufferManager { [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct CAtlSafeAllocBufferNode { } } }
 namespace Gdiplus
 {
     internal enum Status { Ok }
@@ -198,6 +197,7 @@ namespace Gdiplus
 namespace KmUnits { [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] internal struct IKmAppUnits { } }
 namespace Microsoft.VisualC.MFC
 {
+    [StructLayout(LayoutKind.Sequential, Size = 84), NativeCppClass] internal struct CWinFormsControl { }
     [StructLayout(LayoutKind.Sequential, Size = 244), NativeCppClass] internal struct CWinFormsControlSite { }
     [StructLayout(LayoutKind.Sequential, Size = 84), NativeCppClass] internal struct CWinFormsView { }
     public class CWinFormsEventsHelper { public System.Windows.Forms.Control m_pControl; }
