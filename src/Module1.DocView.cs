@@ -229,7 +229,7 @@ unsafe partial class Module1
         }
         ThrowIfFailed(unchecked((int)hresult));
     }
-    internal static CRuntimeClass* GetRuntimeClass3()
+    internal static CRuntimeClass* GetMainFrameRuntimeClass()
     {
         return GetMainFrameThisClass();
     }
@@ -720,7 +720,7 @@ unsafe partial class Module1
         *(int*)holder = 0;
         return (KmUnits.IKmAppUnits*)units;
     }
-    internal static NativeStd._Tree.iterator* BeginIterator(NativeStd._Tree* map, NativeStd._Tree.iterator* result)
+    internal static NativeStd._Tree.iterator* EndIterator(NativeStd._Tree* map, NativeStd._Tree.iterator* result)
     {
         InitConstIterator((NativeStd._Tree.const_iterator*)result, (NativeStd._Tree_nod._Node*)(*(int*)((nint)map + 24)), map);
         return result;
@@ -759,11 +759,11 @@ unsafe partial class Module1
     {
         delete((void*)(*(int*)storage));
     }
-    internal static sbyte* GetNodeValuePtr2(NativeStd._Tree_nod._Node* _Pnode)
+    internal static sbyte* GetNodeIsNil(NativeStd._Tree_nod._Node* _Pnode)
     {
         return (sbyte*)((nint)_Pnode + 17);
     }
-    internal static NativeStd._Tree_nod._Node** GetNodeHead(NativeStd._Tree_nod._Node* _Pnode)
+    internal static NativeStd._Tree_nod._Node** GetNodeLeft(NativeStd._Tree_nod._Node* _Pnode)
     {
         return (NativeStd._Tree_nod._Node**)_Pnode;
     }
@@ -799,7 +799,7 @@ unsafe partial class Module1
     {
         return CompareStringT(str1, GetSimpleString((ATL.CSimpleStringT*)str2)) < 0;
     }
-    internal static sbyte* GetNodeKeyPtr(NativeStd._Tree_nod._Node* _Pnode)
+    internal static sbyte* GetNodeColor(NativeStd._Tree_nod._Node* _Pnode)
     {
         return (sbyte*)((nint)_Pnode + 16);
     }

@@ -18,15 +18,6 @@ internal unsafe partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern void AfxThrowInvalidArgException();
 
-    internal unsafe static CWinFormsEventsHelper GetEventsHelper2(EventsHelperSlot* a)
-    {
-        // Rebuilds the GCHandle from the int-sized slot at the start of a. The helper stays
-        // reachable until that handle is freed.
-        IntPtr intPtr = new IntPtr(*(int*)a);
-        GCHandle gCHandle = (GCHandle)intPtr;
-        return (CWinFormsEventsHelper)gCHandle.Target;
-    }
-
     internal unsafe static Control GetControlFromSite(CWinFormsControlSite* a)
     {
         Control result = default(Control);
@@ -36,7 +27,7 @@ internal unsafe partial class Module1
         result = GetEventsHelper((EventsHelperSlot*)ptr)?.m_pControl;
         // A missing helper or control is reported by throwing through AfxThrowInvalidArgException
         // rather than by returning null.
-        if (GetEventsHelper2((EventsHelperSlot*)ptr) == null || result == null)
+        if (GetEventsHelper((EventsHelperSlot*)ptr) == null || result == null)
         {
             AfxThrowInvalidArgException();
         }
@@ -63,8 +54,8 @@ internal unsafe partial class Module1
     {
         // A normal handle keeps t alive until FreeTypeHandle frees it. Pair each allocation with
         // exactly one free.
-        IntPtr nHist = (IntPtr)GCHandle.Alloc(t);
-        *(int*)a = (int)nHist.ToPointer();
+        IntPtr handle = (IntPtr)GCHandle.Alloc(t);
+        *(int*)a = (int)handle.ToPointer();
         return a;
     }
 
@@ -87,8 +78,8 @@ internal unsafe partial class Module1
     internal unsafe static EmptyHandleSlot* AllocEmptyHandle(EmptyHandleSlot* a)
     {
         // A handle with a null target reserves the slot, and its Target can be set later.
-        IntPtr nHist = (IntPtr)GCHandle.Alloc(null);
-        *(int*)a = (int)nHist.ToPointer();
+        IntPtr handle = (IntPtr)GCHandle.Alloc(null);
+        *(int*)a = (int)handle.ToPointer();
         return a;
     }
 
