@@ -379,7 +379,7 @@ unsafe partial class Module1
     {
         // Tests for overflow without wrapping. For example, tLeft 0xFFFFFFF0 leaves room for 15,
         // so tRight 0x20 is rejected with E_INVALIDARG and *ptResult is left untouched.
-        if (4294967295 - tLeft < tRight)
+        if (uint.MaxValue - tLeft < tRight)
         {
             return -2147024809;
         }
@@ -389,7 +389,7 @@ unsafe partial class Module1
     internal static uint CheckedAddUInt(uint tLeft, uint tRight)
     {
         uint sum = 0;
-        if (4294967295 - tLeft >= tRight)
+        if (uint.MaxValue - tLeft >= tRight)
         {
             sum = tLeft + tRight;
         }
@@ -729,19 +729,10 @@ unsafe partial class Module1
     internal static bool IterEquals(NativeStd._Tree.const_iterator* iterator, NativeStd._Tree.const_iterator* _Right)
     {
         uint container;
-        bool hasContainer;
         // Two iterators compare equal only when both have the same nonzero container and point at
         // the same node. Otherwise ReportInvalidTreeIterator runs and the result is false.
         container = (uint)(*(int*)iterator);
-        if (container == 0)
-        {
-            hasContainer = false;
-        }
-        else
-        {
-            hasContainer = true;
-        }
-        if (hasContainer != false)
+        if (container != 0)
         {
             if ((int)container == *(int*)_Right)
             {
@@ -895,9 +886,7 @@ unsafe partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool BstrNotEquals(ATL.CComBSTR* bstr, ATL.CComBSTR* bstrSrc)
     {
-        int equal;
-        equal = BstrEquals(bstr, bstrSrc) ? 1 : 0;
-        return equal == 0;
+        return !BstrEquals(bstr, bstrSrc);
     }
     internal static int CheckedAddU32(uint uAugend, uint uAddend, uint* puResult)
     {
@@ -925,7 +914,7 @@ unsafe partial class Module1
         // The product is formed in 64 bits so it cannot wrap. For example, 65536 * 65536 =
         // 4294967296, which exceeds the 32-bit range and returns -1.
         product = (ulong)uMultiplicand * (ulong)uMultiplier;
-        if (product <= 4294967295)
+        if (product <= uint.MaxValue)
         {
             *(int*)puResult = unchecked((int)product);
             result = 0;

@@ -10,7 +10,7 @@ namespace Microsoft.VisualC.MFC
         /// </summary>
         private unsafe HWND__* m_hWnd;
 
-        public virtual unsafe IntPtr Handle => (IntPtr)(void*)m_hWnd;
+        public virtual unsafe IntPtr Handle => (IntPtr)m_hWnd;
 
         public unsafe CWin32Window(HWND__* hWnd)
         {
