@@ -1,4 +1,4 @@
-using Grid = Bradeto;
+using Bradeto;
 
 unsafe partial class Module1
 {
@@ -609,12 +609,12 @@ unsafe partial class Module1
     {
         DocumentData* data;
         data = (DocumentData*)((nint)document + 84);
-        SetHandleTarget(data, Grid.BradetoDbBase.CreateNew(NewDocumentType, true));
+        SetHandleTarget(data, BradetoDbBase.CreateNew(NewDocumentType, true));
         if (GetHandleTarget(data) == null)
         {
             return 0;
         }
-        SetUndoTarget((UndoManagerSlot*)((nint)document + 88), new Grid.UndoManager(GetHandleTarget(data)));
+        SetUndoTarget((UndoManagerSlot*)((nint)document + 88), new UndoManager(GetHandleTarget(data)));
         if (OnNewDocumentBase((CDocument*)document) == 0)
         {
             return 0;
@@ -665,18 +665,18 @@ unsafe partial class Module1
         *(int*)slot = 0;
     }
     [System.Diagnostics.DebuggerStepThrough]
-    internal static DocumentData* SetHandleTarget(DocumentData* slot, Grid.BradetoDbBase target)
+    internal static DocumentData* SetHandleTarget(DocumentData* slot, BradetoDbBase target)
     {
         System.IntPtr pointer = new System.IntPtr(*(int*)slot);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
         handle.Target = target;
         return slot;
     }
-    internal static Grid.BradetoDbBase GetHandleTarget(DocumentData* slot)
+    internal static BradetoDbBase GetHandleTarget(DocumentData* slot)
     {
         System.IntPtr pointer = new System.IntPtr(*(int*)slot);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
-        return (Grid.BradetoDbBase)handle.Target;
+        return (BradetoDbBase)handle.Target;
     }
     [System.Diagnostics.DebuggerStepThrough]
     internal static UndoManagerSlot* AllocUndoHandle(UndoManagerSlot* slot)
@@ -695,18 +695,18 @@ unsafe partial class Module1
         *(int*)slot = 0;
     }
     [System.Diagnostics.DebuggerStepThrough]
-    internal static UndoManagerSlot* SetUndoTarget(UndoManagerSlot* slot, Grid.UndoManager target)
+    internal static UndoManagerSlot* SetUndoTarget(UndoManagerSlot* slot, UndoManager target)
     {
         System.IntPtr pointer = new System.IntPtr(*(int*)slot);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
         handle.Target = target;
         return slot;
     }
-    internal static Grid.UndoManager GetUndoTarget(UndoManagerSlot* slot)
+    internal static UndoManager GetUndoTarget(UndoManagerSlot* slot)
     {
         System.IntPtr pointer = new System.IntPtr(*(int*)slot);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
-        return (Grid.UndoManager)handle.Target;
+        return (UndoManager)handle.Target;
     }
     internal static void ClearTree(NativeStd.set* tree)
     {
@@ -1054,7 +1054,7 @@ unsafe partial class Module1
     internal static void OnViewUpdate(CBradetoView* view, CView* sender, int hint, CObject* hintObject)
     {
         GridHandlerSlot* slot;
-        Grid.TableEnum mode;
+        TableEnum mode;
         if (hint == 7)
         {
             // The grid handler's handle sits at offset 180 of the view. Re-applying the current
@@ -1090,11 +1090,11 @@ unsafe partial class Module1
             slot = (GridHandlerSlot*)((nint)view + 180);
             // The materials table is reloaded in full, while the combinations table only
             // refreshes. Any other mode ignores this hint.
-            if (GetHandleGridCtlHandler(slot).eMode == Grid.TableEnum.kMats)
+            if (GetHandleGridCtlHandler(slot).eMode == TableEnum.kMats)
             {
                 GetHandleGridCtlHandler(slot).SetMode(GetHandleGridCtlHandler(slot).eMode);
             }
-            else if (GetHandleGridCtlHandler(slot).eMode == Grid.TableEnum.kCombs)
+            else if (GetHandleGridCtlHandler(slot).eMode == TableEnum.kCombs)
             {
                 GetHandleGridCtlHandler(slot).Refresh();
             }
@@ -1134,18 +1134,18 @@ unsafe partial class Module1
         *(int*)slot = 0;
     }
     [System.Diagnostics.DebuggerStepThrough]
-    internal static GridHandlerSlot* SetGridHandler(GridHandlerSlot* slot, Grid.GridCtlHandler target)
+    internal static GridHandlerSlot* SetGridHandler(GridHandlerSlot* slot, GridCtlHandler target)
     {
         System.IntPtr pointer = new System.IntPtr(*(int*)slot);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
         handle.Target = target;
         return slot;
     }
-    internal static Grid.GridCtlHandler GetGridHandler(GridHandlerSlot* slot)
+    internal static GridCtlHandler GetGridHandler(GridHandlerSlot* slot)
     {
         System.IntPtr pointer = new System.IntPtr(*(int*)slot);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
-        return (Grid.GridCtlHandler)handle.Target;
+        return (GridCtlHandler)handle.Target;
     }
     internal static Microsoft.VisualC.MFC.CWinFormsEventsHelper GetEventsHelper(EventsHelperSlot* slot)
     {
