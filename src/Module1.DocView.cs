@@ -1,4 +1,4 @@
-using Grid = Bradeto;
+using Bradeto;
 
 unsafe partial class Module1
 {
@@ -7,13 +7,13 @@ unsafe partial class Module1
     /// bytes in or at a heap block. Pointers are stored as 32-bit ints throughout, so this layout
     /// holds only in a 32-bit process.
     /// </summary>
-    internal static ATL.nh* InitFromAnsi(ATL.nh* buffer, sbyte* psz, uint nCodePage)
+    internal static ATL.CA2WEX* InitFromAnsi(ATL.CA2WEX* buffer, sbyte* psz, uint nCodePage)
     {
         *(int*)buffer = unchecked((int)((nint)buffer + 4));
         AssignFromAnsi(buffer, psz, nCodePage);
         return buffer;
     }
-    internal static void FreeAnsiBuffer(ATL.nh* buffer)
+    internal static void FreeAnsiBuffer(ATL.CA2WEX* buffer)
     {
         char* text = (char*)(*(int*)buffer);
         // Only a heap block is freed. The inline storage belongs to the buffer itself and must
@@ -58,7 +58,7 @@ unsafe partial class Module1
             }
         }
     }
-    internal static void AssignFromAnsi(ATL.nh* buffer, sbyte* psz, uint nCodePage)
+    internal static void AssignFromAnsi(ATL.CA2WEX* buffer, sbyte* psz, uint nCodePage)
     {
         int length;
         int converted;
@@ -229,13 +229,13 @@ unsafe partial class Module1
         }
         ThrowIfFailed(unchecked((int)hresult));
     }
-    internal static CRuntimeClass* GetRuntimeClass3()
+    internal static CRuntimeClass* GetMainFrameRuntimeClass()
     {
-        return ery();
+        return GetMainFrameThisClass();
     }
     internal static AFX_MSGMAP* GetMessageMap(CMainFrame* frame)
     {
-        return dbz();
+        return GetMainFrameThisMessageMap();
     }
     internal static void SetFrameIcons(CMainFrame* frame, int bHiColorIcons)
     {
@@ -253,7 +253,7 @@ unsafe partial class Module1
         // give the small-icon size, matching the small-icon slot set next.
         icon = (HICON__*)LoadImageW((HINSTANCE__*)(*(int*)((nint)AfxGetModuleState() + 12)), (char*)(ushort)iconId, 1u, GetSystemMetrics(49), GetSystemMetrics(50), 0u);
         SetWindowIcon((CWnd*)((nint)frame + 10800), icon, 0);
-        eqr((CMDIFrameWndEx*)frame);
+        UpdateMDITabbedBarsIcons((CMDIFrameWndEx*)frame);
     }
     internal static void ResetFrameLayout(CMainFrame* frame)
     {
@@ -295,7 +295,7 @@ unsafe partial class Module1
     }
     internal static int ShowPopupToolbar(CMDIFrameWndEx* frame, CMFCPopupMenu* pMenuPane, uint uiToolbarID)
     {
-        eos((CFrameImpl*)((nint)frame + 788), pMenuPane, uiToolbarID);
+        OnShowCustomizePane((CFrameImpl*)((nint)frame + 788), pMenuPane, uiToolbarID);
         return 1;
     }
     internal static int GetFrameFlags(CMDIFrameWndEx* frame)
@@ -326,7 +326,7 @@ unsafe partial class Module1
         CMenu* subMenu;
         HMENU__* subMenuHandle;
         subMenuHandle = GetSubMenu((HMENU__*)(*(int*)((nint)menu + 4)), nPos);
-        subMenu = epw(subMenuHandle);
+        subMenu = MenuFromHandle(subMenuHandle);
         return subMenu;
     }
     internal static int LoadMenuResource(CMenu* menu, uint nIDResource)
@@ -338,7 +338,7 @@ unsafe partial class Module1
         resourceId = (ushort)nIDResource;
         instance = AfxFindResourceHandle((char*)resourceId, (char*)4);
         loadedMenu = LoadMenuW(instance, (char*)resourceId);
-        attached = epx(menu, loadedMenu);
+        attached = AttachMenu(menu, loadedMenu);
         return attached;
     }
     internal static int RedrawWindowRegion(CWnd* window, tagRECT* lpRectUpdate, CRgn* prgnUpdate, uint flags)
@@ -357,29 +357,29 @@ unsafe partial class Module1
         previous = (HICON__*)SendMessageW((HWND__*)(*(int*)((nint)window + 32)), 128u, (uint)bBigIcon, (int)hIcon);
         return previous;
     }
-    internal static void ClearNodeList(hp* list)
+    internal static void ClearNodeList(CList* list)
     {
-        hp.CNode* node;
-        node = (hp.CNode*)(*(int*)((nint)list + 4));
+        CList.CNode* node;
+        node = (CList.CNode*)(*(int*)((nint)list + 4));
         if (node != null)
         {
             do
             {
-                node = (hp.CNode*)(*(int*)node);
+                node = (CList.CNode*)(*(int*)node);
             } while (node != null);
         }
         *(int*)((nint)list + 12) = 0;
         *(int*)((nint)list + 16) = 0;
         *(int*)((nint)list + 8) = 0;
         *(int*)((nint)list + 4) = 0;
-        ehk(*(int*)((nint)list + 20));
+        FreeDataChain(*(int*)((nint)list + 20));
         *(int*)((nint)list + 20) = 0;
     }
     internal static int TryAddUInt(uint* ptResult, uint tLeft, uint tRight)
     {
         // Tests for overflow without wrapping. For example, tLeft 0xFFFFFFF0 leaves room for 15,
         // so tRight 0x20 is rejected with E_INVALIDARG and *ptResult is left untouched.
-        if (4294967295 - tLeft < tRight)
+        if (uint.MaxValue - tLeft < tRight)
         {
             return -2147024809;
         }
@@ -389,7 +389,7 @@ unsafe partial class Module1
     internal static uint CheckedAddUInt(uint tLeft, uint tRight)
     {
         uint sum = 0;
-        if (4294967295 - tLeft >= tRight)
+        if (uint.MaxValue - tLeft >= tRight)
         {
             sum = tLeft + tRight;
         }
@@ -399,15 +399,15 @@ unsafe partial class Module1
         }
         return sum;
     }
-    internal static void* AllocateFromAlloca(ATL._ATL_SAFE_ALLOCA_IMPL.fz* allocator, uint nRequestedSize)
+    internal static void* AllocateFromAlloca(ATL._ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager* allocator, uint nRequestedSize)
     {
         void* result;
         uint size;
-        ATL._ATL_SAFE_ALLOCA_IMPL.fz.CAtlSafeAllocBufferNode* node;
+        ATL._ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager.CAtlSafeAllocBufferNode* node;
         // Adds an 8-byte header used to chain the block into the allocator's list, checked for
         // overflow. The caller gets the memory just past the header.
         size = CheckedAddUInt(nRequestedSize, 8);
-        node = (ATL._ATL_SAFE_ALLOCA_IMPL.fz.CAtlSafeAllocBufferNode*)malloc(size);
+        node = (ATL._ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager.CAtlSafeAllocBufferNode*)malloc(size);
         if (node == null)
         {
             result = null;
@@ -484,7 +484,7 @@ unsafe partial class Module1
     internal static void LoadBitmapFromResource(ATL.CImage* image, HINSTANCE__* hInstance, char* pszResourceName)
     {
         *(int*)((nint)image + 4) = (int)LoadImageW(hInstance, pszResourceName, 0u, 0, 0, 8192u);
-        dek(image, ATL.CImage.DIBOrientation.DIBOR_DEFAULT);
+        UpdateBitmapInfo(image, ATL.CImage.DIBOrientation.DIBOR_DEFAULT);
     }
     internal static HBITMAP__* DetachBitmap(ATL.CImage* image)
     {
@@ -554,7 +554,7 @@ unsafe partial class Module1
     }
     internal static void SetCustomizeOptions(CMDIFrameWndEx* frame, int bEnable, uint uiCustomizeCmd, ATL.StringBuffer* strCustomizeLabel, uint uiViewToolbarsMenuEntryID, int bContextMenuShowsToolbarsOnly, int bViewMenuShowsToolbarsOnly)
     {
-        eqx((CDockingManager*)((nint)frame + 292), bEnable, uiCustomizeCmd, strCustomizeLabel, bContextMenuShowsToolbarsOnly);
+        EnablePaneContextMenu((CDockingManager*)((nint)frame + 292), bEnable, uiCustomizeCmd, strCustomizeLabel, bContextMenuShowsToolbarsOnly);
         *(int*)((nint)frame + 788 + 24) = (int)uiViewToolbarsMenuEntryID;
         *(int*)((nint)frame + 788 + 56) = bViewMenuShowsToolbarsOnly;
     }
@@ -571,7 +571,7 @@ unsafe partial class Module1
         {
             if (memory != null)
             {
-                document = dfa(memory);
+                document = ConstructBradetoDoc(memory);
             }
             else
             {
@@ -583,22 +583,22 @@ unsafe partial class Module1
         {
             if (!constructed)
             {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&bfc), (void*)memory);
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&FreeAllocation), (void*)memory);
             }
         }
         return (CObject*)document;
     }
     internal static CRuntimeClass* GetDocRuntimeClass()
     {
-        return dul();
+        return GetDocThisClass();
     }
     internal static AFX_MSGMAP* GetDocMessageMap(CBradetoDoc* document)
     {
-        return dez();
+        return GetDocThisMessageMap();
     }
-    internal static void InitFontDialog(CFontDialog* dialog)
+    internal static void DestroyFontDialog(CFontDialog* dialog)
     {
-        dgh((CCommonDialog*)dialog);
+        DestroyCommonDialog((CCommonDialog*)dialog);
     }
     /// <summary>
     /// The database must exist before the undo manager, which is built on it. Each failure returns
@@ -609,13 +609,13 @@ unsafe partial class Module1
     {
         DocumentData* data;
         data = (DocumentData*)((nint)document + 84);
-        SetHandleTarget(data, Grid.BradetoDbBase.CreateNew(ayp, true));
+        SetHandleTarget(data, BradetoDbBase.CreateNew(NewDocumentType, true));
         if (GetHandleTarget(data) == null)
         {
             return 0;
         }
-        SetUndoTarget((UndoManagerSlot*)((nint)document + 88), new Grid.UndoManager(GetHandleTarget(data)));
-        if (dqz((CDocument*)document) == 0)
+        SetUndoTarget((UndoManagerSlot*)((nint)document + 88), new UndoManager(GetHandleTarget(data)));
+        if (OnNewDocumentBase((CDocument*)document) == 0)
         {
             return 0;
         }
@@ -665,18 +665,18 @@ unsafe partial class Module1
         *(int*)slot = 0;
     }
     [System.Diagnostics.DebuggerStepThrough]
-    internal static DocumentData* SetHandleTarget(DocumentData* slot, Grid.BradetoDbBase target)
+    internal static DocumentData* SetHandleTarget(DocumentData* slot, BradetoDbBase target)
     {
         System.IntPtr pointer = new System.IntPtr(*(int*)slot);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
         handle.Target = target;
         return slot;
     }
-    internal static Grid.BradetoDbBase GetHandleTarget(DocumentData* slot)
+    internal static BradetoDbBase GetHandleTarget(DocumentData* slot)
     {
         System.IntPtr pointer = new System.IntPtr(*(int*)slot);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
-        return (Grid.BradetoDbBase)handle.Target;
+        return (BradetoDbBase)handle.Target;
     }
     [System.Diagnostics.DebuggerStepThrough]
     internal static UndoManagerSlot* AllocUndoHandle(UndoManagerSlot* slot)
@@ -695,24 +695,24 @@ unsafe partial class Module1
         *(int*)slot = 0;
     }
     [System.Diagnostics.DebuggerStepThrough]
-    internal static UndoManagerSlot* SetUndoTarget(UndoManagerSlot* slot, Grid.UndoManager target)
+    internal static UndoManagerSlot* SetUndoTarget(UndoManagerSlot* slot, UndoManager target)
     {
         System.IntPtr pointer = new System.IntPtr(*(int*)slot);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
         handle.Target = target;
         return slot;
     }
-    internal static Grid.UndoManager GetUndoTarget(UndoManagerSlot* slot)
+    internal static UndoManager GetUndoTarget(UndoManagerSlot* slot)
     {
         System.IntPtr pointer = new System.IntPtr(*(int*)slot);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
-        return (Grid.UndoManager)handle.Target;
+        return (UndoManager)handle.Target;
     }
-    internal static void ClearTree(NativeStd.nq* tree)
+    internal static void ClearTree(NativeStd.set* tree)
     {
-        dhi((NativeStd.no*)tree);
+        DestroyTree((NativeStd._Tree*)tree);
     }
-    internal static KmUnits.IKmAppUnits* DetachAppUnits(di* holder)
+    internal static KmUnits.IKmAppUnits* DetachAppUnits(AppUnitsPtr* holder)
     {
         int units;
         // Moves ownership of the pointer to the caller and leaves the holder empty.
@@ -720,116 +720,107 @@ unsafe partial class Module1
         *(int*)holder = 0;
         return (KmUnits.IKmAppUnits*)units;
     }
-    internal static NativeStd.no.iterator* BeginIterator(NativeStd.no* map, NativeStd.no.iterator* result)
+    internal static NativeStd._Tree.iterator* EndIterator(NativeStd._Tree* map, NativeStd._Tree.iterator* result)
     {
-        InitConstIterator((NativeStd.no.const_iterator*)result, (NativeStd.nu._Node*)(*(int*)((nint)map + 24)), map);
+        InitConstIterator((NativeStd._Tree.const_iterator*)result, (NativeStd._Tree_nod._Node*)(*(int*)((nint)map + 24)), map);
         return result;
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool IterEquals(NativeStd.no.const_iterator* iterator, NativeStd.no.const_iterator* _Right)
+    internal static bool IterEquals(NativeStd._Tree.const_iterator* iterator, NativeStd._Tree.const_iterator* _Right)
     {
         uint container;
-        bool hasContainer;
         // Two iterators compare equal only when both have the same nonzero container and point at
-        // the same node. Otherwise dhz runs and the result is false.
+        // the same node. Otherwise ReportInvalidTreeIterator runs and the result is false.
         container = (uint)(*(int*)iterator);
-        if (container == 0)
-        {
-            hasContainer = false;
-        }
-        else
-        {
-            hasContainer = true;
-        }
-        if (hasContainer != false)
+        if (container != 0)
         {
             if ((int)container == *(int*)_Right)
             {
                 return *(int*)((nint)iterator + 4) == *(int*)((nint)_Right + 4);
             }
         }
-        dhz();
+        ReportInvalidTreeIterator();
         return false;
     }
-    internal static void FreeMapStorage(NativeStd.ns* map)
+    internal static void FreeMapStorage(NativeStd._Tree_ptr* map)
     {
-        DeleteStorage((NativeStd.nu*)map);
+        DeleteStorage((NativeStd._Tree_nod*)map);
     }
-    internal static void DeleteStorage(NativeStd.nu* storage)
+    internal static void DeleteStorage(NativeStd._Tree_nod* storage)
     {
         delete((void*)(*(int*)storage));
     }
-    internal static sbyte* GetNodeValuePtr2(NativeStd.nu._Node* _Pnode)
+    internal static sbyte* GetNodeIsNil(NativeStd._Tree_nod._Node* _Pnode)
     {
         return (sbyte*)((nint)_Pnode + 17);
     }
-    internal static NativeStd.nu._Node** GetNodeHead(NativeStd.nu._Node* _Pnode)
+    internal static NativeStd._Tree_nod._Node** GetNodeLeft(NativeStd._Tree_nod._Node* _Pnode)
     {
-        return (NativeStd.nu._Node**)_Pnode;
+        return (NativeStd._Tree_nod._Node**)_Pnode;
     }
-    internal static NativeStd.nu._Node** GetNodeRight(NativeStd.nu._Node* _Pnode)
+    internal static NativeStd._Tree_nod._Node** GetNodeRight(NativeStd._Tree_nod._Node* _Pnode)
     {
-        return (NativeStd.nu._Node**)((nint)_Pnode + 8);
+        return (NativeStd._Tree_nod._Node**)((nint)_Pnode + 8);
     }
-    internal static NativeStd.no.iterator* FindIterator(NativeStd.no* map, NativeStd.no.iterator* result, ATL.fj* _Keyval)
+    internal static NativeStd._Tree.iterator* FindIterator(NativeStd._Tree* map, NativeStd._Tree.iterator* result, ATL.CStringT* _Keyval)
     {
-        NativeStd.nu._Node* node;
-        node = dig(map, _Keyval);
-        InitConstIterator((NativeStd.no.const_iterator*)result, node, map);
+        NativeStd._Tree_nod._Node* node;
+        node = LowerBoundNode(map, _Keyval);
+        InitConstIterator((NativeStd._Tree.const_iterator*)result, node, map);
         return result;
     }
-    internal static NativeStd.nu._Node** GetHeadLink(NativeStd.no* map)
+    internal static NativeStd._Tree_nod._Node** GetHeadLink(NativeStd._Tree* map)
     {
         // Returns the address of the link stored four bytes into the head node that map+24 points
         // to.
-        return (NativeStd.nu._Node**)(*(int*)((nint)map + 24) + 4);
+        return (NativeStd._Tree_nod._Node**)(*(int*)((nint)map + 24) + 4);
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool IsKeyLess(NativeStd.np* comparer, ATL.fj* _Left, ATL.fj* _Right)
+    internal static bool IsKeyLess(NativeStd.less* comparer, ATL.CStringT* _Left, ATL.CStringT* _Right)
     {
         return IsStringLess(_Left, _Right);
     }
-    internal static NativeStd.no.iterator* MakeIterator(NativeStd.no.iterator* iterator, NativeStd.nu._Node* _Pnode, NativeStd.no* _Plist)
+    internal static NativeStd._Tree.iterator* MakeIterator(NativeStd._Tree.iterator* iterator, NativeStd._Tree_nod._Node* _Pnode, NativeStd._Tree* _Plist)
     {
-        InitConstIterator((NativeStd.no.const_iterator*)iterator, _Pnode, _Plist);
+        InitConstIterator((NativeStd._Tree.const_iterator*)iterator, _Pnode, _Plist);
         return iterator;
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool IsStringLess(ATL.fj* str1, ATL.fj* str2)
+    internal static bool IsStringLess(ATL.CStringT* str1, ATL.CStringT* str2)
     {
-        return esi(str1, edq((ATL.fi*)str2)) < 0;
+        return CompareStringT(str1, GetSimpleString((ATL.CSimpleStringT*)str2)) < 0;
     }
-    internal static sbyte* GetNodeKeyPtr(NativeStd.nu._Node* _Pnode)
+    internal static sbyte* GetNodeColor(NativeStd._Tree_nod._Node* _Pnode)
     {
         return (sbyte*)((nint)_Pnode + 16);
     }
-    internal static NativeStd.nu._Node** GetNodeParent(NativeStd.nu._Node* _Pnode)
+    internal static NativeStd._Tree_nod._Node** GetNodeParent(NativeStd._Tree_nod._Node* _Pnode)
     {
-        return (NativeStd.nu._Node**)((nint)_Pnode + 4);
+        return (NativeStd._Tree_nod._Node**)((nint)_Pnode + 4);
     }
-    internal static void FreeNodeBuffer(NativeStd.nx* allocator, NativeStd.nu._Node* _Ptr, uint __unnamed001)
+    internal static void FreeNodeBuffer(NativeStd.TreeNodeAllocator* allocator, NativeStd._Tree_nod._Node* _Ptr, uint __unnamed001)
     {
         delete((void*)_Ptr);
     }
-    internal static NativeStd.no.const_iterator* InitConstIterator(NativeStd.no.const_iterator* iterator, NativeStd.nu._Node* _Pnode, NativeStd.no* _Plist)
+    internal static NativeStd._Tree.const_iterator* InitConstIterator(NativeStd._Tree.const_iterator* iterator, NativeStd._Tree_nod._Node* _Pnode, NativeStd._Tree* _Plist)
     {
         *(int*)iterator = 0;
         *(int*)((nint)iterator + 4) = (int)_Pnode;
         if (_Plist == null)
         {
-            dhz();
+            ReportInvalidTreeIterator();
         }
         *(int*)iterator = *(int*)_Plist;
         return iterator;
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool IterNotEquals(NativeStd.no.const_iterator* iterator, NativeStd.no.const_iterator* _Right)
+    internal static bool IterNotEquals(NativeStd._Tree.const_iterator* iterator, NativeStd._Tree.const_iterator* _Right)
     {
         return !IterEquals(iterator, _Right);
     }
-    internal static void ClearSubtree(NativeStd.no* tree, NativeStd.nu._Node* _Rootnode)
+    internal static void ClearSubtree(NativeStd._Tree* tree, NativeStd._Tree_nod._Node* _Rootnode)
     {
-        NativeStd.nu._Node* current;
+        NativeStd._Tree_nod._Node* current;
         current = _Rootnode;
         // Stops at any node whose byte at 17 is nonzero. The branch through the link at 8 is
         // cleared recursively, the walk continues through the link at 0, and each node's key
@@ -838,25 +829,25 @@ unsafe partial class Module1
         {
             do
             {
-                ClearSubtree(tree, (NativeStd.nu._Node*)(*(int*)((nint)current + 8)));
-                current = (NativeStd.nu._Node*)(*(int*)current);
+                ClearSubtree(tree, (NativeStd._Tree_nod._Node*)(*(int*)((nint)current + 8)));
+                current = (NativeStd._Tree_nod._Node*)(*(int*)current);
                 ReleaseKeyString(_Rootnode);
                 delete((void*)_Rootnode);
                 _Rootnode = current;
             } while (*(sbyte*)((nint)current + 17) == 0);
         }
     }
-    internal static void FreeNode(NativeStd.nx* allocator, NativeStd.nu._Node* _Ptr)
+    internal static void FreeNode(NativeStd.TreeNodeAllocator* allocator, NativeStd._Tree_nod._Node* _Ptr)
     {
         ReleaseKeyString(_Ptr);
     }
-    internal static NativeStd.nw* InitAuxContainer(NativeStd.nw* container, NativeStd.NativeValue* _Al)
+    internal static NativeStd._Container_base_aux_alloc_real* InitAuxContainer(NativeStd._Container_base_aux_alloc_real* container, NativeStd.NativeValue* _Al)
     {
         void* memory;
         NativeStd._Aux_cont* auxiliary;
         NativeStd._Aux_cont* pending;
         bool constructed = false;
-        memory = (void*)buw(1u, 0);
+        memory = (void*)AllocateAuxCont(1u, 0);
         pending = (NativeStd._Aux_cont*)memory;
         try
         {
@@ -881,9 +872,9 @@ unsafe partial class Module1
         *(int*)container = (int)auxiliary;
         return container;
     }
-    internal static void ReleaseKeyString(NativeStd.nu._Node* node)
+    internal static void ReleaseKeyString(NativeStd._Tree_nod._Node* node)
     {
-        eds((ATL.fj*)((nint)node + 12));
+        DestroyStringT((ATL.CStringT*)((nint)node + 12));
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool BstrEquals(ATL.CComBSTR* bstr, ATL.CComBSTR* bstrSrc)
@@ -895,9 +886,7 @@ unsafe partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool BstrNotEquals(ATL.CComBSTR* bstr, ATL.CComBSTR* bstrSrc)
     {
-        int equal;
-        equal = BstrEquals(bstr, bstrSrc) ? 1 : 0;
-        return equal == 0;
+        return !BstrEquals(bstr, bstrSrc);
     }
     internal static int CheckedAddU32(uint uAugend, uint uAddend, uint* puResult)
     {
@@ -925,7 +914,7 @@ unsafe partial class Module1
         // The product is formed in 64 bits so it cannot wrap. For example, 65536 * 65536 =
         // 4294967296, which exceeds the 32-bit range and returns -1.
         product = (ulong)uMultiplicand * (ulong)uMultiplier;
-        if (product <= 4294967295)
+        if (product <= uint.MaxValue)
         {
             *(int*)puResult = unchecked((int)product);
             result = 0;
@@ -942,13 +931,13 @@ unsafe partial class Module1
         _bstr_t.Data_t* memory;
         bool constructed = false;
         // _com_issue_error runs before target is changed, so a failed allocation leaves target as
-        // it was. The new data is built before bld runs on target.
+        // it was. The new data is built before ReleaseBstr runs on target.
         memory = (_bstr_t.Data_t*)@new(12u);
         try
         {
             if (memory != null)
             {
-                data = bkx(memory, target, s);
+                data = InitDataBstrConcat(memory, target, s);
             }
             else
             {
@@ -967,7 +956,7 @@ unsafe partial class Module1
         {
             _com_issue_error(-2147024882);
         }
-        bld(target);
+        ReleaseBstr(target);
         *(int*)target = (int)data;
         return target;
     }
@@ -977,7 +966,7 @@ unsafe partial class Module1
         // same pointer.
         if (*(int*)((nint)data + 4) == 0)
         {
-            *(int*)((nint)data + 4) = (int)esj((char*)(*(int*)data));
+            *(int*)((nint)data + 4) = (int)ConvertBSTRToString((char*)(*(int*)data));
         }
         return (sbyte*)(*(int*)((nint)data + 4));
     }
@@ -985,7 +974,7 @@ unsafe partial class Module1
     {
         *(int*)((nint)data + 4) = 0;
         *(int*)((nint)data + 8) = 1;
-        *(int*)data = (int)esk(s);
+        *(int*)data = (int)ConvertStringToBSTR(s);
         return data;
     }
     internal static _bstr_t* AssignDataBstr(_bstr_t* target, sbyte* s)
@@ -1030,7 +1019,7 @@ unsafe partial class Module1
         {
             if (memory != null)
             {
-                view = dju(memory);
+                view = ConstructBradetoView(memory);
             }
             else
             {
@@ -1042,30 +1031,30 @@ unsafe partial class Module1
         {
             if (!constructed)
             {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&bfc), (void*)memory);
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&FreeAllocation), (void*)memory);
             }
         }
         return (CObject*)view;
     }
     internal static CRuntimeClass* GetViewRuntimeClass()
     {
-        return esx();
+        return GetViewThisClass();
     }
     internal static AFX_MSGMAP* GetViewMessageMap(CBradetoView* view)
     {
-        return djt();
+        return GetViewThisMessageMap();
     }
     internal static void DoViewDataExchange(CBradetoView* view, CDataExchange* pDX)
     {
     }
     internal static int PreCreateView(CBradetoView* view, tagCREATESTRUCTW* cs)
     {
-        return esr((Microsoft.VisualC.MFC.CWinFormsView*)view, cs);
+        return PreCreateWindowBase((Microsoft.VisualC.MFC.CWinFormsView*)view, cs);
     }
     internal static void OnViewUpdate(CBradetoView* view, CView* sender, int hint, CObject* hintObject)
     {
         GridHandlerSlot* slot;
-        Grid.TableEnum mode;
+        TableEnum mode;
         if (hint == 7)
         {
             // The grid handler's handle sits at offset 180 of the view. Re-applying the current
@@ -1101,11 +1090,11 @@ unsafe partial class Module1
             slot = (GridHandlerSlot*)((nint)view + 180);
             // The materials table is reloaded in full, while the combinations table only
             // refreshes. Any other mode ignores this hint.
-            if (GetHandleGridCtlHandler(slot).eMode == Grid.TableEnum.kMats)
+            if (GetHandleGridCtlHandler(slot).eMode == TableEnum.kMats)
             {
                 GetHandleGridCtlHandler(slot).SetMode(GetHandleGridCtlHandler(slot).eMode);
             }
-            else if (GetHandleGridCtlHandler(slot).eMode == Grid.TableEnum.kCombs)
+            else if (GetHandleGridCtlHandler(slot).eMode == TableEnum.kCombs)
             {
                 GetHandleGridCtlHandler(slot).Refresh();
             }
@@ -1145,20 +1134,20 @@ unsafe partial class Module1
         *(int*)slot = 0;
     }
     [System.Diagnostics.DebuggerStepThrough]
-    internal static GridHandlerSlot* SetGridHandler(GridHandlerSlot* slot, Grid.GridCtlHandler target)
+    internal static GridHandlerSlot* SetGridHandler(GridHandlerSlot* slot, GridCtlHandler target)
     {
         System.IntPtr pointer = new System.IntPtr(*(int*)slot);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
         handle.Target = target;
         return slot;
     }
-    internal static Grid.GridCtlHandler GetGridHandler(GridHandlerSlot* slot)
+    internal static GridCtlHandler GetGridHandler(GridHandlerSlot* slot)
     {
         System.IntPtr pointer = new System.IntPtr(*(int*)slot);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
-        return (Grid.GridCtlHandler)handle.Target;
+        return (GridCtlHandler)handle.Target;
     }
-    internal static Microsoft.VisualC.MFC.CWinFormsEventsHelper GetEventsHelper(hn* slot)
+    internal static Microsoft.VisualC.MFC.CWinFormsEventsHelper GetEventsHelper(EventsHelperSlot* slot)
     {
         System.IntPtr pointer = new System.IntPtr(*(int*)slot);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
