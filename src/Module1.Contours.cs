@@ -1022,14 +1022,14 @@ internal unsafe partial class Module1
         return (CObject*)view;
     }
 
-    internal static unsafe CRuntimeClass* GetRuntimeClass2()
+    internal static unsafe CRuntimeClass* GetScriptViewRuntimeClass()
     {
-        return GetScriptViewRuntimeClass();
+        return GetScriptViewThisClass();
     }
 
-    internal static unsafe AFX_MSGMAP* GetMessageMap(CScriptView* view)
+    internal static unsafe AFX_MSGMAP* GetScriptViewMessageMap(CScriptView* view)
     {
-        return GetScriptViewMessageMap();
+        return GetScriptViewThisMessageMap();
     }
 
     internal static unsafe void ClearEditSelection2(CEdit* edit)

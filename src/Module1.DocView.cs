@@ -146,17 +146,17 @@ unsafe partial class Module1
         }
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool LessThanLm(ProfileKey _Left, ProfileKey _Right)
+    internal static bool LessThanProfileKey(ProfileKey _Left, ProfileKey _Right)
     {
         return _Left.op_LessThan(_Right);
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool LessThanLu(MaterialKey _Left, MaterialKey _Right)
+    internal static bool LessThanMaterialKey(MaterialKey _Left, MaterialKey _Right)
     {
         return _Left.op_LessThan(_Right);
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool LessThanMb(CombinationKey _Left, CombinationKey _Right)
+    internal static bool LessThanCombinationKey(CombinationKey _Left, CombinationKey _Right)
     {
         return _Left.op_LessThan(_Right);
     }

@@ -32,7 +32,7 @@ internal unsafe partial class Module1
     /// A record float as a double with the digits the float holds: 0.1f gives 0.1, not
     /// 0.100000001490116.
     /// </summary>
-    internal static double dbi(float f)
+    internal static double FloatToDouble(float f)
     {
         return double.Parse(f.ToString("R", CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
     }
@@ -51,7 +51,7 @@ internal unsafe partial class Module1
     /// The unit a column of this category and group shows; a pair outside the table, as a user
     /// column may name, shows its group text.
     /// </summary>
-    internal static string dhc(string UnitsCat, string UnitsVal)
+    internal static string UnitName(string UnitsCat, string UnitsVal)
     {
         int i = FindUnits(UnitsCat, UnitsVal);
         return i < 0 ? UnitsVal : (string)s_Units[i, 2];

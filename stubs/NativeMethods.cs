@@ -189,7 +189,7 @@ internal unsafe partial class Module1
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.StdCall)]
     public static extern CRuntimeClass* GetCurvesViewThisClass();
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.StdCall)]
-    public static extern CRuntimeClass* GetScriptViewRuntimeClass();
+    public static extern CRuntimeClass* GetScriptViewThisClass();
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.StdCall)]
     public static extern AFX_MSGMAP* GetPictureViewThisMessageMap();
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.StdCall)]
@@ -211,7 +211,7 @@ internal unsafe partial class Module1
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.StdCall)]
     public static extern AFX_MSGMAP* GetCurvesViewThisMessageMap();
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.StdCall)]
-    public static extern AFX_MSGMAP* GetScriptViewMessageMap();
+    public static extern AFX_MSGMAP* GetScriptViewThisMessageMap();
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
     public static extern CPictureView* ConstructPictureView(CPictureView* p);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]

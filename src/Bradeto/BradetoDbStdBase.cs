@@ -41,7 +41,7 @@ namespace Bradeto
 
     /// <summary>
     /// The factors take record units (cm, cm2, cm3, cm4, cm6, kN/cm, kN/cm2, kN) to the units the
-    /// column headers show, from the one units table that Module1.dhc reads; the catalogue
+    /// column headers show, from the one units table that Module1.UnitName reads; the catalogue
     /// library's reader (which also makes contours) and writer are made once.
     /// </summary>
     static unsafe BradetoDbStdBase()
@@ -195,40 +195,40 @@ namespace Bradeto
       float* data = (float*)From;
       if (To is BradetoSteelT1)
       {
-        ((BradetoSteelT1)To).Ru1 = Module1.dbi(data[5]) * BradetoDbStdBase.kN_cm2;
-        ((BradetoSteelT1)To).Ry1 = Module1.dbi(data[4]) * BradetoDbStdBase.kN_cm2;
-        ((BradetoSteelT1)To).Run1 = Module1.dbi(data[3]) * BradetoDbStdBase.kN_cm2;
-        ((BradetoSteelT1)To).Ryn1 = Module1.dbi(data[2]) * BradetoDbStdBase.kN_cm2;
-        ((BradetoSteelT1)To).Tmax1 = Module1.dbi(data[1]) * BradetoDbStdBase.cm;
-        ((BradetoSteelT1)To).Tmin1 = Module1.dbi(data[0]) * BradetoDbStdBase.cm;
+        ((BradetoSteelT1)To).Ru1 = Module1.FloatToDouble(data[5]) * BradetoDbStdBase.kN_cm2;
+        ((BradetoSteelT1)To).Ry1 = Module1.FloatToDouble(data[4]) * BradetoDbStdBase.kN_cm2;
+        ((BradetoSteelT1)To).Run1 = Module1.FloatToDouble(data[3]) * BradetoDbStdBase.kN_cm2;
+        ((BradetoSteelT1)To).Ryn1 = Module1.FloatToDouble(data[2]) * BradetoDbStdBase.kN_cm2;
+        ((BradetoSteelT1)To).Tmax1 = Module1.FloatToDouble(data[1]) * BradetoDbStdBase.cm;
+        ((BradetoSteelT1)To).Tmin1 = Module1.FloatToDouble(data[0]) * BradetoDbStdBase.cm;
       }
       if (To is BradetoSteelT2)
       {
-        ((BradetoSteelT2)To).Ru2 = Module1.dbi(data[11]) * BradetoDbStdBase.kN_cm2;
-        ((BradetoSteelT2)To).Ry2 = Module1.dbi(data[10]) * BradetoDbStdBase.kN_cm2;
-        ((BradetoSteelT2)To).Run2 = Module1.dbi(data[9]) * BradetoDbStdBase.kN_cm2;
-        ((BradetoSteelT2)To).Ryn2 = Module1.dbi(data[8]) * BradetoDbStdBase.kN_cm2;
-        ((BradetoSteelT2)To).Tmax2 = Module1.dbi(data[7]) * BradetoDbStdBase.cm;
-        ((BradetoSteelT2)To).Tmin2 = Module1.dbi(data[6]) * BradetoDbStdBase.cm;
+        ((BradetoSteelT2)To).Ru2 = Module1.FloatToDouble(data[11]) * BradetoDbStdBase.kN_cm2;
+        ((BradetoSteelT2)To).Ry2 = Module1.FloatToDouble(data[10]) * BradetoDbStdBase.kN_cm2;
+        ((BradetoSteelT2)To).Run2 = Module1.FloatToDouble(data[9]) * BradetoDbStdBase.kN_cm2;
+        ((BradetoSteelT2)To).Ryn2 = Module1.FloatToDouble(data[8]) * BradetoDbStdBase.kN_cm2;
+        ((BradetoSteelT2)To).Tmax2 = Module1.FloatToDouble(data[7]) * BradetoDbStdBase.cm;
+        ((BradetoSteelT2)To).Tmin2 = Module1.FloatToDouble(data[6]) * BradetoDbStdBase.cm;
       }
       if (To is BradetoSteelT3)
       {
-        ((BradetoSteelT3)To).Ru3 = Module1.dbi(data[17]) * BradetoDbStdBase.kN_cm2;
-        ((BradetoSteelT3)To).Ry3 = Module1.dbi(data[16]) * BradetoDbStdBase.kN_cm2;
-        ((BradetoSteelT3)To).Run3 = Module1.dbi(data[15]) * BradetoDbStdBase.kN_cm2;
-        ((BradetoSteelT3)To).Ryn3 = Module1.dbi(data[14]) * BradetoDbStdBase.kN_cm2;
-        ((BradetoSteelT3)To).Tmax3 = Module1.dbi(data[13]) * BradetoDbStdBase.cm;
-        ((BradetoSteelT3)To).Tmin3 = Module1.dbi(data[12]) * BradetoDbStdBase.cm;
+        ((BradetoSteelT3)To).Ru3 = Module1.FloatToDouble(data[17]) * BradetoDbStdBase.kN_cm2;
+        ((BradetoSteelT3)To).Ry3 = Module1.FloatToDouble(data[16]) * BradetoDbStdBase.kN_cm2;
+        ((BradetoSteelT3)To).Run3 = Module1.FloatToDouble(data[15]) * BradetoDbStdBase.kN_cm2;
+        ((BradetoSteelT3)To).Ryn3 = Module1.FloatToDouble(data[14]) * BradetoDbStdBase.kN_cm2;
+        ((BradetoSteelT3)To).Tmax3 = Module1.FloatToDouble(data[13]) * BradetoDbStdBase.cm;
+        ((BradetoSteelT3)To).Tmin3 = Module1.FloatToDouble(data[12]) * BradetoDbStdBase.cm;
       }
       // Only BradetoSteelT4 reaches the last range.
       if (!(To is BradetoSteelT4))
         return;
-      ((BradetoSteelT4)To).Ru4 = Module1.dbi(data[23]) * BradetoDbStdBase.kN_cm2;
-      ((BradetoSteelT4)To).Ry4 = Module1.dbi(data[22]) * BradetoDbStdBase.kN_cm2;
-      ((BradetoSteelT4)To).Run4 = Module1.dbi(data[21]) * BradetoDbStdBase.kN_cm2;
-      ((BradetoSteelT4)To).Ryn4 = Module1.dbi(data[20]) * BradetoDbStdBase.kN_cm2;
-      ((BradetoSteelT4)To).Tmax4 = Module1.dbi(data[19]) * BradetoDbStdBase.cm;
-      ((BradetoSteelT4)To).Tmin4 = Module1.dbi(data[18]) * BradetoDbStdBase.cm;
+      ((BradetoSteelT4)To).Ru4 = Module1.FloatToDouble(data[23]) * BradetoDbStdBase.kN_cm2;
+      ((BradetoSteelT4)To).Ry4 = Module1.FloatToDouble(data[22]) * BradetoDbStdBase.kN_cm2;
+      ((BradetoSteelT4)To).Run4 = Module1.FloatToDouble(data[21]) * BradetoDbStdBase.kN_cm2;
+      ((BradetoSteelT4)To).Ryn4 = Module1.FloatToDouble(data[20]) * BradetoDbStdBase.kN_cm2;
+      ((BradetoSteelT4)To).Tmax4 = Module1.FloatToDouble(data[19]) * BradetoDbStdBase.cm;
+      ((BradetoSteelT4)To).Tmin4 = Module1.FloatToDouble(data[18]) * BradetoDbStdBase.cm;
     }
 
     /// <summary>

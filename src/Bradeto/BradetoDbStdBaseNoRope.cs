@@ -119,7 +119,7 @@ namespace Bradeto
     {
       byte* data = (byte*)From;
       ((BradetoCombination)To).Allowed = *(short*)(data + 20) != 0;
-      ((BradetoCombination)To).Cost = Module1.dbi(*(float*)(data + 8));
+      ((BradetoCombination)To).Cost = Module1.FloatToDouble(*(float*)(data + 8));
     }
 
     protected override void CreateNewCombContainer()

@@ -120,9 +120,9 @@ namespace Bradeto
         /// </summary>
         protected override unsafe void ConvertToComb(BradetoProfSteelComb* From, BradetoCombinationBase To)
         {
-            ((BradetoCombinationR)To).Cost = Module1.dbi(From->cost);
-            ((BradetoCombinationR)To).N = Module1.dbi(From->Ndop) * kN;
-            ((BradetoCombinationR)To).Nn = Module1.dbi(From->Nn) * kN;
+            ((BradetoCombinationR)To).Cost = Module1.FloatToDouble(From->cost);
+            ((BradetoCombinationR)To).N = Module1.FloatToDouble(From->Ndop) * kN;
+            ((BradetoCombinationR)To).Nn = Module1.FloatToDouble(From->Nn) * kN;
         }
         //---------------------------------
         protected override BradetoSteelBase CreateNewSteel()

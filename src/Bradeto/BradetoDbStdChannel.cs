@@ -35,37 +35,37 @@ internal class BradetoDbStdChannel : BradetoDbStdBaseNoRope
 
 	/// <summary>
 	/// The offsets match the lipped-channel reader except for the added Tf at offset 28 and Rbf at
-	/// offset 48. Each float is passed through dbi and then scaled to base units.
+	/// offset 48. Each float is passed through FloatToDouble and then scaled to base units.
 	/// </summary>
 	protected unsafe override void ConvertToProf(BradetoProfData2* From, BradetoProfileStdBase To)
 	{
 		BradetoProfileChannel bradetoProfileChannel = (BradetoProfileChannel)To;
-		bradetoProfileChannel.Height = Module1.dbi(*(float*)((nint)From + 8)) * BradetoDbStdBase.cm;
-		bradetoProfileChannel.Bf = Module1.dbi(*(float*)((nint)From + 12)) * BradetoDbStdBase.cm;
-		bradetoProfileChannel.Tw = Module1.dbi(*(float*)((nint)From + 24)) * BradetoDbStdBase.cm;
-		bradetoProfileChannel.Tf = Module1.dbi(*(float*)((nint)From + 28)) * BradetoDbStdBase.cm;
-		bradetoProfileChannel.Radius = Module1.dbi(*(float*)((nint)From + 44)) * BradetoDbStdBase.cm;
-		bradetoProfileChannel.Rbf = Module1.dbi(*(float*)((nint)From + 48)) * BradetoDbStdBase.cm;
-		bradetoProfileChannel.Wt = Module1.dbi(*(float*)From) * BradetoDbStdBase.kNcm;
-		bradetoProfileChannel.Area = Module1.dbi(*(float*)((nint)From + 68)) * BradetoDbStdBase.cm2;
-		bradetoProfileChannel.Ix = Module1.dbi(*(float*)((nint)From + 72)) * BradetoDbStdBase.cm4;
-		bradetoProfileChannel.Iy = Module1.dbi(*(float*)((nint)From + 76)) * BradetoDbStdBase.cm4;
-		bradetoProfileChannel.TorsionalConstant = Module1.dbi(*(float*)((nint)From + 128)) * BradetoDbStdBase.cm4;
-		bradetoProfileChannel.SectionModulus = Module1.dbi(*(float*)((nint)From + 88)) * BradetoDbStdBase.cm3;
-		bradetoProfileChannel.Sy = Module1.dbi(*(float*)((nint)From + 92)) * BradetoDbStdBase.cm3;
-		bradetoProfileChannel.Svp = Module1.dbi(*(float*)((nint)From + 96)) * BradetoDbStdBase.cm3;
-		bradetoProfileChannel.Zx = Module1.dbi(*(float*)((nint)From + 104)) * BradetoDbStdBase.cm3;
-		bradetoProfileChannel.Zy = Module1.dbi(*(float*)((nint)From + 108)) * BradetoDbStdBase.cm3;
-		bradetoProfileChannel.Cw = Module1.dbi(*(float*)((nint)From + 140)) * BradetoDbStdBase.cm6;
-		bradetoProfileChannel.Per = Module1.dbi(*(float*)((nint)From + 4)) * BradetoDbStdBase.cm;
-		bradetoProfileChannel.Xo = Module1.dbi(*(float*)((nint)From + 80)) * BradetoDbStdBase.cm;
-		bradetoProfileChannel.Eccentricity = Module1.dbi(*(float*)((nint)From + 120)) * BradetoDbStdBase.cm;
+		bradetoProfileChannel.Height = Module1.FloatToDouble(*(float*)((nint)From + 8)) * BradetoDbStdBase.cm;
+		bradetoProfileChannel.Bf = Module1.FloatToDouble(*(float*)((nint)From + 12)) * BradetoDbStdBase.cm;
+		bradetoProfileChannel.Tw = Module1.FloatToDouble(*(float*)((nint)From + 24)) * BradetoDbStdBase.cm;
+		bradetoProfileChannel.Tf = Module1.FloatToDouble(*(float*)((nint)From + 28)) * BradetoDbStdBase.cm;
+		bradetoProfileChannel.Radius = Module1.FloatToDouble(*(float*)((nint)From + 44)) * BradetoDbStdBase.cm;
+		bradetoProfileChannel.Rbf = Module1.FloatToDouble(*(float*)((nint)From + 48)) * BradetoDbStdBase.cm;
+		bradetoProfileChannel.Wt = Module1.FloatToDouble(*(float*)From) * BradetoDbStdBase.kNcm;
+		bradetoProfileChannel.Area = Module1.FloatToDouble(*(float*)((nint)From + 68)) * BradetoDbStdBase.cm2;
+		bradetoProfileChannel.Ix = Module1.FloatToDouble(*(float*)((nint)From + 72)) * BradetoDbStdBase.cm4;
+		bradetoProfileChannel.Iy = Module1.FloatToDouble(*(float*)((nint)From + 76)) * BradetoDbStdBase.cm4;
+		bradetoProfileChannel.TorsionalConstant = Module1.FloatToDouble(*(float*)((nint)From + 128)) * BradetoDbStdBase.cm4;
+		bradetoProfileChannel.SectionModulus = Module1.FloatToDouble(*(float*)((nint)From + 88)) * BradetoDbStdBase.cm3;
+		bradetoProfileChannel.Sy = Module1.FloatToDouble(*(float*)((nint)From + 92)) * BradetoDbStdBase.cm3;
+		bradetoProfileChannel.Svp = Module1.FloatToDouble(*(float*)((nint)From + 96)) * BradetoDbStdBase.cm3;
+		bradetoProfileChannel.Zx = Module1.FloatToDouble(*(float*)((nint)From + 104)) * BradetoDbStdBase.cm3;
+		bradetoProfileChannel.Zy = Module1.FloatToDouble(*(float*)((nint)From + 108)) * BradetoDbStdBase.cm3;
+		bradetoProfileChannel.Cw = Module1.FloatToDouble(*(float*)((nint)From + 140)) * BradetoDbStdBase.cm6;
+		bradetoProfileChannel.Per = Module1.FloatToDouble(*(float*)((nint)From + 4)) * BradetoDbStdBase.cm;
+		bradetoProfileChannel.Xo = Module1.FloatToDouble(*(float*)((nint)From + 80)) * BradetoDbStdBase.cm;
+		bradetoProfileChannel.Eccentricity = Module1.FloatToDouble(*(float*)((nint)From + 120)) * BradetoDbStdBase.cm;
 		// The group is a raw short at offset 148 and is not scaled.
 		bradetoProfileChannel.AstmGrp = *(short*)((nint)From + 148);
-		bradetoProfileChannel.Ared = Module1.dbi(*(float*)((nint)From + 152)) * BradetoDbStdBase.cm2;
-		bradetoProfileChannel.Wx = Module1.dbi(*(float*)((nint)From + 156)) * BradetoDbStdBase.cm3;
-		bradetoProfileChannel.Wy = Module1.dbi(*(float*)((nint)From + 160)) * BradetoDbStdBase.cm3;
-		bradetoProfileChannel.L0 = Module1.dbi(*(float*)((nint)From + 164)) * BradetoDbStdBase.cm;
+		bradetoProfileChannel.Ared = Module1.FloatToDouble(*(float*)((nint)From + 152)) * BradetoDbStdBase.cm2;
+		bradetoProfileChannel.Wx = Module1.FloatToDouble(*(float*)((nint)From + 156)) * BradetoDbStdBase.cm3;
+		bradetoProfileChannel.Wy = Module1.FloatToDouble(*(float*)((nint)From + 160)) * BradetoDbStdBase.cm3;
+		bradetoProfileChannel.L0 = Module1.FloatToDouble(*(float*)((nint)From + 164)) * BradetoDbStdBase.cm;
 	}
 	/// <summary>
 	/// Inverse of ConvertToProf: the same slots and factors.

@@ -38,7 +38,7 @@ internal class BradetoDbStdClike : BradetoDbStdBaseNoRope
 
 	/// <summary>
 	/// Each value is read as a float at a fixed byte offset in the record, passed through
-	/// Module1.dbi, and then multiplied by the base-class factor for its stored unit. Lengths use
+	/// Module1.FloatToDouble, and then multiplied by the base-class factor for its stored unit. Lengths use
 	/// cm, areas cm2, inertias cm4, moduli cm3 and warping cm6. If one of these offsets changes,
 	/// the matching offset in every other reader has to change too, because the same record layout
 	/// is shared.
@@ -48,33 +48,33 @@ internal class BradetoDbStdClike : BradetoDbStdBaseNoRope
 		// The cast throws an exception if To is not a BradetoProfileClike, so the base class must pass
 		// the instance made by CreateNewProf.
 		BradetoProfileClike bradetoProfileClike = (BradetoProfileClike)To;
-		bradetoProfileClike.Height = Module1.dbi(*(float*)((nint)From + 8)) * BradetoDbStdBase.cm;
-		bradetoProfileClike.Bf = Module1.dbi(*(float*)((nint)From + 12)) * BradetoDbStdBase.cm;
-		bradetoProfileClike.Thickness = Module1.dbi(*(float*)((nint)From + 24)) * BradetoDbStdBase.cm;
-		bradetoProfileClike.Radius = Module1.dbi(*(float*)((nint)From + 44)) * BradetoDbStdBase.cm;
-		bradetoProfileClike.Depth = Module1.dbi(*(float*)((nint)From + 112)) * BradetoDbStdBase.cm;
+		bradetoProfileClike.Height = Module1.FloatToDouble(*(float*)((nint)From + 8)) * BradetoDbStdBase.cm;
+		bradetoProfileClike.Bf = Module1.FloatToDouble(*(float*)((nint)From + 12)) * BradetoDbStdBase.cm;
+		bradetoProfileClike.Thickness = Module1.FloatToDouble(*(float*)((nint)From + 24)) * BradetoDbStdBase.cm;
+		bradetoProfileClike.Radius = Module1.FloatToDouble(*(float*)((nint)From + 44)) * BradetoDbStdBase.cm;
+		bradetoProfileClike.Depth = Module1.FloatToDouble(*(float*)((nint)From + 112)) * BradetoDbStdBase.cm;
 		// Weight sits at offset 0 and uses the kNcm factor, not a length factor.
-		bradetoProfileClike.Wt = Module1.dbi(*(float*)From) * BradetoDbStdBase.kNcm;
-		bradetoProfileClike.Area = Module1.dbi(*(float*)((nint)From + 68)) * BradetoDbStdBase.cm2;
-		bradetoProfileClike.Ix = Module1.dbi(*(float*)((nint)From + 72)) * BradetoDbStdBase.cm4;
-		bradetoProfileClike.Iy = Module1.dbi(*(float*)((nint)From + 76)) * BradetoDbStdBase.cm4;
-		bradetoProfileClike.TorsionalConstant = Module1.dbi(*(float*)((nint)From + 128)) * BradetoDbStdBase.cm4;
-		bradetoProfileClike.SectionModulus = Module1.dbi(*(float*)((nint)From + 88)) * BradetoDbStdBase.cm3;
-		bradetoProfileClike.Sy = Module1.dbi(*(float*)((nint)From + 92)) * BradetoDbStdBase.cm3;
-		bradetoProfileClike.Svp = Module1.dbi(*(float*)((nint)From + 96)) * BradetoDbStdBase.cm3;
-		bradetoProfileClike.Zx = Module1.dbi(*(float*)((nint)From + 104)) * BradetoDbStdBase.cm3;
-		bradetoProfileClike.Zy = Module1.dbi(*(float*)((nint)From + 108)) * BradetoDbStdBase.cm3;
-		bradetoProfileClike.Cw = Module1.dbi(*(float*)((nint)From + 140)) * BradetoDbStdBase.cm6;
-		bradetoProfileClike.Per = Module1.dbi(*(float*)((nint)From + 4)) * BradetoDbStdBase.cm;
-		bradetoProfileClike.Xo = Module1.dbi(*(float*)((nint)From + 80)) * BradetoDbStdBase.cm;
-		bradetoProfileClike.Eccentricity = Module1.dbi(*(float*)((nint)From + 120)) * BradetoDbStdBase.cm;
-		// AstmGrp is stored as a 16-bit short at offset 148, so it is read without dbi and without
+		bradetoProfileClike.Wt = Module1.FloatToDouble(*(float*)From) * BradetoDbStdBase.kNcm;
+		bradetoProfileClike.Area = Module1.FloatToDouble(*(float*)((nint)From + 68)) * BradetoDbStdBase.cm2;
+		bradetoProfileClike.Ix = Module1.FloatToDouble(*(float*)((nint)From + 72)) * BradetoDbStdBase.cm4;
+		bradetoProfileClike.Iy = Module1.FloatToDouble(*(float*)((nint)From + 76)) * BradetoDbStdBase.cm4;
+		bradetoProfileClike.TorsionalConstant = Module1.FloatToDouble(*(float*)((nint)From + 128)) * BradetoDbStdBase.cm4;
+		bradetoProfileClike.SectionModulus = Module1.FloatToDouble(*(float*)((nint)From + 88)) * BradetoDbStdBase.cm3;
+		bradetoProfileClike.Sy = Module1.FloatToDouble(*(float*)((nint)From + 92)) * BradetoDbStdBase.cm3;
+		bradetoProfileClike.Svp = Module1.FloatToDouble(*(float*)((nint)From + 96)) * BradetoDbStdBase.cm3;
+		bradetoProfileClike.Zx = Module1.FloatToDouble(*(float*)((nint)From + 104)) * BradetoDbStdBase.cm3;
+		bradetoProfileClike.Zy = Module1.FloatToDouble(*(float*)((nint)From + 108)) * BradetoDbStdBase.cm3;
+		bradetoProfileClike.Cw = Module1.FloatToDouble(*(float*)((nint)From + 140)) * BradetoDbStdBase.cm6;
+		bradetoProfileClike.Per = Module1.FloatToDouble(*(float*)((nint)From + 4)) * BradetoDbStdBase.cm;
+		bradetoProfileClike.Xo = Module1.FloatToDouble(*(float*)((nint)From + 80)) * BradetoDbStdBase.cm;
+		bradetoProfileClike.Eccentricity = Module1.FloatToDouble(*(float*)((nint)From + 120)) * BradetoDbStdBase.cm;
+		// AstmGrp is stored as a 16-bit short at offset 148, so it is read without FloatToDouble and without
 		// scaling.
 		bradetoProfileClike.AstmGrp = *(short*)((nint)From + 148);
-		bradetoProfileClike.Ared = Module1.dbi(*(float*)((nint)From + 152)) * BradetoDbStdBase.cm2;
-		bradetoProfileClike.Wx = Module1.dbi(*(float*)((nint)From + 156)) * BradetoDbStdBase.cm3;
-		bradetoProfileClike.Wy = Module1.dbi(*(float*)((nint)From + 160)) * BradetoDbStdBase.cm3;
-		bradetoProfileClike.L0 = Module1.dbi(*(float*)((nint)From + 164)) * BradetoDbStdBase.cm;
+		bradetoProfileClike.Ared = Module1.FloatToDouble(*(float*)((nint)From + 152)) * BradetoDbStdBase.cm2;
+		bradetoProfileClike.Wx = Module1.FloatToDouble(*(float*)((nint)From + 156)) * BradetoDbStdBase.cm3;
+		bradetoProfileClike.Wy = Module1.FloatToDouble(*(float*)((nint)From + 160)) * BradetoDbStdBase.cm3;
+		bradetoProfileClike.L0 = Module1.FloatToDouble(*(float*)((nint)From + 164)) * BradetoDbStdBase.cm;
 	}
 	/// <summary>
 	/// Inverse of ConvertToProf: the same slots and factors.

@@ -39,17 +39,17 @@ internal class BradetoDbStdPipe : BradetoDbStdBaseNoRope
 	protected unsafe override void ConvertToProf(BradetoProfData2* From, BradetoProfileStdBase To)
 	{
 		BradetoProfilePipe bradetoProfilePipe = (BradetoProfilePipe)To;
-		bradetoProfilePipe.Height = Module1.dbi(*(float*)((nint)From + 8)) * BradetoDbStdBase.cm;
-		bradetoProfilePipe.Tw = Module1.dbi(*(float*)((nint)From + 24)) * BradetoDbStdBase.cm;
-		bradetoProfilePipe.Wt = Module1.dbi(*(float*)From) * BradetoDbStdBase.kNcm;
-		bradetoProfilePipe.Area = Module1.dbi(*(float*)((nint)From + 68)) * BradetoDbStdBase.cm2;
+		bradetoProfilePipe.Height = Module1.FloatToDouble(*(float*)((nint)From + 8)) * BradetoDbStdBase.cm;
+		bradetoProfilePipe.Tw = Module1.FloatToDouble(*(float*)((nint)From + 24)) * BradetoDbStdBase.cm;
+		bradetoProfilePipe.Wt = Module1.FloatToDouble(*(float*)From) * BradetoDbStdBase.kNcm;
+		bradetoProfilePipe.Area = Module1.FloatToDouble(*(float*)((nint)From + 68)) * BradetoDbStdBase.cm2;
 		// The moment of inertia comes from offset 72, the slot used for Ix in the other readers.
-		bradetoProfilePipe.MomentOfInertia = Module1.dbi(*(float*)((nint)From + 72)) * BradetoDbStdBase.cm4;
-		bradetoProfilePipe.TorsionalConstant = Module1.dbi(*(float*)((nint)From + 128)) * BradetoDbStdBase.cm4;
-		bradetoProfilePipe.SectionModulus = Module1.dbi(*(float*)((nint)From + 88)) * BradetoDbStdBase.cm3;
+		bradetoProfilePipe.MomentOfInertia = Module1.FloatToDouble(*(float*)((nint)From + 72)) * BradetoDbStdBase.cm4;
+		bradetoProfilePipe.TorsionalConstant = Module1.FloatToDouble(*(float*)((nint)From + 128)) * BradetoDbStdBase.cm4;
+		bradetoProfilePipe.SectionModulus = Module1.FloatToDouble(*(float*)((nint)From + 88)) * BradetoDbStdBase.cm3;
 		// PlasticModulus comes from offset 104, the slot used for Zx in the other readers.
-		bradetoProfilePipe.PlasticModulus = Module1.dbi(*(float*)((nint)From + 104)) * BradetoDbStdBase.cm3;
-		bradetoProfilePipe.Per = Module1.dbi(*(float*)((nint)From + 4)) * BradetoDbStdBase.cm;
+		bradetoProfilePipe.PlasticModulus = Module1.FloatToDouble(*(float*)((nint)From + 104)) * BradetoDbStdBase.cm3;
+		bradetoProfilePipe.Per = Module1.FloatToDouble(*(float*)((nint)From + 4)) * BradetoDbStdBase.cm;
 		bradetoProfilePipe.AstmGrp = *(short*)((nint)From + 148);
 	}
 	/// <summary>

@@ -37,12 +37,12 @@ internal class BradetoDbStdRope : BradetoDbStdBaseRope
 	protected unsafe override void ConvertToProf(BradetoProfData2* From, BradetoProfileStdBase To)
 	{
 		BradetoProfileRope bradetoProfileRope = (BradetoProfileRope)To;
-		bradetoProfileRope.Height = Module1.dbi(*(float*)((nint)From + 8)) * BradetoDbStdBase.cm;
-		bradetoProfileRope.Wt = Module1.dbi(*(float*)From) * BradetoDbStdBase.kNcm;
-		bradetoProfileRope.Area = Module1.dbi(*(float*)((nint)From + 68)) * BradetoDbStdBase.cm2;
+		bradetoProfileRope.Height = Module1.FloatToDouble(*(float*)((nint)From + 8)) * BradetoDbStdBase.cm;
+		bradetoProfileRope.Wt = Module1.FloatToDouble(*(float*)From) * BradetoDbStdBase.kNcm;
+		bradetoProfileRope.Area = Module1.FloatToDouble(*(float*)((nint)From + 68)) * BradetoDbStdBase.cm2;
 		// The modulus is read from offset 144 and scaled by kN_cm2, a stress factor, rather than
 		// by a section-geometry factor.
-		bradetoProfileRope.ElasticModulus = Module1.dbi(*(float*)((nint)From + 144)) * BradetoDbStdBase.kN_cm2;
+		bradetoProfileRope.ElasticModulus = Module1.FloatToDouble(*(float*)((nint)From + 144)) * BradetoDbStdBase.kN_cm2;
 	}
 	/// <summary>
 	/// Inverse of ConvertToProf: the same slots and factors.

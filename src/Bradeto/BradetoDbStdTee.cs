@@ -39,25 +39,25 @@ internal class BradetoDbStdTee : BradetoDbStdBaseNoRope
 	protected unsafe override void ConvertToProf(BradetoProfData2* From, BradetoProfileStdBase To)
 	{
 		BradetoProfileT bradetoProfileT = (BradetoProfileT)To;
-		bradetoProfileT.Height = Module1.dbi(*(float*)((nint)From + 8)) * BradetoDbStdBase.cm;
-		bradetoProfileT.Tw = Module1.dbi(*(float*)((nint)From + 24)) * BradetoDbStdBase.cm;
-		bradetoProfileT.Bf = Module1.dbi(*(float*)((nint)From + 12)) * BradetoDbStdBase.cm;
-		bradetoProfileT.Tf = Module1.dbi(*(float*)((nint)From + 28)) * BradetoDbStdBase.cm;
-		bradetoProfileT.Radius = Module1.dbi(*(float*)((nint)From + 44)) * BradetoDbStdBase.cm;
-		bradetoProfileT.Rbf = Module1.dbi(*(float*)((nint)From + 48)) * BradetoDbStdBase.cm;
-		bradetoProfileT.Wt = Module1.dbi(*(float*)From) * BradetoDbStdBase.kNcm;
-		bradetoProfileT.Area = Module1.dbi(*(float*)((nint)From + 68)) * BradetoDbStdBase.cm2;
+		bradetoProfileT.Height = Module1.FloatToDouble(*(float*)((nint)From + 8)) * BradetoDbStdBase.cm;
+		bradetoProfileT.Tw = Module1.FloatToDouble(*(float*)((nint)From + 24)) * BradetoDbStdBase.cm;
+		bradetoProfileT.Bf = Module1.FloatToDouble(*(float*)((nint)From + 12)) * BradetoDbStdBase.cm;
+		bradetoProfileT.Tf = Module1.FloatToDouble(*(float*)((nint)From + 28)) * BradetoDbStdBase.cm;
+		bradetoProfileT.Radius = Module1.FloatToDouble(*(float*)((nint)From + 44)) * BradetoDbStdBase.cm;
+		bradetoProfileT.Rbf = Module1.FloatToDouble(*(float*)((nint)From + 48)) * BradetoDbStdBase.cm;
+		bradetoProfileT.Wt = Module1.FloatToDouble(*(float*)From) * BradetoDbStdBase.kNcm;
+		bradetoProfileT.Area = Module1.FloatToDouble(*(float*)((nint)From + 68)) * BradetoDbStdBase.cm2;
 		// Yo is read from offset 56, an offset no other reader here uses.
-		bradetoProfileT.Yo = Module1.dbi(*(float*)((nint)From + 56)) * BradetoDbStdBase.cm;
-		bradetoProfileT.Ix = Module1.dbi(*(float*)((nint)From + 72)) * BradetoDbStdBase.cm4;
-		bradetoProfileT.Iy = Module1.dbi(*(float*)((nint)From + 76)) * BradetoDbStdBase.cm4;
-		bradetoProfileT.TorsionalConstant = Module1.dbi(*(float*)((nint)From + 128)) * BradetoDbStdBase.cm4;
-		bradetoProfileT.SectionModulus = Module1.dbi(*(float*)((nint)From + 88)) * BradetoDbStdBase.cm3;
-		bradetoProfileT.Sy = Module1.dbi(*(float*)((nint)From + 92)) * BradetoDbStdBase.cm3;
-		bradetoProfileT.Svp = Module1.dbi(*(float*)((nint)From + 96)) * BradetoDbStdBase.cm3;
-		bradetoProfileT.Zx = Module1.dbi(*(float*)((nint)From + 104)) * BradetoDbStdBase.cm3;
-		bradetoProfileT.Zy = Module1.dbi(*(float*)((nint)From + 108)) * BradetoDbStdBase.cm3;
-		bradetoProfileT.Per = Module1.dbi(*(float*)((nint)From + 4)) * BradetoDbStdBase.cm;
+		bradetoProfileT.Yo = Module1.FloatToDouble(*(float*)((nint)From + 56)) * BradetoDbStdBase.cm;
+		bradetoProfileT.Ix = Module1.FloatToDouble(*(float*)((nint)From + 72)) * BradetoDbStdBase.cm4;
+		bradetoProfileT.Iy = Module1.FloatToDouble(*(float*)((nint)From + 76)) * BradetoDbStdBase.cm4;
+		bradetoProfileT.TorsionalConstant = Module1.FloatToDouble(*(float*)((nint)From + 128)) * BradetoDbStdBase.cm4;
+		bradetoProfileT.SectionModulus = Module1.FloatToDouble(*(float*)((nint)From + 88)) * BradetoDbStdBase.cm3;
+		bradetoProfileT.Sy = Module1.FloatToDouble(*(float*)((nint)From + 92)) * BradetoDbStdBase.cm3;
+		bradetoProfileT.Svp = Module1.FloatToDouble(*(float*)((nint)From + 96)) * BradetoDbStdBase.cm3;
+		bradetoProfileT.Zx = Module1.FloatToDouble(*(float*)((nint)From + 104)) * BradetoDbStdBase.cm3;
+		bradetoProfileT.Zy = Module1.FloatToDouble(*(float*)((nint)From + 108)) * BradetoDbStdBase.cm3;
+		bradetoProfileT.Per = Module1.FloatToDouble(*(float*)((nint)From + 4)) * BradetoDbStdBase.cm;
 		bradetoProfileT.AstmGrp = *(short*)((nint)From + 148);
 	}
 	/// <summary>

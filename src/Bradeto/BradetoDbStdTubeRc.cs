@@ -46,31 +46,31 @@ namespace Bradeto
 
 		/// <summary>
 		/// From is read as a flat float array; each index is a table slot. Every value is passed
-		/// through dbi and then scaled to working units by cm, cm2, cm3, cm4 or kNcm.
+		/// through FloatToDouble and then scaled to working units by cm, cm2, cm3, cm4 or kNcm.
 		/// </summary>
 		protected override unsafe void ConvertToProf(BradetoProfData2 *From, BradetoProfileStdBase To)
 		{
 			BradetoProfileTubeRc obj = (BradetoProfileTubeRc)To;
 			// Height and width come from slots 2 and 3, web and flange thickness from 6 and 7,
 			// radius from 11.
-			obj.Height = Module1.dbi(((float *)From)[2]) * cm;
-			obj.FlangeWidth = Module1.dbi(((float *)From)[3]) * cm;
-			obj.WebThickness = Module1.dbi(((float *)From)[6]) * cm;
-			obj.FlangeThickness = Module1.dbi(((float *)From)[7]) * cm;
-			obj.Radius = Module1.dbi(((float *)From)[11]) * cm;
-			obj.WeightPerLength = Module1.dbi(((float *)From)[0]) * kNcm;
-			obj.Area = Module1.dbi(((float *)From)[17]) * cm2;
-			obj.MomentOfInertiaX = Module1.dbi(((float *)From)[18]) * cm4;
-			obj.MomentOfInertiaY = Module1.dbi(((float *)From)[19]) * cm4;
+			obj.Height = Module1.FloatToDouble(((float *)From)[2]) * cm;
+			obj.FlangeWidth = Module1.FloatToDouble(((float *)From)[3]) * cm;
+			obj.WebThickness = Module1.FloatToDouble(((float *)From)[6]) * cm;
+			obj.FlangeThickness = Module1.FloatToDouble(((float *)From)[7]) * cm;
+			obj.Radius = Module1.FloatToDouble(((float *)From)[11]) * cm;
+			obj.WeightPerLength = Module1.FloatToDouble(((float *)From)[0]) * kNcm;
+			obj.Area = Module1.FloatToDouble(((float *)From)[17]) * cm2;
+			obj.MomentOfInertiaX = Module1.FloatToDouble(((float *)From)[18]) * cm4;
+			obj.MomentOfInertiaY = Module1.FloatToDouble(((float *)From)[19]) * cm4;
 			// The torsional constant sits in slot 32, well past the other section properties in 17
 			// to 27.
-			obj.TorsionalConstant = Module1.dbi(((float *)From)[32]) * cm4;
-			obj.SectionModulusX = Module1.dbi(((float *)From)[22]) * cm3;
-			obj.SectionModulusY = Module1.dbi(((float *)From)[23]) * cm3;
-			obj.ShapeFactor = Module1.dbi(((float *)From)[24]) * cm3;
-			obj.PlasticModulusX = Module1.dbi(((float *)From)[26]) * cm3;
-			obj.PlasticModulusY = Module1.dbi(((float *)From)[27]) * cm3;
-			obj.Perimeter = Module1.dbi(((float *)From)[1]) * cm;
+			obj.TorsionalConstant = Module1.FloatToDouble(((float *)From)[32]) * cm4;
+			obj.SectionModulusX = Module1.FloatToDouble(((float *)From)[22]) * cm3;
+			obj.SectionModulusY = Module1.FloatToDouble(((float *)From)[23]) * cm3;
+			obj.ShapeFactor = Module1.FloatToDouble(((float *)From)[24]) * cm3;
+			obj.PlasticModulusX = Module1.FloatToDouble(((float *)From)[26]) * cm3;
+			obj.PlasticModulusY = Module1.FloatToDouble(((float *)From)[27]) * cm3;
+			obj.Perimeter = Module1.FloatToDouble(((float *)From)[1]) * cm;
 			// The group is a 16-bit integer read at byte offset 148, not a float slot, so it is
 			// not scaled.
 			obj.AstmGrp = *(short *)((byte *)From + 148);

@@ -49,17 +49,17 @@ namespace Bradeto
 		protected override unsafe void ConvertToProf(BradetoProfData2 *From, BradetoProfileStdBase To)
 		{
 			BradetoProfileTubeSq obj = (BradetoProfileTubeSq)To;
-			obj.Height = Module1.dbi(((float *)From)[2]) * cm;
-			obj.WallThickness = Module1.dbi(((float *)From)[6]) * cm;
-			obj.Radius = Module1.dbi(((float *)From)[11]) * cm;
-			obj.WeightPerLength = Module1.dbi(((float *)From)[0]) * kNcm;
-			obj.Area = Module1.dbi(((float *)From)[17]) * cm2;
-			obj.MomentOfInertia = Module1.dbi(((float *)From)[18]) * cm4;
-			obj.TorsionalConstant = Module1.dbi(((float *)From)[32]) * cm4;
-			obj.SectionModulus = Module1.dbi(((float *)From)[22]) * cm3;
-			obj.ShapeFactor = Module1.dbi(((float *)From)[24]) * cm3;
-			obj.PlasticModulus = Module1.dbi(((float *)From)[26]) * cm3;
-			obj.Perimeter = Module1.dbi(((float *)From)[1]) * cm;
+			obj.Height = Module1.FloatToDouble(((float *)From)[2]) * cm;
+			obj.WallThickness = Module1.FloatToDouble(((float *)From)[6]) * cm;
+			obj.Radius = Module1.FloatToDouble(((float *)From)[11]) * cm;
+			obj.WeightPerLength = Module1.FloatToDouble(((float *)From)[0]) * kNcm;
+			obj.Area = Module1.FloatToDouble(((float *)From)[17]) * cm2;
+			obj.MomentOfInertia = Module1.FloatToDouble(((float *)From)[18]) * cm4;
+			obj.TorsionalConstant = Module1.FloatToDouble(((float *)From)[32]) * cm4;
+			obj.SectionModulus = Module1.FloatToDouble(((float *)From)[22]) * cm3;
+			obj.ShapeFactor = Module1.FloatToDouble(((float *)From)[24]) * cm3;
+			obj.PlasticModulus = Module1.FloatToDouble(((float *)From)[26]) * cm3;
+			obj.Perimeter = Module1.FloatToDouble(((float *)From)[1]) * cm;
 			// Read at the same byte offset 148 as the rectangular tube.
 			obj.AstmGrp = *(short *)((byte *)From + 148);
 		}

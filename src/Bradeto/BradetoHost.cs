@@ -159,7 +159,7 @@ namespace Bradeto
         }
 
         /// <summary>
-        /// As SetNewMode in Module1.4.cs: a catalogue that supports constructor mode takes it, and
+        /// As SetNewMode in Module1.DocView.cs: a catalogue that supports constructor mode takes it, and
         /// new mode turns editing on.
         /// </summary>
         void SetNewMode(bool bNewMode)

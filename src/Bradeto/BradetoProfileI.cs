@@ -277,28 +277,28 @@ BradetoDbStdBaseNoRope
         void ConvertToProf(BradetoProfData2* From, BradetoProfileStdBase To)
     {
         BradetoProfileI prof = (BradetoProfileI)(To);
-        prof.H = dbi(*(Single*)((Byte*)From + 8)) * (BradetoDbStdBase.cm);
+        prof.H = FloatToDouble(*(Single*)((Byte*)From + 8)) * (BradetoDbStdBase.cm);
         // Flange width comes from offset 12 and flange thickness from 28; the angles read 16 and
         // 20 for these names, so offsets are not shared across types.
-        prof.Bf = dbi(*(Single*)((Byte*)From + 12)) * (BradetoDbStdBase.cm);
-        prof.Tw = dbi(*(Single*)((Byte*)From + 24)) * (BradetoDbStdBase.cm);
-        prof.Tf = dbi(*(Single*)((Byte*)From + 28)) * (BradetoDbStdBase.cm);
-        prof.R = dbi(*(Single*)((Byte*)From + 44)) * (BradetoDbStdBase.cm);
-        prof.Rbf = dbi(*(Single*)((Byte*)From + 48)) * (BradetoDbStdBase.cm);
-        prof.Wt = dbi(*(Single*)From) * (BradetoDbStdBase.kNcm);
-        prof.A = dbi(*(Single*)((Byte*)From + 68)) * (BradetoDbStdBase.cm2);
-        prof.Ix = dbi(*(Single*)((Byte*)From + 72)) * (BradetoDbStdBase.cm4);
-        prof.Iy = dbi(*(Single*)((Byte*)From + 76)) * (BradetoDbStdBase.cm4);
+        prof.Bf = FloatToDouble(*(Single*)((Byte*)From + 12)) * (BradetoDbStdBase.cm);
+        prof.Tw = FloatToDouble(*(Single*)((Byte*)From + 24)) * (BradetoDbStdBase.cm);
+        prof.Tf = FloatToDouble(*(Single*)((Byte*)From + 28)) * (BradetoDbStdBase.cm);
+        prof.R = FloatToDouble(*(Single*)((Byte*)From + 44)) * (BradetoDbStdBase.cm);
+        prof.Rbf = FloatToDouble(*(Single*)((Byte*)From + 48)) * (BradetoDbStdBase.cm);
+        prof.Wt = FloatToDouble(*(Single*)From) * (BradetoDbStdBase.kNcm);
+        prof.A = FloatToDouble(*(Single*)((Byte*)From + 68)) * (BradetoDbStdBase.cm2);
+        prof.Ix = FloatToDouble(*(Single*)((Byte*)From + 72)) * (BradetoDbStdBase.cm4);
+        prof.Iy = FloatToDouble(*(Single*)((Byte*)From + 76)) * (BradetoDbStdBase.cm4);
         // The I-beam reads no Iv, so offset 124 is unused here.
-        prof.J = dbi(*(Single*)((Byte*)From + 128)) * (BradetoDbStdBase.cm4);
-        prof.S = dbi(*(Single*)((Byte*)From + 88)) * (BradetoDbStdBase.cm3);
-        prof.Sy = dbi(*(Single*)((Byte*)From + 92)) * (BradetoDbStdBase.cm3);
-        prof.Svp = dbi(*(Single*)((Byte*)From + 96)) * (BradetoDbStdBase.cm3);
-        prof.Zx = dbi(*(Single*)((Byte*)From + 104)) * (BradetoDbStdBase.cm3);
-        prof.Zy = dbi(*(Single*)((Byte*)From + 108)) * (BradetoDbStdBase.cm3);
+        prof.J = FloatToDouble(*(Single*)((Byte*)From + 128)) * (BradetoDbStdBase.cm4);
+        prof.S = FloatToDouble(*(Single*)((Byte*)From + 88)) * (BradetoDbStdBase.cm3);
+        prof.Sy = FloatToDouble(*(Single*)((Byte*)From + 92)) * (BradetoDbStdBase.cm3);
+        prof.Svp = FloatToDouble(*(Single*)((Byte*)From + 96)) * (BradetoDbStdBase.cm3);
+        prof.Zx = FloatToDouble(*(Single*)((Byte*)From + 104)) * (BradetoDbStdBase.cm3);
+        prof.Zy = FloatToDouble(*(Single*)((Byte*)From + 108)) * (BradetoDbStdBase.cm3);
         // Warping constant is scaled by cm6, the sixth power of a length.
-        prof.Cw = dbi(*(Single*)((Byte*)From + 140)) * (BradetoDbStdBase.cm6);
-        prof.Per = dbi(*(Single*)((Byte*)From + 4)) * (BradetoDbStdBase.cm);
+        prof.Cw = FloatToDouble(*(Single*)((Byte*)From + 140)) * (BradetoDbStdBase.cm6);
+        prof.Per = FloatToDouble(*(Single*)((Byte*)From + 4)) * (BradetoDbStdBase.cm);
         // Raw Int16 copy of the group.
         prof.AstmGrp = *(Int16*)((Byte*)From + 148);
     }

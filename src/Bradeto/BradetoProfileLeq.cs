@@ -261,22 +261,22 @@ BradetoDbStdBaseNoRope
         BradetoProfileLeq prof = (BradetoProfileLeq)(To);
         // Lengths are stored in centimetres and multiplied by cm; areas, moduli and inertias use
         // cm2, cm3 and cm4 in the same way, so a table value of 5 becomes 5 * cm.
-        prof.Bf = dbi(*(Single*)((Byte*)From + 16)) * (BradetoDbStdBase.cm);
-        prof.Tf = dbi(*(Single*)((Byte*)From + 20)) * (BradetoDbStdBase.cm);
-        prof.R = dbi(*(Single*)((Byte*)From + 44)) * (BradetoDbStdBase.cm);
-        prof.Rbf = dbi(*(Single*)((Byte*)From + 48)) * (BradetoDbStdBase.cm);
+        prof.Bf = FloatToDouble(*(Single*)((Byte*)From + 16)) * (BradetoDbStdBase.cm);
+        prof.Tf = FloatToDouble(*(Single*)((Byte*)From + 20)) * (BradetoDbStdBase.cm);
+        prof.R = FloatToDouble(*(Single*)((Byte*)From + 44)) * (BradetoDbStdBase.cm);
+        prof.Rbf = FloatToDouble(*(Single*)((Byte*)From + 48)) * (BradetoDbStdBase.cm);
         // Offset 0 holds the linear weight, so the base pointer is read without any shift.
-        prof.Wt = dbi(*(Single*)From) * (BradetoDbStdBase.kNcm);
-        prof.A = dbi(*(Single*)((Byte*)From + 68)) * (BradetoDbStdBase.cm2);
-        prof.I = dbi(*(Single*)((Byte*)From + 72)) * (BradetoDbStdBase.cm4);
-        prof.Iv = dbi(*(Single*)((Byte*)From + 124)) * (BradetoDbStdBase.cm4);
-        prof.J = dbi(*(Single*)((Byte*)From + 128)) * (BradetoDbStdBase.cm4);
-        prof.S = dbi(*(Single*)((Byte*)From + 88)) * (BradetoDbStdBase.cm3);
-        prof.Snp = dbi(*(Single*)((Byte*)From + 100)) * (BradetoDbStdBase.cm3);
-        prof.Z = dbi(*(Single*)((Byte*)From + 104)) * (BradetoDbStdBase.cm3);
-        prof.Per = dbi(*(Single*)((Byte*)From + 4)) * (BradetoDbStdBase.cm);
-        prof.Zo = dbi(*(Single*)((Byte*)From + 80)) * (BradetoDbStdBase.cm);
-        // The group is copied as raw Int16 with no dbi call and no unit factor.
+        prof.Wt = FloatToDouble(*(Single*)From) * (BradetoDbStdBase.kNcm);
+        prof.A = FloatToDouble(*(Single*)((Byte*)From + 68)) * (BradetoDbStdBase.cm2);
+        prof.I = FloatToDouble(*(Single*)((Byte*)From + 72)) * (BradetoDbStdBase.cm4);
+        prof.Iv = FloatToDouble(*(Single*)((Byte*)From + 124)) * (BradetoDbStdBase.cm4);
+        prof.J = FloatToDouble(*(Single*)((Byte*)From + 128)) * (BradetoDbStdBase.cm4);
+        prof.S = FloatToDouble(*(Single*)((Byte*)From + 88)) * (BradetoDbStdBase.cm3);
+        prof.Snp = FloatToDouble(*(Single*)((Byte*)From + 100)) * (BradetoDbStdBase.cm3);
+        prof.Z = FloatToDouble(*(Single*)((Byte*)From + 104)) * (BradetoDbStdBase.cm3);
+        prof.Per = FloatToDouble(*(Single*)((Byte*)From + 4)) * (BradetoDbStdBase.cm);
+        prof.Zo = FloatToDouble(*(Single*)((Byte*)From + 80)) * (BradetoDbStdBase.cm);
+        // The group is copied as raw Int16 with no FloatToDouble call and no unit factor.
         prof.AstmGrp = *(Int16*)((Byte*)From + 148);
     }
     /// <summary>

@@ -318,30 +318,30 @@ BradetoDbStdBaseNoRope
         BradetoProfileLun prof = (BradetoProfileLun)(To);
         // Both legs use their own slots: H at offset 8 and Bf at 16, the slot the equal angle also
         // uses for its single leg width.
-        prof.H = dbi(*(Single*)((Byte*)From + 8)) * (BradetoDbStdBase.cm);
-        prof.Tw = dbi(*(Single*)((Byte*)From + 24)) * (BradetoDbStdBase.cm);
-        prof.Bf = dbi(*(Single*)((Byte*)From + 16)) * (BradetoDbStdBase.cm);
-        prof.Tf = dbi(*(Single*)((Byte*)From + 20)) * (BradetoDbStdBase.cm);
-        prof.R = dbi(*(Single*)((Byte*)From + 44)) * (BradetoDbStdBase.cm);
-        prof.Rbf = dbi(*(Single*)((Byte*)From + 48)) * (BradetoDbStdBase.cm);
-        prof.Wt = dbi(*(Single*)From) * (BradetoDbStdBase.kNcm);
-        prof.A = dbi(*(Single*)((Byte*)From + 68)) * (BradetoDbStdBase.cm2);
+        prof.H = FloatToDouble(*(Single*)((Byte*)From + 8)) * (BradetoDbStdBase.cm);
+        prof.Tw = FloatToDouble(*(Single*)((Byte*)From + 24)) * (BradetoDbStdBase.cm);
+        prof.Bf = FloatToDouble(*(Single*)((Byte*)From + 16)) * (BradetoDbStdBase.cm);
+        prof.Tf = FloatToDouble(*(Single*)((Byte*)From + 20)) * (BradetoDbStdBase.cm);
+        prof.R = FloatToDouble(*(Single*)((Byte*)From + 44)) * (BradetoDbStdBase.cm);
+        prof.Rbf = FloatToDouble(*(Single*)((Byte*)From + 48)) * (BradetoDbStdBase.cm);
+        prof.Wt = FloatToDouble(*(Single*)From) * (BradetoDbStdBase.kNcm);
+        prof.A = FloatToDouble(*(Single*)((Byte*)From + 68)) * (BradetoDbStdBase.cm2);
         // Xo is read from offset 80, the slot the equal angle uses for Zo; Yo comes from 60.
-        prof.Xo = dbi(*(Single*)((Byte*)From + 80)) * (BradetoDbStdBase.cm);
-        prof.Yo = dbi(*(Single*)((Byte*)From + 60)) * (BradetoDbStdBase.cm);
-        prof.Ix = dbi(*(Single*)((Byte*)From + 72)) * (BradetoDbStdBase.cm4);
-        prof.Iy = dbi(*(Single*)((Byte*)From + 76)) * (BradetoDbStdBase.cm4);
-        prof.Iv = dbi(*(Single*)((Byte*)From + 124)) * (BradetoDbStdBase.cm4);
-        prof.J = dbi(*(Single*)((Byte*)From + 128)) * (BradetoDbStdBase.cm4);
-        prof.S = dbi(*(Single*)((Byte*)From + 88)) * (BradetoDbStdBase.cm3);
-        prof.Sy = dbi(*(Single*)((Byte*)From + 92)) * (BradetoDbStdBase.cm3);
-        prof.Snp = dbi(*(Single*)((Byte*)From + 100)) * (BradetoDbStdBase.cm3);
-        prof.Zx = dbi(*(Single*)((Byte*)From + 104)) * (BradetoDbStdBase.cm3);
-        prof.Zy = dbi(*(Single*)((Byte*)From + 108)) * (BradetoDbStdBase.cm3);
+        prof.Xo = FloatToDouble(*(Single*)((Byte*)From + 80)) * (BradetoDbStdBase.cm);
+        prof.Yo = FloatToDouble(*(Single*)((Byte*)From + 60)) * (BradetoDbStdBase.cm);
+        prof.Ix = FloatToDouble(*(Single*)((Byte*)From + 72)) * (BradetoDbStdBase.cm4);
+        prof.Iy = FloatToDouble(*(Single*)((Byte*)From + 76)) * (BradetoDbStdBase.cm4);
+        prof.Iv = FloatToDouble(*(Single*)((Byte*)From + 124)) * (BradetoDbStdBase.cm4);
+        prof.J = FloatToDouble(*(Single*)((Byte*)From + 128)) * (BradetoDbStdBase.cm4);
+        prof.S = FloatToDouble(*(Single*)((Byte*)From + 88)) * (BradetoDbStdBase.cm3);
+        prof.Sy = FloatToDouble(*(Single*)((Byte*)From + 92)) * (BradetoDbStdBase.cm3);
+        prof.Snp = FloatToDouble(*(Single*)((Byte*)From + 100)) * (BradetoDbStdBase.cm3);
+        prof.Zx = FloatToDouble(*(Single*)((Byte*)From + 104)) * (BradetoDbStdBase.cm3);
+        prof.Zy = FloatToDouble(*(Single*)((Byte*)From + 108)) * (BradetoDbStdBase.cm3);
         // No unit factor here: the value is a dimensionless tangent and must not be scaled like a
         // length.
-        prof.tgA = dbi(*(Single*)((Byte*)From + 64));
-        prof.Per = dbi(*(Single*)((Byte*)From + 4)) * (BradetoDbStdBase.cm);
+        prof.tgA = FloatToDouble(*(Single*)((Byte*)From + 64));
+        prof.Per = FloatToDouble(*(Single*)((Byte*)From + 4)) * (BradetoDbStdBase.cm);
         // Raw Int16 copy; no conversion applies.
         prof.AstmGrp = *(Int16*)((Byte*)From + 148);
     }

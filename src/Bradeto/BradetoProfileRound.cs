@@ -153,14 +153,14 @@ namespace Bradeto
         protected unsafe override void ConvertToProf(BradetoProfData2* From, BradetoProfileStdBase To)
         {
             BradetoProfileRound To1 = To as BradetoProfileRound;
-            To1.H = Module1.dbi(From->H2) * cm;
-            To1.Wt = Module1.dbi(From->wt) * kNcm;
-            To1.A = Module1.dbi(From->A2) * cm2;
-            To1.I = Module1.dbi(From->Ix) * cm4;
-            To1.J = Module1.dbi(From->Jx) * cm4;
-            To1.S = Module1.dbi(From->Sx) * cm3;
-            To1.Z = Module1.dbi(From->Zx) * cm3;
-            To1.Per = Module1.dbi(From->per) * cm;
+            To1.H = Module1.FloatToDouble(From->H2) * cm;
+            To1.Wt = Module1.FloatToDouble(From->wt) * kNcm;
+            To1.A = Module1.FloatToDouble(From->A2) * cm2;
+            To1.I = Module1.FloatToDouble(From->Ix) * cm4;
+            To1.J = Module1.FloatToDouble(From->Jx) * cm4;
+            To1.S = Module1.FloatToDouble(From->Sx) * cm3;
+            To1.Z = Module1.FloatToDouble(From->Zx) * cm3;
+            To1.Per = Module1.FloatToDouble(From->per) * cm;
             To1.AstmGrp = From->AstmGroup;
         }
         /// <summary>

@@ -185,25 +185,25 @@ namespace Bradeto
         }
         /// <summary>
         /// Each stored field is converted once, with a scale factor chosen by its dimension. For
-        /// example, a stored second moment becomes display units as dbi(Iy) * cm4. The casting rule
+        /// example, a stored second moment becomes display units as FloatToDouble(Iy) * cm4. The casting rule
         /// is the same as for the bars: a row that is not a sheet gives null and throws.
         /// </summary>
         protected unsafe override void ConvertToProf(BradetoProfData2* From, BradetoProfileStdBase To)
         {
             BradetoProfileSheet To1 = To as BradetoProfileSheet;
-            To1.H = Module1.dbi(From->H2) * cm;
-            To1.Tw = Module1.dbi(From->tw) * cm;
-            To1.Wt = Module1.dbi(From->wt) * kNcm;
-            To1.A = Module1.dbi(From->A2) * cm2;
-            To1.Ix = Module1.dbi(From->Ix) * cm4;
-            To1.Iy = Module1.dbi(From->Iy) * cm4;
+            To1.H = Module1.FloatToDouble(From->H2) * cm;
+            To1.Tw = Module1.FloatToDouble(From->tw) * cm;
+            To1.Wt = Module1.FloatToDouble(From->wt) * kNcm;
+            To1.A = Module1.FloatToDouble(From->A2) * cm2;
+            To1.Ix = Module1.FloatToDouble(From->Ix) * cm4;
+            To1.Iy = Module1.FloatToDouble(From->Iy) * cm4;
             // J comes from the Jx field; the record has no separate y torsion value.
-            To1.J = Module1.dbi(From->Jx) * cm4;
-            To1.S = Module1.dbi(From->Sx) * cm3;
-            To1.Sy = Module1.dbi(From->Sy) * cm3;
-            To1.Zx = Module1.dbi(From->Zx) * cm3;
-            To1.Zy = Module1.dbi(From->Zy) * cm3;
-            To1.Per = Module1.dbi(From->per) * cm;
+            To1.J = Module1.FloatToDouble(From->Jx) * cm4;
+            To1.S = Module1.FloatToDouble(From->Sx) * cm3;
+            To1.Sy = Module1.FloatToDouble(From->Sy) * cm3;
+            To1.Zx = Module1.FloatToDouble(From->Zx) * cm3;
+            To1.Zy = Module1.FloatToDouble(From->Zy) * cm3;
+            To1.Per = Module1.FloatToDouble(From->per) * cm;
             // The group is stored raw; it has no unit.
             To1.AstmGrp = From->AstmGroup;
         }

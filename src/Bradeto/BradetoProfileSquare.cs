@@ -152,7 +152,7 @@ namespace Bradeto
             return 346;
         }
         /// <summary>
-        /// Every stored value goes through Module1.dbi and is then scaled by the factor for its
+        /// Every stored value goes through Module1.FloatToDouble and is then scaled by the factor for its
         /// unit. Length, area, inertia and modulus use cm, cm2, cm4 and cm3 in turn, and weight per
         /// length uses kNcm. The cast with "as" gives null if a row of another type is passed, and
         /// the first assignment then throws.
@@ -161,15 +161,15 @@ namespace Bradeto
         {
             BradetoProfileSquare To1 = To as BradetoProfileSquare;
             // Stored H2 holds the bar size.
-            To1.H = Module1.dbi(From->H2) * cm;
-            To1.Wt = Module1.dbi(From->wt) * kNcm;
-            To1.A = Module1.dbi(From->A2) * cm2;
-            To1.I = Module1.dbi(From->Ix) * cm4;
+            To1.H = Module1.FloatToDouble(From->H2) * cm;
+            To1.Wt = Module1.FloatToDouble(From->wt) * kNcm;
+            To1.A = Module1.FloatToDouble(From->A2) * cm2;
+            To1.I = Module1.FloatToDouble(From->Ix) * cm4;
             // The torsion constant is read from the Jx field.
-            To1.J = Module1.dbi(From->Jx) * cm4;
-            To1.S = Module1.dbi(From->Sx) * cm3;
-            To1.Z = Module1.dbi(From->Zx) * cm3;
-            To1.Per = Module1.dbi(From->per) * cm;
+            To1.J = Module1.FloatToDouble(From->Jx) * cm4;
+            To1.S = Module1.FloatToDouble(From->Sx) * cm3;
+            To1.Z = Module1.FloatToDouble(From->Zx) * cm3;
+            To1.Per = Module1.FloatToDouble(From->per) * cm;
             // The group number is copied straight across with no conversion.
             To1.AstmGrp = From->AstmGroup;
         }

@@ -275,29 +275,29 @@ BradetoDbStdBaseNoRope
         void ConvertToProf(BradetoProfData2* From, BradetoProfileStdBase To)
     {
         BradetoProfileZ prof = (BradetoProfileZ)(To);
-        prof.H = dbi(*(Single*)((Byte*)From + 8)) * (BradetoDbStdBase.cm);
-        prof.Tw = dbi(*(Single*)((Byte*)From + 24)) * (BradetoDbStdBase.cm);
+        prof.H = FloatToDouble(*(Single*)((Byte*)From + 8)) * (BradetoDbStdBase.cm);
+        prof.Tw = FloatToDouble(*(Single*)((Byte*)From + 24)) * (BradetoDbStdBase.cm);
         // Bf is computed as slot12 - slot16 + slot24 before unit scaling; with 20, 8 and 0.5 this
-        // gives 12.5. The sum is done in Double, then narrowed back to Single for dbi.
-        prof.Bf = dbi((Single)((Double)(*(Single*)((Byte*)From + 12))
+        // gives 12.5. The sum is done in Double, then narrowed back to Single for FloatToDouble.
+        prof.Bf = FloatToDouble((Single)((Double)(*(Single*)((Byte*)From + 12))
                               - (Double)(*(Single*)((Byte*)From + 16))
                               + *(Single*)((Byte*)From + 24))) * (BradetoDbStdBase.cm);
         // Bfn is the raw value at offset 16, the same value subtracted when computing Bf.
-        prof.Bfn = dbi(*(Single*)((Byte*)From + 16)) * (BradetoDbStdBase.cm);
-        prof.Lt = dbi(*(Single*)((Byte*)From + 112)) * (BradetoDbStdBase.cm);
-        prof.Lb = dbi(*(Single*)((Byte*)From + 116)) * (BradetoDbStdBase.cm);
-        prof.R = dbi(*(Single*)((Byte*)From + 44)) * (BradetoDbStdBase.cm);
-        prof.Wt = dbi(*(Single*)From) * (BradetoDbStdBase.kNcm);
-        prof.A = dbi(*(Single*)((Byte*)From + 68)) * (BradetoDbStdBase.cm2);
-        prof.Xo = dbi(*(Single*)((Byte*)From + 80)) * (BradetoDbStdBase.cm);
-        prof.Yo = dbi(*(Single*)((Byte*)From + 60)) * (BradetoDbStdBase.cm);
-        prof.Ix = dbi(*(Single*)((Byte*)From + 72)) * (BradetoDbStdBase.cm4);
-        prof.Iy = dbi(*(Single*)((Byte*)From + 76)) * (BradetoDbStdBase.cm4);
-        prof.Iv = dbi(*(Single*)((Byte*)From + 124)) * (BradetoDbStdBase.cm4);
-        prof.J = dbi(*(Single*)((Byte*)From + 128)) * (BradetoDbStdBase.cm4);
-        prof.Zx = dbi(*(Single*)((Byte*)From + 104)) * (BradetoDbStdBase.cm3);
-        prof.Zy = dbi(*(Single*)((Byte*)From + 108)) * (BradetoDbStdBase.cm3);
-        prof.Per = dbi(*(Single*)((Byte*)From + 4)) * (BradetoDbStdBase.cm);
+        prof.Bfn = FloatToDouble(*(Single*)((Byte*)From + 16)) * (BradetoDbStdBase.cm);
+        prof.Lt = FloatToDouble(*(Single*)((Byte*)From + 112)) * (BradetoDbStdBase.cm);
+        prof.Lb = FloatToDouble(*(Single*)((Byte*)From + 116)) * (BradetoDbStdBase.cm);
+        prof.R = FloatToDouble(*(Single*)((Byte*)From + 44)) * (BradetoDbStdBase.cm);
+        prof.Wt = FloatToDouble(*(Single*)From) * (BradetoDbStdBase.kNcm);
+        prof.A = FloatToDouble(*(Single*)((Byte*)From + 68)) * (BradetoDbStdBase.cm2);
+        prof.Xo = FloatToDouble(*(Single*)((Byte*)From + 80)) * (BradetoDbStdBase.cm);
+        prof.Yo = FloatToDouble(*(Single*)((Byte*)From + 60)) * (BradetoDbStdBase.cm);
+        prof.Ix = FloatToDouble(*(Single*)((Byte*)From + 72)) * (BradetoDbStdBase.cm4);
+        prof.Iy = FloatToDouble(*(Single*)((Byte*)From + 76)) * (BradetoDbStdBase.cm4);
+        prof.Iv = FloatToDouble(*(Single*)((Byte*)From + 124)) * (BradetoDbStdBase.cm4);
+        prof.J = FloatToDouble(*(Single*)((Byte*)From + 128)) * (BradetoDbStdBase.cm4);
+        prof.Zx = FloatToDouble(*(Single*)((Byte*)From + 104)) * (BradetoDbStdBase.cm3);
+        prof.Zy = FloatToDouble(*(Single*)((Byte*)From + 108)) * (BradetoDbStdBase.cm3);
+        prof.Per = FloatToDouble(*(Single*)((Byte*)From + 4)) * (BradetoDbStdBase.cm);
         // Raw Int16 copy of the group.
         prof.AstmGrp = *(Int16*)((Byte*)From + 148);
     }

@@ -145,8 +145,8 @@ Doc.GetUnitsAttribute(eMode, Col.Name);
                             if (UA != null)
                             {
                                 // The header reads as the name, a comma, then the units text from
-                                // Module1.dhc.
-                                name += ", " + Module1.dhc(UA.UnitsCat,
+                                // Module1.UnitName.
+                                name += ", " + Module1.UnitName(UA.UnitsCat,
 UA.UnitsVal);
                             }
                             Col.HeaderText = name;

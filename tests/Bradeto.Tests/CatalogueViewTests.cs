@@ -62,8 +62,8 @@ public class CatalogueViewTests
     {
         Assert.Null(Module1.Str(99999));
         Assert.Equal("A column named \"Mass\" already exists.", Module1.Format(172, "Mass"));
-        Assert.Equal("kg", Module1.dhc("User", "kg"));
-        Assert.Equal(0.1, Module1.dbi(0.1f));
+        Assert.Equal("kg", Module1.UnitName("User", "kg"));
+        Assert.Equal(0.1, Module1.FloatToDouble(0.1f));
         Assert.Equal(10.0, BradetoDbStdBase.cm);
     }
 }

@@ -15,8 +15,8 @@ namespace cliext.impl
 
         public ProfileMapTraits()
         {
-            // With no predicate given, the order comes from Module1.LessThanLm.
-            comp = new BinaryDelegate<ProfileKey, ProfileKey, bool>(Module1.LessThanLm);
+            // With no predicate given, the order comes from Module1.LessThanProfileKey.
+            comp = new BinaryDelegate<ProfileKey, ProfileKey, bool>(Module1.LessThanProfileKey);
             _Multi = false;
         }
 
