@@ -1032,12 +1032,6 @@ internal unsafe partial class Module1
         return GetScriptViewThisMessageMap();
     }
 
-    internal static unsafe void ClearEditSelection2(CEdit* edit)
-    {
-        // WM_CLEAR
-        SendMessageW((HWND__*)(*(int*)((byte*)edit + 32)), 771u, 0u, 0);
-    }
-
     internal static unsafe ATL.AnsiString* InitFromAnsi(ATL.AnsiString* text, char* psz, uint nCodePage)
     {
         *(int*)text = (int)((byte*)text + 4);
