@@ -18,7 +18,7 @@ internal partial class Module1
 
     internal static unsafe void HandleTimer(CWnd* a, uint nIDEvent)
     {
-        CallDefaultWndProc(a);
+        CallDefaultWindowProc(a);
     }
 
     internal static unsafe int RectContainsPoint(CRect* a, tagPOINT point)
@@ -28,7 +28,7 @@ internal partial class Module1
 
     internal static unsafe void HandleMouseEvent(CWnd* a, uint nFlags, CPoint point)
     {
-        CallDefaultWndProc(a);
+        CallDefaultWindowProc(a);
     }
 
     internal static unsafe void RelayToolTipEvent(CToolTipCtrl* a, tagMSG* lpMsg)

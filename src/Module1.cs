@@ -1140,7 +1140,7 @@ internal partial class Module1
 			InvalidateRect(*(IntPtr*)((byte*)link + 32), null, 1);
 			SetTimer(*(IntPtr*)((byte*)link + 32), (UIntPtr)(uint)(*(int*)((byte*)link + 256)), 100u, null);
 		}
-		CallDefaultHandler((CWnd*)link);
+		CallDefaultWindowProc((CWnd*)link);
 	}
 
 	internal unsafe static int ApplyLinkCursor(CHyperLink* link, CWnd* pWnd, uint nHitTest, uint message)

@@ -259,11 +259,7 @@ internal unsafe partial class Module1
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
     public static extern CWnd* SetWndFocus(CWnd* wnd);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
-    public static extern int CallDefaultHandler(CWnd* wnd);
-    [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
     public static extern int CallDefaultWindowProc(CWnd* wnd);
-    [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
-    public static extern int CallDefaultWndProc(CWnd* wnd);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
     public static extern int DestroyWindowBase(CWnd* wnd);
     [DllImport("mfc90u.dll", CallingConvention = CallingConvention.ThisCall)]
